@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Overrides no callbacks, so it adds no behaviour to its state.
+/// </summary>
+public class BasiliskHurt : StateMachineBehaviour {
+
+}

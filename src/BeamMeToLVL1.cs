@@ -1,0 +1,20 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class BeamMeToLVL1 : MonoBehaviour {
+
+	public GameObject player;
+	public string BeamString;
+
+	void OnTriggerEnter(Collider other)
+	{
+	}
+
+
+	// Use this for initialization
+	void Start () {
+		
+		// Looks up the object tagged Player once; this is null if no such object exists at start.
+		player = GameObject.FindGameObjectWithTag ("Player");
+	}
+}

@@ -1,0 +1,22 @@
+using UnityEngine;
+// bla o.ä um jsontransform hinzuzufügen
+public class Bla : MonoBehaviour
+{
+    string saveString;
+    jsonTransform jsontransform;
+    // Use this for initialization
+    void Start()
+    {
+        jsontransform = GetComponent<jsonTransform>();
+        // Registers this jsonTransform with Speichern. speichern appends its JSON to the shared
+        // save string.
+        GameController.Instance.GetComponent<Speichern>().jsT.Add(jsontransform);
+    }
+
+    void speichern(Speichern s)
+    {
+        saveString = JsonUtility.ToJson(jsontransform);
+        s.Savestring += saveString;
+    }
+
+}

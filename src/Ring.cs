@@ -1,0 +1,25 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class Ring : MonoBehaviour
+{
+    public System.DateTime abflug;
+    public System.DateTime ankunft;
+    public System.DateTime now;
+    public int daysLeft;
+    public int gesamtTage;
+    public double Tageweg;
+    // Start is called before the first frame update
+    void Start()
+    {
+        gesamtTage = 41;
+        abflug = new System.DateTime(2026, 9, 1);
+        ankunft = new System.DateTime(2026, 9, 17);
+        now = System.DateTime.Now;
+        daysLeft = (ankunft - now).Days;
+        Tageweg = (ankunft - abflug).TotalDays;
+        transform.GetChild(0).GetComponent<Text>().text = "Days left: " + daysLeft + "\nfrom " + Tageweg + " days";
+        float FA = 1 - ((float)daysLeft / (float)Tageweg);
+        GetComponent<Image>().fillAmount = FA;
+    }
+}

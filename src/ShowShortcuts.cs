@@ -1,0 +1,39 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class ShowShortcuts : MonoBehaviour
+{
+    public GameObject shortcut;
+    int y;
+    // Start is called before the first frame update
+    void Start()
+    {
+        showShortcuts();
+    }
+
+    void showShortcuts()
+    {
+        // Checks the keys "0" through "10", and each key found adds one row 40 units below the
+        // last.
+        for(int i = 0; i < 11; i++)
+        {
+            if (PlayerPrefs.HasKey(i.ToString()))
+            {
+                GameObject yy = Instantiate(shortcut, gameObject.transform);
+                yy.GetComponent<RectTransform>().anchoredPosition = new Vector2(0, y * -40);
+                yy.transform.GetChild(0).GetComponent<Text>().text = i.ToString();
+                // The stored value is split at '|'; only the first part is shown and used to load
+                // the sprite from Resources/Inventar.
+                string[] text = PlayerPrefs.GetString(i.ToString()).Split(new char[] { '|' });
+                yy.transform.GetChild(1).GetComponent<Text>().text = text[0];
+                yy.transform.GetChild(2).GetComponent<Image>().sprite = Resources.Load("Inventar/"+ text[0],typeof(Sprite)) as Sprite;
+
+                yy.SetActive(true);
+
+
+                y++;
+
+            }
+        }
+    }
+}

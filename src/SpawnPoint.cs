@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class SpawnPoint : MonoBehaviour
+{
+    public PlayerTrigger playerTrigger;
+
+    public void InvokePassedZ()
+    {
+        playerTrigger.passedZ.Invoke();
+    }
+}

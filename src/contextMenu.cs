@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class contextMenu : MonoBehaviour
+{
+    public void OnMouseExit()
+    {
+        Destroy(gameObject);
+    }
+}
