@@ -118,7 +118,7 @@ public static class Host
 
     public static void Main(string[] args)
     {
-        Debug.Writer = null;
+        if (Environment.GetEnvironmentVariable("KROK_LOG") == "1") Debug.Writer = Console.Error;
         Start(args.Length > 0 ? args[0] : "Krok");
         Out.WriteLine(Show());
         string line;

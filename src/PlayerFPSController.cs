@@ -20,7 +20,7 @@ public class PlayerFPSController : MonoBehaviour
     public float stepInterval = 0.5f;
     public KeyCode jumpButton = KeyCode.Space;
     public KeyCode sprintButton = KeyCode.LeftShift;
-    public KeyCode crouchButton = KeyCode.LeftControl;
+    public KeyCode crouchButton = KeyCode.C;
     public List<AudioClip> walkSounds = new List<AudioClip>(new AudioClip[4]);
     public Vector3 m_goalAngles;
 

@@ -55,7 +55,7 @@ namespace UnityEngine
             set => startedAt = Time.time - value;
         }
         public int timeSamples { get => clip == null ? 0 : (int)(time * clip.frequency); set => time = clip == null ? 0 : (float)value / clip.frequency; }
-        void Start(float delay, AudioClip c)
+        void Begin(float delay, AudioClip c)
         {
             if (c == null) return;
             lastPlayed = c; played.Add(c);
@@ -63,12 +63,12 @@ namespace UnityEngine
             playingUntil = Math.Max(playingUntil, startedAt + c.length / Math.Max(0.01f, Math.Abs(pitch)));
             pausedAt = -1;
         }
-        public void Play() { playingUntil = -1; Start(0, clip); }
+        public void Play() { playingUntil = -1; Begin(0, clip); }
         public void Play(ulong delay) => Play();
-        public void PlayDelayed(float delay) { playingUntil = -1; Start(delay, clip); }
+        public void PlayDelayed(float delay) { playingUntil = -1; Begin(delay, clip); }
         public void PlayScheduled(double t) => Play();
-        public void PlayOneShot(AudioClip c) => Start(0, c);
-        public void PlayOneShot(AudioClip c, float volumeScale) => Start(0, c);
+        public void PlayOneShot(AudioClip c) => Begin(0, c);
+        public void PlayOneShot(AudioClip c, float volumeScale) => Begin(0, c);
         public void Stop() { playingUntil = -1; pausedAt = -1; }
         public void Pause() { if (isPlaying) pausedAt = Time.time; }
         public void UnPause()

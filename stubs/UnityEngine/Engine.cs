@@ -58,15 +58,32 @@ namespace UnityEngine
             resources.Clear(); scenes.Clear(); methodCache.Clear(); pendingLoad = null;
             SceneIndexOfHandle.Clear(); ActiveSceneHandle = 0; CurrentCreationScene = 0; Building = false;
             QuitRequested = false; SceneManager.ClearEvents();
+            ResetGameStatics();
             Time.Reset(); Input.Reset(); Application.Reset(); PlayerPrefs.Reload(); Cursor.Reset();
             Camera.ResetStatics();
+        }
+
+        // A new start of the player is a new process: the game's static references to objects and
+        // its static events start empty.
+        static void ResetGameStatics()
+        {
+            foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                if (a == typeof(Object).Assembly || !a.GetReferencedAssemblies().Any(n => n.Name == "UnityEngine")) continue;
+                Type[] types;
+                try { types = a.GetTypes(); } catch (ReflectionTypeLoadException e) { types = e.Types.Where(t => t != null).ToArray(); }
+                foreach (Type t in types)
+                    foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+                        if (!f.IsLiteral && !f.IsInitOnly && !t.ContainsGenericParameters && (typeof(Object).IsAssignableFrom(f.FieldType) || typeof(Delegate).IsAssignableFrom(f.FieldType)))
+                            f.SetValue(null, null);
+            }
         }
 
         /// <summary>Loads a scene at once (the host's first scene).</summary>
         public static void LoadFirstScene(int index) { DoLoad(index); }
 
         internal static void Register(GameObject go) => all.Add(go);
-        internal static IEnumerable<GameObject> AllGameObjects() => all.Where(g => g.IsAlive).ToList();
+        internal static IEnumerable<GameObject> AllGameObjects() => all.Where(g => g.Live).ToList();
 
         internal static List<Object> FindObjects(Type t, bool includeInactive)
         {
@@ -76,7 +93,7 @@ namespace UnityEngine
                 if (!g.InScene || (!includeInactive && !g.activeInHierarchy)) continue;
                 if (t.IsInstanceOfType(g)) l.Add(g);
                 foreach (Component c in g.components.ToArray())
-                    if (c.IsAlive && t.IsInstanceOfType(c) && (includeInactive || !(c is Behaviour b) || b.enabled)) l.Add(c);
+                    if (c.Live && t.IsInstanceOfType(c) && (includeInactive || !(c is Behaviour b) || b.enabled)) l.Add(c);
             }
             return l;
         }
@@ -107,7 +124,7 @@ namespace UnityEngine
             for (Type x = t; x != null && x != typeof(Behaviour); x = x.BaseType)
             {
                 m = x.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
-                    .Where(mi => mi.Name == name && !mi.IsGenericMethod).OrderBy(mi => mi.GetParameters().Length).FirstOrDefault();
+                    .Where(mi => mi.Name == name && !mi.IsGenericMethod && mi.GetParameters().Length <= 1).OrderBy(mi => mi.GetParameters().Length).FirstOrDefault();
                 if (m != null) break;
             }
             methodCache[(t, name)] = m;
@@ -126,11 +143,40 @@ namespace UnityEngine
             object r;
             try { r = m.Invoke(mb, args); }
             catch (TargetInvocationException e) { Debug.LogException(e.InnerException); return null; }
+            catch (Exception e) { Debug.LogException(e); return null; }
             if (r is IEnumerator en && mb is MonoBehaviour m2 && m2) m2.StartCoroutine(en);
             return r;
         }
 
         static void Send(Behaviour b, string name) => CallMessage(b, name);
+
+        /// <summary>
+        /// What the engine's serializer gives a new component: serialized fields left null get an
+        /// empty string, list or array, a new event, or a new instance of a serializable class.
+        /// </summary>
+        internal static void SerializedDefaults(object o, int depth = 0)
+        {
+            if (depth > 6) return;
+            foreach (FieldInfo f in AllFields(o.GetType()))
+            {
+                if (f.IsInitOnly || f.IsNotSerialized || f.DeclaringType.Assembly == typeof(Object).Assembly) continue;
+                if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
+                if (f.GetValue(o) != null) continue;
+                Type t = f.FieldType;
+                object v = null;
+                if (t == typeof(string)) v = "";
+                else if (t.IsArray && t.GetArrayRank() == 1) v = Array.CreateInstance(t.GetElementType(), 0);
+                else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) v = Activator.CreateInstance(t);
+                else if (typeof(Events.UnityEventBase).IsAssignableFrom(t) && !t.IsAbstract) v = Activator.CreateInstance(t);
+                else if (t.IsClass && !t.IsAbstract && t.IsSerializable && !typeof(Object).IsAssignableFrom(t) && !typeof(Delegate).IsAssignableFrom(t)
+                    && t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
+                {
+                    v = Activator.CreateInstance(t, true);
+                    SerializedDefaults(v, depth + 1);
+                }
+                if (v != null) f.SetValue(o, v);
+            }
+        }
 
         internal static void OnComponentAdded(Component c)
         {
@@ -155,7 +201,7 @@ namespace UnityEngine
             foreach (Transform t in go.transform.SelfAndDescendants().ToList())
             {
                 GameObject g = t.gameObject;
-                if (!g.IsAlive || !g.activeInHierarchy) continue;
+                if (!g.Live || !g.activeInHierarchy) continue;
                 bool first = !g.awakened;
                 g.awakened = true;
                 foreach (Component c in g.components.ToArray())
@@ -186,7 +232,7 @@ namespace UnityEngine
 
         internal static void DestroyNow(Object o)
         {
-            if (!o.IsAlive) return;
+            if (!o.Live) return;
             if (o is GameObject g)
             {
                 foreach (Transform c in g.transform.children.ToArray()) DestroyNow(c.gameObject);
@@ -264,7 +310,7 @@ namespace UnityEngine
             g.transform.localScale = src.transform.localScale;
             foreach (Component c in src.components)
             {
-                if (c is Transform || !c.IsAlive) continue;
+                if (c is Transform || !c.Live) continue;
                 Component n = (Component)Activator.CreateInstance(c.GetType(), true);
                 n.gameObject = g;
                 g.components.Add(n);
@@ -510,7 +556,7 @@ namespace UnityEngine
             finally { CurrentCreationScene = old; Building = b; }
             Time.levelLoadTime = Time.time;
             foreach (GameObject g in AllGameObjects().Where(g => g.sceneHandle == handle && g.transform.parent == null).ToList())
-                if (g.IsAlive && g.activeInHierarchy) Activate(g);
+                if (g.Live && g.activeInHierarchy) Activate(g);
             SceneManager.RaiseLoaded(new Scene(handle));
         }
     }

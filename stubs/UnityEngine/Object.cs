@@ -22,7 +22,7 @@ namespace UnityEngine
         public int GetInstanceID() => id;
         public override string ToString() => name + " (" + GetType().Name + ")";
 
-        internal bool IsAlive => !destroyed;
+        internal bool Live => !destroyed;
         static bool IsNull(Object o) => ReferenceEquals(o, null) || o.destroyed;
         public static implicit operator bool(Object o) => !IsNull(o);
         public static bool operator ==(Object a, Object b)
@@ -129,17 +129,18 @@ namespace UnityEngine
             }
             Component c = (Component)Activator.CreateInstance(t, true);
             c.gameObject = this;
+            Engine.SerializedDefaults(c);
             components.Add(c);
             Engine.OnComponentAdded(c);
             return c;
         }
 
         public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
-        public Component GetComponent(Type t) => components.FirstOrDefault(c => c.IsAlive && t.IsInstanceOfType(c));
-        public Component GetComponent(string type) => components.FirstOrDefault(c => c.IsAlive && c.GetType().Name == type);
+        public Component GetComponent(Type t) => components.FirstOrDefault(c => c.Live && t.IsInstanceOfType(c));
+        public Component GetComponent(string type) => components.FirstOrDefault(c => c.Live && c.GetType().Name == type);
         public bool TryGetComponent<T>(out T c) { c = GetComponent<T>(); return c != null && !c.Equals(null); }
-        public T[] GetComponents<T>() => components.Where(c => c.IsAlive && c is T).Cast<T>().ToArray();
-        public Component[] GetComponents(Type t) => components.Where(c => c.IsAlive && t.IsInstanceOfType(c)).ToArray();
+        public T[] GetComponents<T>() => components.Where(c => c.Live && c is T).Cast<T>().ToArray();
+        public Component[] GetComponents(Type t) => components.Where(c => c.Live && t.IsInstanceOfType(c)).ToArray();
         public T GetComponentInChildren<T>(bool includeInactive = false) => transform.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => transform.GetComponentsInChildren<T>(includeInactive);
         public T GetComponentInParent<T>() => transform.GetComponentInParent<T>();
@@ -270,7 +271,7 @@ namespace UnityEngine
             Transform t = this;
             foreach (string part in n.Split('/'))
             {
-                t = t.children.FirstOrDefault(c => c.IsAlive && c.gameObject.name == part);
+                t = t.children.FirstOrDefault(c => c.Live && c.gameObject.name == part);
                 if (t == null) return null;
             }
             return t;

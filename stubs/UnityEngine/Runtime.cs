@@ -228,7 +228,7 @@ namespace UnityEngine
         public static void LogWarning(object m, Object ctx) => Write("Warning: ", m);
         public static void LogError(object m) => Write("Error: ", m);
         public static void LogError(object m, Object ctx) => Write("Error: ", m);
-        public static void LogException(Exception e) => Write("Exception: ", e);
+        public static void LogException(Exception e) => Write("Exception: ", e.GetType().Name + ": " + e.Message + " " + e.StackTrace?.Split('\n')[0].Trim());
         public static void LogFormat(string f, params object[] a) => Write("", string.Format(f, a));
         public static void DrawRay(Vector3 s, Vector3 d) { }
         public static void DrawRay(Vector3 s, Vector3 d, Color c, float t = 0, bool depth = true) { }

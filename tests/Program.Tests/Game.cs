@@ -1,0 +1,31 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>A fresh install folder for each test, and the game started in it through the host.</summary>
+public abstract class Game : IDisposable
+{
+    protected readonly string Folder = Path.Combine(Path.GetTempPath(), "krok-test-" + Guid.NewGuid().ToString("N"));
+    protected GameController gc => GameController.Instance;
+    protected string Scene => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
+
+    protected void Start() => Host.Start(Folder);
+
+    /// <summary>A second start: the Savegame folder exists, so the game stays in the opener.</summary>
+    protected void StartInOpener()
+    {
+        Directory.CreateDirectory(Path.Combine(Folder, "Savegame"));
+        Host.Start(Folder);
+        Host.Frames(2);
+    }
+
+    protected void Key(KeyCode k) { Input.Press(k); Host.Frames(1); Input.Release(k); Host.Frames(1); }
+
+    public void Dispose()
+    {
+        try { Directory.Delete(Folder, true); } catch (IOException) { }
+    }
+}
