@@ -161,6 +161,8 @@ public static partial class Scenes
         ps.audioMixer = gc.audioMixer;
         pl.AddComponent<AudioSource>();
         Health hl = pl.AddComponent<Health>();
+        hl.TP = 100;
+        hl.HP = 100;
         hl.post = ScriptableObject.CreateInstance<PostProcessingProfile>();
         hl.Dead = ScriptableObject.CreateInstance<PostProcessingProfile>();
         hl.damageSounds = Clips("Schmerz", 2);
@@ -289,17 +291,16 @@ public static partial class Scenes
         checkForUpdates cfu = hu.gameObject.AddComponent<checkForUpdates>();
         cfu.currentVersion = Label("Version", oc.transform, "1.13");
         Go("UpdateKrok", oc.transform, true).SetActive(false);
-        setPlayerSettingsafterLoad ospl = Go("setPlayer", oc.transform, true).AddComponent<setPlayerSettingsafterLoad>();
-        ospl.playerSkin = ospl.gameObject.AddComponent<Image>();
-        ospl.playerName = Label("Spielername", ospl.transform);
-        co.setPlayer = ospl;
+        // The opener's form sets the HUD's skin and name.
+        co.setPlayer = gc.canvas1.setPlayer;
+        GameObject menuCam = Go("MenueKamera", oc.transform);
+        menuCam.tag = "MainCamera";
+        menuCam.AddComponent<Camera>();
         Go("AdminObjekte", oc.transform, true).AddComponent<checkAdmin>();
         gc.canvasOpener = co;
         BuildNewGame(gc, co);
     }
 
-    static partial void BuildNewGameParts(GameController gc, CanvasOpener co);
-    static void BuildNewGame(GameController gc, CanvasOpener co) => BuildNewGameParts(gc, co);
 
     // ------------------------------------------------------------------ the intro and the level
 

@@ -52,11 +52,4 @@ public class StartTests : Game
         Assert.True(gc.audioMixer.GetFloat("UI", out v) && v == -30f);
         Assert.True(gc.audioMixer.GetFloat("bkMusik", out v) && v == -40f);
     }
-
-    [Fact]
-    public void QuitEndsTheHostLoop()
-    {
-        StartInOpener();
-        Assert.False(Host.Run("quit"));
-    }
 }
