@@ -299,6 +299,7 @@ public static partial class Scenes
         Go("AdminObjekte", oc.transform, true).AddComponent<checkAdmin>();
         gc.canvasOpener = co;
         BuildNewGame(gc, co);
+        BuildSave(gc, co);
     }
 
 

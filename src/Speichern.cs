@@ -49,7 +49,7 @@ public class Speichern : MonoBehaviour
     
     public void Speichere(Text dateiName = null)
     {
-        var dateiname = dateiName.text;
+        var dateiname = dateiName ? dateiName.text : "";
 
         if (dateiname == "")
         {

@@ -1,0 +1,33 @@
+// The host's part: the save panel of the HUD menu, the map layers and the opener's continue slot,
+// wired as the scene would wire them.
+using UnityEngine;
+using UnityEngine.UI;
+
+public static partial class Scenes
+{
+    static void BuildSave(GameController gc, CanvasOpener co)
+    {
+        RenderTexture[] layers = new RenderTexture[4];
+        for (int i = 0; i < 4; i++) layers[i] = new RenderTexture(16, 16, 0) { name = "Karte" + i };
+        gc.speichern.RT.AddRange(layers);
+        gc.load.RT = layers;
+
+        GameObject panel = Go("Speichern", gc.canvas1.Menu.transform, true);
+        GameObject feld = Go("SpielstandName", panel.transform, true);
+        InputField input = feld.AddComponent<InputField>();
+        input.textComponent = Label("Text", feld.transform);
+        feld.AddComponent<GenerateSavegameName>();
+        gc.speichern.SaveGameName = feld;
+        Knopf("SpeichernKnopf", panel.transform, "Speichern").onClick.AddPersistentListener(() => gc.speichern.Speichere(input.textComponent));
+
+        GameObject slot = Go("LetzterSpielstand", co.Menu.transform, true);
+        slot.SetActive(false);
+        Go("Bild", slot.transform, true).AddComponent<Image>();
+        Label("Name", slot.transform);
+        Button weiter = Knopf("Fortsetzen", slot.transform, "Fortsetzen");
+        getLastSavedGame last = co.Menu.AddComponent<getLastSavedGame>();
+        last.GameSlot = slot;
+        last.KrokSprite = BlankSprite("Krok");
+        weiter.onClick.AddPersistentListener(last.loadLastGame);
+    }
+}
