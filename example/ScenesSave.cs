@@ -29,5 +29,30 @@ public static partial class Scenes
         last.GameSlot = slot;
         last.KrokSprite = BlankSprite("Krok");
         weiter.onClick.AddPersistentListener(last.loadLastGame);
+
+        GameObject liste = Go("Spielstaende", co.Menu.transform, true);
+        ListSavedGames lsg = liste.AddComponent<ListSavedGames>();
+        lsg.statusleiste = Label("Status", co.Menu.transform);
+        lsg.SavedGameSlot = Engine.MakeAsset(SaveSlot);
+    }
+
+    /// <summary>The prefab of a load-list entry: image, name, date, player; load and delete buttons.</summary>
+    static GameObject SaveSlot()
+    {
+        GameObject slot = Go("Spielstand", null, true);
+        slot.SetActive(false);
+        Go("Bild", slot.transform, true).AddComponent<Image>();
+        Text name = Label("Name", slot.transform);
+        Label("Datum", slot.transform);
+        Label("Spieler", slot.transform);
+        Button laden = Knopf("Laden", slot.transform, "Laden");
+        LoadSave ls = laden.gameObject.AddComponent<LoadSave>();
+        ls.text = name;
+        laden.onClick.AddPersistentListener(ls.SaveLoad);
+        Button loeschen = Knopf("Loeschen", slot.transform, "Löschen");
+        spielStandLöschen sl = loeschen.gameObject.AddComponent<spielStandLöschen>();
+        sl.spielName = name;
+        loeschen.onClick.AddPersistentListener(sl.loeschen);
+        return slot;
     }
 }

@@ -303,6 +303,12 @@ namespace UnityEngine
         static GameObject CopyTree(GameObject src, Dictionary<object, object> map)
         {
             GameObject g = new GameObject(src.name);
+            if (src.transform is RectTransform sr)
+            {
+                RectTransform r = (RectTransform)g.AddComponent(typeof(RectTransform));
+                r.anchoredPosition = sr.anchoredPosition; r.sizeDelta = sr.sizeDelta;
+                r.anchorMin = sr.anchorMin; r.anchorMax = sr.anchorMax; r.pivot = sr.pivot;
+            }
             map[src] = g; map[src.transform] = g.transform;
             g.tag = src.tag; g.layer = src.layer; g.isStatic = src.isStatic; g.activeSelfValue = src.activeSelfValue;
             g.transform.localPosition = src.transform.localPosition;

@@ -60,3 +60,39 @@ public class SaveTests : Game
         Assert.True(Vector3.Distance(Host.Find("/SpawnPoints/A").transform.position, gc.player.transform.position) < 0.2f);
     }
 }
+
+public class SaveListTests : Game
+{
+    string Savegame => Path.Combine(Folder, "Savegame");
+
+    void SaveAs(string name)
+    {
+        Host.Run("click /CanvasOpener/Menu/NeuesSpiel/Skin0");
+        Host.Run("set /CanvasOpener/Menu/NeuesSpiel/Name Anna");
+        Host.Run("click /CanvasOpener/Menu/NeuesSpiel/Erstellen");
+        Host.Wait(1);
+        Key(KeyCode.Tab);
+        Host.Run("set /Canvas/Menu/Speichern/SpielstandName " + name);
+        Host.Run("click /Canvas/Menu/Speichern/SpeichernKnopf");
+        Key(KeyCode.Tab);
+        Host.Run("click /Canvas/Menu/Beenden");
+        Host.Frames(3);
+    }
+
+    [Fact]
+    public void TheListShowsSavesNewestFirstAndDeletesOne()
+    {
+        StartInOpener();
+        SaveAs("alt");
+        File.SetLastWriteTime(Path.Combine(Savegame, "alt.krok"), System.DateTime.Now.AddHours(-1));
+        SaveAs("neu");
+        Transform liste = Host.Find("/CanvasOpener/Menu/Spielstaende").transform;
+        Assert.Equal(2, liste.childCount);
+        Assert.Equal("neu", liste.GetChild(0).Find("Name").GetComponent<UnityEngine.UI.Text>().text);
+        Assert.Equal("Anna, Level 1", liste.GetChild(0).Find("Spieler").GetComponent<UnityEngine.UI.Text>().text);
+        Host.Click(liste.GetChild(1).Find("Loeschen").gameObject);
+        Host.Frames(1);
+        Assert.False(File.Exists(Path.Combine(Savegame, "alt.krok")));
+        Assert.Equal(1, liste.childCount);
+    }
+}
