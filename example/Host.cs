@@ -52,7 +52,11 @@ public static class Host
     public static void Click(GameObject g)
     {
         PointerEventData e = new PointerEventData(null) { button = PointerEventData.InputButton.Left };
-        foreach (IPointerClickHandler h in g.GetComponents<IPointerClickHandler>()) h.OnPointerClick(e);
+        foreach (IPointerClickHandler h in g.GetComponents<IPointerClickHandler>())
+        {
+            try { h.OnPointerClick(e); }
+            catch (Exception x) { Debug.LogException(x); }
+        }
     }
 
     /// <summary>Runs one typed command; false when the host loop ends.</summary>

@@ -125,7 +125,8 @@ public static partial class Scenes
             if (i == 1) lv.AddComponent<SingletonM>().thisScene = levels[i];
             if (i == 2) lv.AddComponent<SingletonT>().thisScene = levels[i];
             if (i == 3) lv.AddComponent<SingletonK>().thisScene = levels[i];
-            Go("Inhalt", lv.transform);
+            GameObject inhalt = Go("Inhalt", lv.transform);
+            if (i == 0) LevelContent(inhalt.transform);
             childs.Add(lv);
         }
         sgs.childs = childs.ToArray();
@@ -160,6 +161,7 @@ public static partial class Scenes
         ps.enabled = false;
         ps.audioMixer = gc.audioMixer;
         pl.AddComponent<AudioSource>();
+        pl.AddComponent<SaveDataCollector>();
         Health hl = pl.AddComponent<Health>();
         hl.TP = 100;
         hl.HP = 100;
@@ -318,11 +320,40 @@ public static partial class Scenes
         pv.videoToPlay = VideoClip.Create("Intro", IntroLength);
     }
 
+    /// <summary>The outdoor level's objects kept with the controller (under SingletonO).</summary>
+    static void LevelContent(Transform inhalt)
+    {
+        GameObject kiste = Go("Kiste", inhalt);
+        kiste.transform.position = new Vector3(3, 0.5f, 3);
+        kiste.AddComponent<BoxCollider>();
+        kiste.AddComponent<SaveMyTransform>();
+        Go("Vase", inhalt).transform.position = new Vector3(-3, 0.5f, 3);
+    }
+
     static void BuildLevel()
     {
+        GameObject eingang = Go("Eingang");
+        eingang.transform.position = new Vector3(0, 1, 2);
+        BoxCollider zone = eingang.AddComponent<BoxCollider>();
+        zone.isTrigger = true;
+        zone.size = new Vector3(4, 2, 0.5f);
+        PlayerTrigger pt = eingang.AddComponent<PlayerTrigger>();
+        GameObject licht = Go("Eingangslicht");
+        licht.AddComponent<Light>();
+        licht.SetActive(false);
+        pt.passedZ.AddPersistentListener(() => licht.SetActive(true));
+        pt.ObjectstoHide = new[] { Go("Vorhang") };
+
         GameObject sp = Go("SpawnPoints");
-        Go("A", sp.transform).transform.position = new Vector3(0, 1, 0);
+        GameObject a = Go("A", sp.transform);
+        a.transform.position = new Vector3(0, 1, 0);
+        a.AddComponent<SpawnPoint>().playerTrigger = pt;
         GameObject boden = Go("Boden");
         boden.AddComponent<TerrainCollider>();
+
+        GameObject json = Go("Schwebestein");
+        json.transform.position = new Vector3(0, 2, 10);
+        json.AddComponent<jsonTransform>();
+        json.AddComponent<Bla>();
     }
 }

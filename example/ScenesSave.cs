@@ -19,6 +19,8 @@ public static partial class Scenes
         feld.AddComponent<GenerateSavegameName>();
         gc.speichern.SaveGameName = feld;
         Knopf("SpeichernKnopf", panel.transform, "Speichern").onClick.AddPersistentListener(() => gc.speichern.Speichere(input.textComponent));
+        Knopf("JSONSpeichern", panel.transform, "JSON").onClick.AddPersistentListener(gc.speichern.speichern);
+        Go("Vorschau", panel.transform, true).AddComponent<Image>().gameObject.AddComponent<CreateSavegameThumb>();
 
         GameObject slot = Go("LetzterSpielstand", co.Menu.transform, true);
         slot.SetActive(false);
@@ -28,9 +30,16 @@ public static partial class Scenes
         getLastSavedGame last = co.Menu.AddComponent<getLastSavedGame>();
         last.GameSlot = slot;
         last.KrokSprite = BlankSprite("Krok");
+        showLoadingHinweis laden = weiter.gameObject.AddComponent<showLoadingHinweis>();
+        laden.Hinweis = co.hinweis1;
+        weiter.onClick.AddPersistentListener(laden.show);
         weiter.onClick.AddPersistentListener(last.loadLastGame);
 
         GameObject liste = Go("Spielstaende", co.Menu.transform, true);
+        liste.SetActive(false);
+        Button spielLaden = Knopf("SpielLaden", co.Menu.transform, "Spiel laden");
+        spielLaden.gameObject.AddComponent<checkforSavegames>();
+        spielLaden.onClick.AddPersistentListener(() => liste.SetActive(true));
         ListSavedGames lsg = liste.AddComponent<ListSavedGames>();
         lsg.statusleiste = Label("Status", co.Menu.transform);
         lsg.SavedGameSlot = Engine.MakeAsset(SaveSlot);

@@ -11,6 +11,7 @@ public class Bla : MonoBehaviour
         // Registers this jsonTransform with Speichern. speichern appends its JSON to the shared
         // save string.
         GameController.Instance.GetComponent<Speichern>().jsT.Add(jsontransform);
+        Speichern.speichern1 += speichern;
     }
 
     void speichern(Speichern s)

@@ -34,7 +34,7 @@ public class Speichern : MonoBehaviour
 
     public void speichern()
     {
-        speichern1.Invoke(this);
+        speichern1?.Invoke(this);
         
         string dirname = Path.GetDirectoryName(Application.dataPath) + "/Savegame/";
         File.WriteAllText(dirname + "krok" + ".json", Savestring);

@@ -250,19 +250,33 @@ namespace UnityEngine
         public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation { isDone = true, progress = 1 };
     }
 
+    /// <summary>Fields only, as the engine's serializer writes them: public or [SerializeField] fields of the game's types.</summary>
     public static class JsonUtility
     {
-        static readonly JsonSerializerOptions opts = new JsonSerializerOptions { IncludeFields = true };
+        static readonly JsonSerializerOptions opts = new JsonSerializerOptions
+        {
+            IncludeFields = true,
+            TypeInfoResolver = new System.Text.Json.Serialization.Metadata.DefaultJsonTypeInfoResolver
+            {
+                Modifiers =
+                {
+                    ti =>
+                    {
+                        if (ti.Kind != System.Text.Json.Serialization.Metadata.JsonTypeInfoKind.Object) return;
+                        for (int i = ti.Properties.Count - 1; i >= 0; i--)
+                        {
+                            System.Reflection.MemberInfo m = ti.Properties[i].AttributeProvider as System.Reflection.MemberInfo;
+                            if (!(m is System.Reflection.FieldInfo) || typeof(Object).IsAssignableFrom(ti.Type) && m.DeclaringType.Assembly == typeof(Object).Assembly)
+                                ti.Properties.RemoveAt(i);
+                        }
+                    }
+                }
+            }
+        };
         public static string ToJson(object o) => JsonSerializer.Serialize(o, o.GetType(), opts);
-        public static string ToJson(object o, bool pretty) =>
-            JsonSerializer.Serialize(o, o.GetType(), new JsonSerializerOptions { IncludeFields = true, WriteIndented = pretty });
+        public static string ToJson(object o, bool pretty) => ToJson(o);
         public static T FromJson<T>(string json) => JsonSerializer.Deserialize<T>(json, opts);
         public static object FromJson(string json, Type t) => JsonSerializer.Deserialize(json, t, opts);
-        public static void FromJsonOverwrite(string json, object o)
-        {
-            object n = JsonSerializer.Deserialize(json, o.GetType(), opts);
-            foreach (System.Reflection.FieldInfo f in o.GetType().GetFields()) f.SetValue(o, f.GetValue(n));
-        }
     }
 
     public class UnityException : Exception { public UnityException(string m) : base(m) { } public UnityException() { } }

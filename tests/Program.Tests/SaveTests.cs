@@ -23,6 +23,14 @@ public class SaveTests : Game
         gc.player.transform.position = new Vector3(5, 1, 7);
         gc.fps.m_goalAngles = new Vector3(10, 90, 0);
         gc.health.HP = 60;
+        gc.inventar.Taler.anzahl = 12;
+        gc.canvas1.ep.slider.value = 40;
+        Transform kiste = gc.FindChild("Kiste").transform;
+        kiste.position = new Vector3(8, 0.5f, 8);
+        gc.speichern.addDeleteObject("Vase");
+        Texture2D rot = new Texture2D(4, 4);
+        rot.SetPixels(Enumerable.Repeat(Color.red, 16).ToArray());
+        Graphics.Blit(rot, gc.speichern.RT[1]);
         Key(KeyCode.Tab);
         Host.Run("set /Canvas/Menu/Speichern/SpielstandName erster");
         Host.Run("click /Canvas/Menu/Speichern/SpeichernKnopf");
@@ -33,6 +41,7 @@ public class SaveTests : Game
         Key(KeyCode.Tab);
         Host.Run("click /Canvas/Menu/Beenden");
         Host.Frames(3);
+        Assert.False(gc.FindChild("Kiste").transform.position == new Vector3(8, 0.5f, 8));
         Assert.Equal("erster", Host.Find("/CanvasOpener/Menu/LetzterSpielstand/Name").GetComponent<UnityEngine.UI.Text>().text);
         Host.Run("click /CanvasOpener/Menu/LetzterSpielstand/Fortsetzen");
         Host.Wait(1);
@@ -42,6 +51,57 @@ public class SaveTests : Game
         Assert.Equal(60f, gc.health.HP);
         Assert.True(Vector3.Distance(new Vector3(5, 1, 7), gc.player.transform.position) < 0.2f);
         Assert.Equal(90f, gc.fps.m_goalAngles.y, 1);
+        Assert.Equal(12, gc.inventar.Taler.anzahl);
+        Assert.Equal(40f, gc.canvas1.ep.slider.value);
+        Assert.Equal(new Vector3(8, 0.5f, 8), gc.FindChild("Kiste").transform.position);
+        Assert.Null(gc.FindChild("Vase"));
+        RenderTexture.active = gc.load.RT[1];
+        Texture2D karte = new Texture2D(16, 16);
+        karte.ReadPixels(new Rect(0, 0, 16, 16), 0, 0);
+        RenderTexture.active = null;
+        Assert.Equal(1f, karte.GetPixel(3, 3).r, 2);
+        Assert.Equal(0f, karte.GetPixel(3, 3).g, 2);
+    }
+
+    [Fact]
+    public void LoadingAMissingFileChangesNothing()
+    {
+        NewGame();
+        Vector3 pos = gc.player.transform.position;
+        gc.load.LoadGame("gibtsnicht.krok");
+        Host.Wait(1);
+        Assert.Equal(Scenes.Level, Scene);
+        Assert.Equal(pos, gc.player.transform.position);
+    }
+
+    [Fact]
+    public void TheJsonPathWritesAndReadsTheMovingStones()
+    {
+        NewGame();
+        Key(KeyCode.Tab);
+        Host.Run("click /Canvas/Menu/Speichern/JSONSpeichern");
+        string json = File.ReadAllText(Path.Combine(Savegame, "krok.json"));
+        Assert.Contains("\"pos\":{\"x\":", json);
+        gc.speichern.Savestring = "";
+        Key(KeyCode.Tab);
+        Key(KeyCode.F6);
+        Assert.Equal(json, gc.speichern.Savestring);
+    }
+
+    [Fact]
+    public void EachLevelRootShowsItsContentOnlyInItsScene()
+    {
+        NewGame();
+        Assert.True(gc.Singletons.transform.GetChild(0).GetChild(0).gameObject.activeSelf);
+        Assert.False(gc.Singletons.transform.GetChild(1).GetChild(0).gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void TheLoadButtonIsOffWithoutSaves()
+    {
+        StartInOpener();
+        Assert.False(Host.Find("/CanvasOpener/Menu/SpielLaden").GetComponent<UnityEngine.UI.Button>().interactable);
+        Assert.False(Host.Find("/CanvasOpener/Menu/LetzterSpielstand").activeSelf);
     }
 
     [Fact]
@@ -58,6 +118,7 @@ public class SaveTests : Game
         NewGame();
         Assert.Equal(new Vector3(0, 1, 0), Host.Find("/SpawnPoints/A").transform.position);
         Assert.True(Vector3.Distance(Host.Find("/SpawnPoints/A").transform.position, gc.player.transform.position) < 0.2f);
+        Assert.True(Host.Find("/Eingangslicht").activeSelf);
     }
 }
 
@@ -86,6 +147,7 @@ public class SaveListTests : Game
         SaveAs("alt");
         File.SetLastWriteTime(Path.Combine(Savegame, "alt.krok"), System.DateTime.Now.AddHours(-1));
         SaveAs("neu");
+        Host.Run("click /CanvasOpener/Menu/SpielLaden");
         Transform liste = Host.Find("/CanvasOpener/Menu/Spielstaende").transform;
         Assert.Equal(2, liste.childCount);
         Assert.Equal("neu", liste.GetChild(0).Find("Name").GetComponent<UnityEngine.UI.Text>().text);
