@@ -59,6 +59,17 @@ public static class Host
         }
     }
 
+    static GameObject hovered;
+
+    /// <summary>The pointer moves onto an object (and off the one it was on).</summary>
+    public static void Hover(GameObject g)
+    {
+        PointerEventData e = new PointerEventData(null);
+        if (hovered) foreach (IPointerExitHandler h in hovered.GetComponents<IPointerExitHandler>()) h.OnPointerExit(e);
+        hovered = g;
+        foreach (IPointerEnterHandler h in g.GetComponents<IPointerEnterHandler>()) h.OnPointerEnter(e);
+    }
+
     /// <summary>Runs one typed command; false when the host loop ends.</summary>
     public static bool Run(string line)
     {
@@ -85,6 +96,7 @@ public static class Host
                     break;
                 }
             case "click": Click(Need(arg)); break;
+            case "hover": Hover(Need(arg)); break;
             case "slide":
                 {
                     string[] pv = arg.Split(' ');

@@ -45,12 +45,25 @@ public static partial class Scenes
         lsg.SavedGameSlot = Engine.MakeAsset(SaveSlot);
     }
 
+    static UnityEngine.EventSystems.EventTrigger.Entry Eintrag(UnityEngine.EventSystems.EventTriggerType typ, UnityEngine.Events.UnityAction call)
+    {
+        UnityEngine.EventSystems.EventTrigger.Entry e = new UnityEngine.EventSystems.EventTrigger.Entry { eventID = typ };
+        e.callback.AddPersistentListener(call);
+        return e;
+    }
+
     /// <summary>The prefab of a load-list entry: image, name, date, player; load and delete buttons.</summary>
     static GameObject SaveSlot()
     {
         GameObject slot = Go("Spielstand", null, true);
         slot.SetActive(false);
         Go("Bild", slot.transform, true).AddComponent<Image>();
+        slot.AddComponent<Image>();
+        PanelSavedGameColorChanger farbe = slot.AddComponent<PanelSavedGameColorChanger>();
+        farbe.color = new Color(1, 0.8f, 0.4f);
+        UnityEngine.EventSystems.EventTrigger zeiger = slot.AddComponent<UnityEngine.EventSystems.EventTrigger>();
+        zeiger.triggers.Add(Eintrag(UnityEngine.EventSystems.EventTriggerType.PointerEnter, farbe.OnMouseEnter));
+        zeiger.triggers.Add(Eintrag(UnityEngine.EventSystems.EventTriggerType.PointerExit, farbe.OnMouseLeave));
         Text name = Label("Name", slot.transform);
         Label("Datum", slot.transform);
         Label("Spieler", slot.transform);

@@ -57,11 +57,14 @@ namespace UnityEngine.Events
         public void AddListener(UnityAction<T0> a) => runtime.Add(a);
         public void RemoveListener(UnityAction<T0> a) => runtime.Remove(a);
         public void AddPersistentListener(UnityAction<T0> a) => persistent.Add((a.Target as Object, a));
-        public void AddPersistentListener(UnityAction a) => persistent.Add((a.Target as Object, (UnityAction<T0>)(x => a())));
+        public void AddPersistentListener(UnityAction a) => persistent.Add((a.Target as Object, a));
         public void Invoke(T0 arg)
         {
             foreach (Delegate d in Calls())
-                if (!(d.Target is Object o) || o) ((UnityAction<T0>)d)(arg);
+                if (!(d.Target is Object o) || o)
+                {
+                    if (d is UnityAction a) a(); else ((UnityAction<T0>)d)(arg);
+                }
         }
     }
 

@@ -152,6 +152,12 @@ public class SaveListTests : Game
         Assert.Equal(2, liste.childCount);
         Assert.Equal("neu", liste.GetChild(0).Find("Name").GetComponent<UnityEngine.UI.Text>().text);
         Assert.Equal("Anna, Level 1", liste.GetChild(0).Find("Spieler").GetComponent<UnityEngine.UI.Text>().text);
+        UnityEngine.UI.Image feld = liste.GetChild(1).GetComponent<UnityEngine.UI.Image>();
+        Color vorher = feld.color;
+        Host.Hover(liste.GetChild(1).gameObject);
+        Assert.NotEqual(vorher, feld.color);
+        Host.Hover(liste.GetChild(0).gameObject);
+        Assert.Equal(vorher, feld.color);
         Host.Click(liste.GetChild(1).Find("Loeschen").gameObject);
         Host.Frames(1);
         Assert.False(File.Exists(Path.Combine(Savegame, "alt.krok")));
