@@ -302,6 +302,7 @@ public static partial class Scenes
         gc.canvasOpener = co;
         BuildNewGame(gc, co);
         BuildSave(gc, co);
+        BuildSettings(gc, co);
     }
 
 
