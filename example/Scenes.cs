@@ -148,6 +148,7 @@ public static partial class Scenes
         gc.canvas1.showInventarItems = sii;
 
         BuildOpenerCanvas(gc);
+        BuildInteraction(gc);
     }
 
     static void BuildPlayer(GameController gc)

@@ -59,7 +59,7 @@ public class hinweis1 : MonoBehaviour
 
         // Drops a pending clear so the new hint gets its full display time.
         CancelInvoke("Clearhinweis");
-        StopCoroutine(FadeOutHinweis());
+        StopCoroutine("FadeOutHinweis");
 
         if (mitBild)
         {
@@ -103,7 +103,7 @@ public class hinweis1 : MonoBehaviour
     {
         if (gameObject.activeInHierarchy)
         {
-            StartCoroutine(FadeOutHinweis());
+            StartCoroutine("FadeOutHinweis");
         }
         else
         {
@@ -154,7 +154,7 @@ public class hinweis1 : MonoBehaviour
         text.text = hinweisText;
 
         CancelInvoke("Clearhinweis");
-        StopCoroutine(FadeOutHinweis());
+        StopCoroutine("FadeOutHinweis");
 
         if (mitBild)
         {

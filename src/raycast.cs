@@ -208,7 +208,7 @@ public class raycast : MonoBehaviour {
             if (hinweisGesetzt)
             {
                 hinweis.Add("", "", 2, 0, false, true);
-
+                gc.hinweisEffekte.Add("");
                 hinweisGesetzt = false;
             }
 

@@ -313,6 +313,7 @@ namespace UnityEngine
         /// <summary>Writes a real PNG of the screen (the stand-in's plain screen colour) at the path.</summary>
         public static void CaptureScreenshot(string path, int superSize = 1)
         {
+            superSize = Math.Max(1, superSize); // 0 and 1 both give the screen's size, as in the engine
             int w = Math.Max(1, Screen.width / 8 * superSize), h = Math.Max(1, Screen.height / 8 * superSize);
             Texture2D t = new Texture2D(w, h);
             for (int i = 0; i < t.pixels.Length; i++) t.pixels[i] = Camera.ScreenColor;
