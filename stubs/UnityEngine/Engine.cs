@@ -17,7 +17,7 @@ namespace UnityEngine
         static readonly List<Routine> routines = new List<Routine>();
         static readonly List<Invocation> invokes = new List<Invocation>();
         static readonly HashSet<Behaviour> started = new HashSet<Behaviour>();
-        static readonly Dictionary<string, Object> resources = new Dictionary<string, Object>();
+        static readonly Dictionary<string, List<Object>> resources = new Dictionary<string, List<Object>>();
         static readonly List<(string name, int index, Action build)> scenes = new List<(string, int, Action)>();
         static readonly Dictionary<(Type, string), MethodInfo> methodCache = new Dictionary<(Type, string), MethodInfo>();
         static (int index, AsyncOperation op)? pendingLoad;
@@ -39,9 +39,14 @@ namespace UnityEngine
         internal static int SceneIndex(string name) => scenes.Any(s => s.name == name) ? scenes.First(s => s.name == name).index : -1;
         internal static int SceneCount => scenes.Count;
 
-        /// <summary>Registers an asset (prefab, sprite, clip) under a Resources path.</summary>
-        public static void RegisterResource(string path, Object asset) => resources[path] = asset;
-        internal static Object LoadResource(string path) => resources.TryGetValue(path, out Object o) && o ? o : null;
+        /// <summary>Registers an asset (prefab, sprite, clip) under a Resources path; one path may hold assets of several types.</summary>
+        public static void RegisterResource(string path, Object asset)
+        {
+            if (!resources.TryGetValue(path, out List<Object> l)) resources[path] = l = new List<Object>();
+            l.Add(asset);
+        }
+        internal static Object LoadResource(string path, Type t) =>
+            resources.TryGetValue(path, out List<Object> l) ? l.FirstOrDefault(o => o && t.IsInstanceOfType(o)) : null;
 
         /// <summary>Makes an asset outside every scene: a prefab gets no messages and is not found.</summary>
         public static T MakeAsset<T>(Func<T> build)
