@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -15,14 +16,14 @@ public static class Host
     public static TextWriter Out = Console.Out;
 
     /// <summary>Starts the game as its player would: the install folder, the scenes, the first scene.</summary>
-    public static void Start(string installFolder)
+    public static void Start(string installFolder, string firstScene = null)
     {
         Directory.CreateDirectory(installFolder);
         Application.installFolder = Path.GetFullPath(installFolder);
         Directory.CreateDirectory(Application.dataPath);
         Engine.Reset();
         Scenes.Register();
-        Engine.LoadFirstScene(0);
+        Engine.LoadFirstScene(firstScene ?? Scenes.Opener);
         Engine.Step(FrameTime);
     }
 
@@ -123,7 +124,12 @@ public static class Host
     public static void Main(string[] args)
     {
         if (Environment.GetEnvironmentVariable("KROK_LOG") == "1") Debug.Writer = Console.Error;
-        Start(args.Length > 0 ? args[0] : "Krok");
+        // A second argument: a scene to start in (as the editor plays any scene), or a class of the
+        // game's whose static Main runs instead (the build helper writeTextFile).
+        string first = args.Length > 1 ? args[1] : null;
+        MethodInfo main = first == null ? null : typeof(GameController).Assembly.GetType(first)?.GetMethod("Main", BindingFlags.Static | BindingFlags.Public);
+        if (main != null) { main.Invoke(null, null); return; }
+        Start(args.Length > 0 ? args[0] : "Krok", first);
         Out.WriteLine(Show());
         string line;
         while (!Engine.QuitRequested && (line = Console.ReadLine()) != null)

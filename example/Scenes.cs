@@ -18,6 +18,7 @@ public static partial class Scenes
         Engine.RegisterScene(Opener, 0, BuildOpener);
         Engine.RegisterScene(Level, 1, BuildLevel);
         Engine.RegisterScene(Intro, 6, BuildIntro);
+        Engine.RegisterScene(Tools, 7, BuildTools);
     }
 
     // ------------------------------------------------------------------ helpers
@@ -302,6 +303,7 @@ public static partial class Scenes
         gc.canvasOpener = co;
         BuildNewGame(gc, co);
         BuildSave(gc, co);
+        BuildUpdate(co);
     }
 
 

@@ -27,6 +27,7 @@ class GetKrokVersionInfo : MonoBehaviour {
 
         using (StreamWriter sr = new StreamWriter(@"k:/Krok/PATCH/builds/index"))
         {
+            sr.WriteLine(Version);
         }
     }
 }

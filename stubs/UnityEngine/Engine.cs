@@ -2,9 +2,11 @@
 // invokes, destroys, scene loads, prefabs and resources).
 using System;
 using System.Collections;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using UnityEngine.SceneManagement;
 
 namespace UnityEngine
@@ -61,6 +63,7 @@ namespace UnityEngine
             ResetGameStatics();
             Time.Reset(); Input.Reset(); Application.Reset(); PlayerPrefs.Reload(); Cursor.Reset();
             Camera.ResetStatics();
+            SynchronizationContext.SetSynchronizationContext(mainThread = new MainThreadContext());
         }
 
         // A new start of the player is a new process: the game's static references to objects and
@@ -81,6 +84,7 @@ namespace UnityEngine
 
         /// <summary>Loads a scene at once (the host's first scene).</summary>
         public static void LoadFirstScene(int index) { DoLoad(index); }
+        public static void LoadFirstScene(string name) => DoLoad(SceneIndex(name) >= 0 ? SceneIndex(name) : throw new ArgumentException("Scene '" + name + "' is not registered"));
 
         internal static void Register(GameObject go) => all.Add(go);
         internal static IEnumerable<GameObject> AllGameObjects() => all.Where(g => g.Live).ToList();
@@ -510,6 +514,7 @@ namespace UnityEngine
             Each(live, "Update");
             RunInvokes();
             RunRoutines(false);
+            mainThread?.Run();
             Each(LiveBehaviours(), "LateUpdate");
             Camera.RenderAll();
             foreach (Event e in Input.TakeEvents())
@@ -539,6 +544,23 @@ namespace UnityEngine
                 pendingLoad = null;
                 DoLoad(p.index);
                 if (p.op != null) { p.op.progress = 1; p.op.isDone = true; p.op.Complete(); }
+            }
+        }
+
+        // The main thread's SynchronizationContext, as Unity's: callbacks posted to it from other
+        // threads (the events of System.Net.WebClient's async calls) run in the next frame.
+        static MainThreadContext mainThread;
+        sealed class MainThreadContext : SynchronizationContext
+        {
+            readonly ConcurrentQueue<(SendOrPostCallback, object)> posted = new ConcurrentQueue<(SendOrPostCallback, object)>();
+            public override void Post(SendOrPostCallback d, object state) => posted.Enqueue((d, state));
+            public override SynchronizationContext CreateCopy() => this;
+            internal void Run()
+            {
+                for (int n = posted.Count; n > 0 && posted.TryDequeue(out (SendOrPostCallback d, object state) p); n--)
+                {
+                    try { p.d(p.state); } catch (Exception e) { Debug.LogException(e); }
+                }
             }
         }
 
