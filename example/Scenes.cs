@@ -152,7 +152,7 @@ public static partial class Scenes
 
     static void BuildPlayer(GameController gc)
     {
-        GameObject pl = Go("Player");
+        GameObject pl = Go("FPSController");
         pl.tag = "Player";
         PlayerFPSController fps = pl.AddComponent<PlayerFPSController>();
         fps.enabled = false;
@@ -185,6 +185,7 @@ public static partial class Scenes
         ps.PostNormal = pp.profile = hl.post;
         ps.Menue = ScriptableObject.CreateInstance<PostProcessingProfile>();
         cam.AddComponent<raycast>().playerScript = ps;
+        cam.GetComponent<raycast>().actionKey = KeyCode.E;
         Go("Waffenhalter", cam.transform);
         Go("Taschenlampe", pl.transform);
         Go("Koerper", pl.transform);
@@ -276,6 +277,7 @@ public static partial class Scenes
         gc.hinweis1 = c1.hinweis1;
         gc.hinweisUse = c1.hinweisUse;
         gc.hinweisEffekte = hi;
+        HealthHud(gc);
     }
 
     static void BuildOpenerCanvas(GameController gc)
@@ -328,6 +330,7 @@ public static partial class Scenes
         kiste.AddComponent<BoxCollider>();
         kiste.AddComponent<SaveMyTransform>();
         Go("Vase", inhalt).transform.position = new Vector3(-3, 0.5f, 3);
+        HealthContent(inhalt);
     }
 
     static void BuildLevel()
@@ -355,5 +358,6 @@ public static partial class Scenes
         json.transform.position = new Vector3(0, 2, 10);
         json.AddComponent<jsonTransform>();
         json.AddComponent<Bla>();
+        HealthLevel(boden);
     }
 }

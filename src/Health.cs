@@ -147,7 +147,7 @@ public class Health : MonoBehaviour {
 
             // At zero HP, time slows to 0.6 and the camera switches to the Dead profile. Only
             // non-admins lose control and reach EndGame three scaled seconds later.
-            PlayerDied(this);
+            PlayerDied?.Invoke(this);
             gc.hinweis1.Add("Gestorben :-(", "Erschrocken", 5, 0, false);
             Time.timeScale = 0.6f;
             transform.GetChild(0).GetComponent<PostProcessingBehaviour>().profile = Dead;

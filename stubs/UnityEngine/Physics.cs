@@ -83,7 +83,8 @@ namespace UnityEngine
                 if (!b.Intersects(o)) continue;
                 float top = o.max.y;
                 float depth = top - b.min.y;
-                if (depth >= 0 && depth <= Mathf.Max(stepOffset, -motion.y + 0.01f) + 0.01f)
+                // A step up to stepOffset; a terrain pushes up whatever still reaches above its surface.
+                if (depth >= 0 && (depth <= Mathf.Max(stepOffset, -motion.y + 0.01f) + 0.01f || c is TerrainCollider && b.max.y > top))
                 {
                     transform.position += new Vector3(0, depth, 0);
                     isGrounded = true;
@@ -314,6 +315,8 @@ namespace UnityEngine
                 if (!now.Contains(p) && p.a && p.b) Pair(p.a, p.b, "Exit");
             touching.Clear();
             foreach ((Collider, Collider) p in now) touching.Add(p);
+            foreach (ParticleSystem ps in Engine.AllGameObjects().Where(g => g.InScene && g.activeInHierarchy).SelectMany(g => g.GetComponents<ParticleSystem>()).ToList())
+                ps.Collide(dt);
         }
 
         static void Pair(Collider a, Collider b, string phase)

@@ -359,6 +359,21 @@ namespace UnityEngine
         public ForceOverLifetimeModule forceOverLifetime => forceModule;
         public ShapeModule shape => shapeModule;
 
+        // Plain particle collision: each particle emitted flies along the object's forward for
+        // startSpeed x startLifetime; the first solid collider on that line gets it, and both sides
+        // are sent OnParticleCollision with the other's GameObject.
+        float toEmit;
+        internal void Collide(float dt)
+        {
+            if (!playing || !emission.enabled) return;
+            for (toEmit += emission.rateOverTimeMultiplier * dt; toEmit >= 1; toEmit--)
+                if (Physics.Raycast(transform.position, transform.forward, out RaycastHit hit, main.startSpeedMultiplier * main.startLifetimeMultiplier, Physics.DefaultRaycastLayers, QueryTriggerInteraction.Ignore))
+                {
+                    foreach (MonoBehaviour mb in GetComponents<MonoBehaviour>()) Engine.CallMessage(mb, "OnParticleCollision", hit.collider.gameObject);
+                    foreach (MonoBehaviour mb in hit.collider.GetComponents<MonoBehaviour>()) Engine.CallMessage(mb, "OnParticleCollision", gameObject);
+                }
+        }
+
         public class MainModule
         {
             public float duration = 5, startLifetimeMultiplier = 5, startSpeedMultiplier = 5, startSizeMultiplier = 1, simulationSpeed = 1, gravityModifierMultiplier;
