@@ -31,7 +31,7 @@ public static partial class Scenes
     {
         GameController gc = inhalt.root.GetComponent<GameController>();
         GameObject schatz = Go("Schatz", inhalt);
-        schatz.transform.position = new Vector3(-2.5f, 1.5f, 0);
+        schatz.transform.position = new Vector3(-1.8f, 1.5f, -1.8f);
         schatz.AddComponent<BoxCollider>();
         schatz.tag = "actionable";
         Aktion ak = schatz.AddComponent<Aktion>();

@@ -12,7 +12,6 @@ public static partial class Scenes
         Transform pl = gc.player.transform;
         gc.playerScript.plv = new playerValues(3, 2, 4, 1, 3, 2);
         raycast ray = pl.GetChild(0).GetComponent<raycast>();
-        ray.actionKey = KeyCode.E;
 
         GameObject tl = pl.Find("Taschenlampe").gameObject;
         tl.transform.localPosition = new Vector3(0.3f, 0.6f, 0.2f);

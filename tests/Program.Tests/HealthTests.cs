@@ -113,7 +113,7 @@ public class HealthTests : Game
     public void EPPastTheMaximumLevelsUp()
     {
         NewGame();
-        Host.Run("look -45 0");
+        Host.Run("look -67.5 0");
         Host.Run("key E");
         Assert.False(gc.FindChild("Schatz").activeSelf);
         Assert.Equal("120 EP", gc.canvas1.ep.text.text);
