@@ -400,6 +400,7 @@ namespace UnityEngine
             public float until;
             public Coroutine handle;
             public IEnumerator top;
+            public int frame;
         }
 
         internal class Invocation
@@ -427,6 +428,8 @@ namespace UnityEngine
 
         static bool Ready(Routine r, bool endOfFrame)
         {
+            // What yielded this frame waits at least until the next one (end of frame aside).
+            if (!endOfFrame && r.frame == Time.frameCount) return false;
             switch (r.wait)
             {
                 case null: return !endOfFrame;
@@ -453,6 +456,7 @@ namespace UnityEngine
                 object y = e.Current;
                 if (y is IEnumerator nested) { r.stack.Push(nested); continue; }
                 r.wait = y;
+                r.frame = Time.frameCount;
                 if (y is WaitForSeconds w) r.until = Time.time + w.seconds;
                 if (y is WaitForSecondsRealtime wr) r.until = Time.realtimeSinceStartup + wr.seconds;
                 return;
