@@ -29,18 +29,23 @@ public static class Host
     public static void Frames(int n) { for (int i = 0; i < n && !Engine.QuitRequested; i++) Engine.Step(FrameTime); }
     public static void Wait(float seconds) => Frames(Math.Max(1, (int)Math.Round(seconds / FrameTime)));
 
-    /// <summary>A root or a path below a root ("/Canvas/Menu/Button"), active or not.</summary>
+    /// <summary>A root or a path below a root ("/Canvas/Menu/Button", "/Canvas/DialogUI/#0"), active or not.</summary>
     public static GameObject Find(string path)
     {
         string[] parts = path.Trim('/').Split('/');
         foreach (Transform root in UnityEngine.Object.FindObjectsOfType<Transform>(true).Where(t => t.parent == null))
         {
             if (root.name != parts[0]) continue;
-            Transform t = parts.Length == 1 ? root : root.Find(string.Join("/", parts.Skip(1)));
+            Transform t = root;
+            foreach (string p in parts.Skip(1))
+                if (t != null) t = p.StartsWith("#") ? Child(t, int.Parse(p.Substring(1))) : t.Find(p);
             if (t != null) return t.gameObject;
         }
         return null;
     }
+
+    /// <summary>"#n" in a path: the n-th child, for children that share a name (clones).</summary>
+    static Transform Child(Transform t, int n) => n < t.childCount ? t.GetChild(n) : null;
 
     public static KeyCode Key(string name)
     {

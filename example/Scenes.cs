@@ -276,6 +276,7 @@ public static partial class Scenes
         gc.hinweis1 = c1.hinweis1;
         gc.hinweisUse = c1.hinweisUse;
         gc.hinweisEffekte = hi;
+        BuildDialogHud(gc);
     }
 
     static void BuildOpenerCanvas(GameController gc)
@@ -355,5 +356,6 @@ public static partial class Scenes
         json.transform.position = new Vector3(0, 2, 10);
         json.AddComponent<jsonTransform>();
         json.AddComponent<Bla>();
+        BuildDialogLevel();
     }
 }

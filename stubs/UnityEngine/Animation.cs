@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: the Animator as a parameter store with states, state machine
-// behaviours, and the legacy Animation component.
+// behaviours, transitions and clip events, and the legacy Animation component.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -88,6 +88,7 @@ namespace UnityEngine
         /// <summary>The state machine moves to a state (the host, standing in for the controller's transitions).</summary>
         public void Play(string state, int layer = -1, float normalizedTime = 0)
         {
+            entered = true;
             if (behaviours.TryGetValue(current.stateName, out List<StateMachineBehaviour> old))
                 foreach (StateMachineBehaviour b in old.ToList()) b.OnStateExit(this, current, 0);
             current = new AnimatorStateInfo { stateName = state, hash = state.GetHashCode(), entered = Time.time, stateLength = lengths.TryGetValue(state, out float len) ? len : 1 };
@@ -102,6 +103,33 @@ namespace UnityEngine
         public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layer) => new AnimatorClipInfo[0];
         public bool IsInTransition(int layer) => false;
         public int layerCount => 1;
+
+        // What else the controller asset holds, registered by the host: transitions on a bool and
+        // the events on a state's clip. The Animator enters its default state on its first update.
+        readonly List<(string from, string bool_, bool value, string to)> transitions = new List<(string, string, bool, string)>();
+        readonly List<(string state, float time, string function)> events = new List<(string, float, string)>();
+        bool entered;
+        float eventsFor = -1, eventsDone;
+        public void AddTransition(string from, string boolName, bool value, string to) => transitions.Add((from, boolName, value, to));
+        public void AddEvent(string state, float time, string function) => events.Add((state, time, function));
+
+        void Update()
+        {
+            if (!entered)
+            {
+                entered = true;
+                current.entered = Time.time;
+                if (behaviours.TryGetValue(current.stateName, out List<StateMachineBehaviour> first))
+                    foreach (StateMachineBehaviour b in first.ToList()) b.OnStateEnter(this, current, 0);
+            }
+            foreach ((string from, string bool_, bool value, string to) t in transitions)
+                if (t.from == current.stateName && GetBool(t.bool_) == t.value) { Play(t.to); break; }
+            if (eventsFor != current.entered) { eventsFor = current.entered; eventsDone = -1; }
+            float now = Time.time - current.entered;
+            foreach ((string state, float time, string function) e in events.ToList())
+                if (e.state == current.stateName && e.time > eventsDone && e.time <= now) gameObject.SendMessage(e.function, null, SendMessageOptions.DontRequireReceiver);
+            eventsDone = now;
+        }
     }
 
     public enum WrapMode { Once = 1, Loop = 2, PingPong = 4, Default = 0, ClampForever = 8 }
