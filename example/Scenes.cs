@@ -280,6 +280,7 @@ public static partial class Scenes
         gc.hinweisUse = c1.hinweisUse;
         gc.hinweisEffekte = hi;
         HealthHud(gc);
+        BuildDialogHud(gc);
     }
 
     static void BuildOpenerCanvas(GameController gc)
@@ -363,5 +364,6 @@ public static partial class Scenes
         json.AddComponent<jsonTransform>();
         json.AddComponent<Bla>();
         HealthLevel(boden);
+        BuildDialogLevel();
     }
 }
