@@ -85,6 +85,7 @@ public static class Host
                     break;
                 }
             case "click": Click(Need(arg)); break;
+            case "tap": case "rclick": case "drag": case "hover": case "wheel": Zeiger.Run(w[0], arg); break;
             case "slide":
                 {
                     string[] pv = arg.Split(' ');

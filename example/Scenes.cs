@@ -18,6 +18,7 @@ public static partial class Scenes
         Engine.RegisterScene(Opener, 0, BuildOpener);
         Engine.RegisterScene(Level, 1, BuildLevel);
         Engine.RegisterScene(Intro, 6, BuildIntro);
+        RegisterInventory();
     }
 
     // ------------------------------------------------------------------ helpers
@@ -146,6 +147,7 @@ public static partial class Scenes
         sii.canvas1 = gc.canvas1;
         gc.ShowInventarItems = win;
         gc.canvas1.showInventarItems = sii;
+        BuildInventory(gc, sii);
 
         BuildOpenerCanvas(gc);
     }
@@ -355,5 +357,6 @@ public static partial class Scenes
         json.transform.position = new Vector3(0, 2, 10);
         json.AddComponent<jsonTransform>();
         json.AddComponent<Bla>();
+        LevelItems();
     }
 }

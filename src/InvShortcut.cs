@@ -36,6 +36,7 @@ public class InvShortcut : MonoBehaviour {
 				}
 				gc.playerScript.hotkeys.Clear();
 				gc.canvas1.showInventarItems.showInventar();
+				gc.playerScript.keySperre = false;
 				Destroy(gameObject);
 			}
 			int temp;

@@ -17,7 +17,7 @@ namespace UnityEngine
         static readonly List<Routine> routines = new List<Routine>();
         static readonly List<Invocation> invokes = new List<Invocation>();
         static readonly HashSet<Behaviour> started = new HashSet<Behaviour>();
-        static readonly Dictionary<string, Object> resources = new Dictionary<string, Object>();
+        static readonly Dictionary<string, List<Object>> resources = new Dictionary<string, List<Object>>();
         static readonly List<(string name, int index, Action build)> scenes = new List<(string, int, Action)>();
         static readonly Dictionary<(Type, string), MethodInfo> methodCache = new Dictionary<(Type, string), MethodInfo>();
         static (int index, AsyncOperation op)? pendingLoad;
@@ -39,9 +39,15 @@ namespace UnityEngine
         internal static int SceneIndex(string name) => scenes.Any(s => s.name == name) ? scenes.First(s => s.name == name).index : -1;
         internal static int SceneCount => scenes.Count;
 
-        /// <summary>Registers an asset (prefab, sprite, clip) under a Resources path.</summary>
-        public static void RegisterResource(string path, Object asset) => resources[path] = asset;
-        internal static Object LoadResource(string path) => resources.TryGetValue(path, out Object o) && o ? o : null;
+        /// <summary>Registers an asset (prefab, sprite, clip) under a Resources path; a path holds one asset of each type.</summary>
+        public static void RegisterResource(string path, Object asset)
+        {
+            if (!resources.TryGetValue(path, out List<Object> l)) resources[path] = l = new List<Object>();
+            l.RemoveAll(o => o.GetType() == asset.GetType());
+            l.Add(asset);
+        }
+        internal static Object LoadResource(string path, Type t = null) =>
+            resources.TryGetValue(path, out List<Object> l) ? l.FirstOrDefault(o => o && (t == null || t.IsInstanceOfType(o))) : null;
 
         /// <summary>Makes an asset outside every scene: a prefab gets no messages and is not found.</summary>
         public static T MakeAsset<T>(Func<T> build)
@@ -371,7 +377,8 @@ namespace UnityEngine
             if (t.IsSerializable && t.IsClass && !(v is Delegate))
             {
                 if (map.TryGetValue(v, out object done)) return done;
-                object n = Activator.CreateInstance(t, true);
+                object n = t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+                    ? Activator.CreateInstance(t, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t);
                 map[v] = n;
                 CopyFields(v, n, map);
                 return n;

@@ -57,11 +57,12 @@ namespace UnityEngine.Events
         public void AddListener(UnityAction<T0> a) => runtime.Add(a);
         public void RemoveListener(UnityAction<T0> a) => runtime.Remove(a);
         public void AddPersistentListener(UnityAction<T0> a) => persistent.Add((a.Target as Object, a));
-        public void AddPersistentListener(UnityAction a) => persistent.Add((a.Target as Object, (UnityAction<T0>)(x => a())));
+        /// <summary>A scene-wired method without the argument; kept as it is, so a copy re-points it.</summary>
+        public void AddPersistentListener(UnityAction a) => persistent.Add((a.Target as Object, a));
         public void Invoke(T0 arg)
         {
             foreach (Delegate d in Calls())
-                if (!(d.Target is Object o) || o) ((UnityAction<T0>)d)(arg);
+                if (!(d.Target is Object o) || o) { if (d is UnityAction a0) a0(); else ((UnityAction<T0>)d)(arg); }
         }
     }
 

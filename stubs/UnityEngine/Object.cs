@@ -86,7 +86,7 @@ namespace UnityEngine
             transform = new Transform();
             transform.gameObject = this;
             components.Add(transform);
-            sceneHandle = Engine.CurrentCreationScene;
+            sceneHandle = Engine.Building ? Engine.CurrentCreationScene : Engine.ActiveSceneHandle;
             Engine.Register(this);
             foreach (Type t in types) AddComponent(t);
             if (sceneHandle != 0 && !Engine.Building) Engine.Activate(this);

@@ -241,11 +241,7 @@ namespace UnityEngine
     public static class Resources
     {
         public static Object Load(string path) => Engine.LoadResource(path);
-        public static Object Load(string path, Type t)
-        {
-            Object o = Engine.LoadResource(path);
-            return o != null && t.IsInstanceOfType(o) ? o : null;
-        }
+        public static Object Load(string path, Type t) => Engine.LoadResource(path, t);
         public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
         public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation { isDone = true, progress = 1 };
     }

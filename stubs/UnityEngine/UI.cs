@@ -10,7 +10,15 @@ namespace UnityEngine
 {
     public class RectTransform : Transform
     {
-        public Vector2 anchoredPosition, sizeDelta = new Vector2(100, 100), anchorMin = new Vector2(0.5f, 0.5f), anchorMax = new Vector2(0.5f, 0.5f), pivot = new Vector2(0.5f, 0.5f);
+        public Vector2 sizeDelta = new Vector2(100, 100), anchorMin = new Vector2(0.5f, 0.5f), anchorMax = new Vector2(0.5f, 0.5f), pivot = new Vector2(0.5f, 0.5f);
+        /// <summary>The local position less the anchors' reference point in the parent's rect.</summary>
+        public Vector2 anchoredPosition { get => (Vector2)localPosition - AnchorRef(); set { Vector2 a = value + AnchorRef(); localPosition = new Vector3(a.x, a.y, localPosition.z); } }
+        Vector2 AnchorRef()
+        {
+            if (!(parent is RectTransform p)) return Vector2.zero;
+            Rect r = p.rect; Vector2 a = anchorMin + Vector2.Scale(anchorMax - anchorMin, pivot);
+            return new Vector2(r.x + a.x * r.width, r.y + a.y * r.height);
+        }
         public Vector3 anchoredPosition3D { get => new Vector3(anchoredPosition.x, anchoredPosition.y, localPosition.z); set => anchoredPosition = value; }
         public Vector2 offsetMin { get => anchoredPosition - Vector2.Scale(sizeDelta, pivot); set { } }
         public Vector2 offsetMax { get => anchoredPosition + Vector2.Scale(sizeDelta, Vector2.one - pivot); set { } }
@@ -85,7 +93,7 @@ namespace UnityEngine.EventSystems
     }
 
     public enum EventTriggerType { PointerEnter, PointerExit, PointerDown, PointerUp, PointerClick, Drag, Drop, Scroll, UpdateSelected, Select, Deselect, Move, InitializePotentialDrag, BeginDrag, EndDrag, Submit, Cancel }
-    public class EventTrigger : MonoBehaviour, IPointerClickHandler, IPointerEnterHandler, IPointerExitHandler, IPointerDownHandler, IPointerUpHandler
+    public class EventTrigger : MonoBehaviour, IPointerClickHandler, IPointerEnterHandler, IPointerExitHandler, IPointerDownHandler, IPointerUpHandler, IDragHandler
     {
         [Serializable] public class TriggerEvent : UnityEvent<BaseEventData> { }
         [Serializable] public class Entry { public EventTriggerType eventID = EventTriggerType.PointerClick; public TriggerEvent callback = new TriggerEvent(); }
@@ -96,6 +104,7 @@ namespace UnityEngine.EventSystems
         public virtual void OnPointerExit(PointerEventData e) => Fire(EventTriggerType.PointerExit, e);
         public virtual void OnPointerDown(PointerEventData e) => Fire(EventTriggerType.PointerDown, e);
         public virtual void OnPointerUp(PointerEventData e) => Fire(EventTriggerType.PointerUp, e);
+        public virtual void OnDrag(PointerEventData e) => Fire(EventTriggerType.Drag, e);
     }
 }
 
