@@ -19,6 +19,7 @@ public static partial class Scenes
         Engine.RegisterScene(Level, 1, BuildLevel);
         Engine.RegisterScene(Intro, 6, BuildIntro);
         Engine.RegisterScene(Tools, 7, BuildTools);
+        RegisterInventory();
     }
 
     // ------------------------------------------------------------------ helpers
@@ -147,6 +148,7 @@ public static partial class Scenes
         sii.canvas1 = gc.canvas1;
         gc.ShowInventarItems = win;
         gc.canvas1.showInventarItems = sii;
+        BuildInventory(gc, sii);
 
         BuildOpenerCanvas(gc);
         BuildInteraction(gc);
@@ -365,5 +367,6 @@ public static partial class Scenes
         json.AddComponent<Bla>();
         HealthLevel(boden);
         BuildDialogLevel();
+        LevelItems(sp.transform);
     }
 }

@@ -240,7 +240,7 @@ namespace UnityEngine
 
     public static class Resources
     {
-        public static Object Load(string path) => Engine.LoadResource(path, typeof(Object));
+        public static Object Load(string path) => Engine.LoadResource(path);
         public static Object Load(string path, Type t) => Engine.LoadResource(path, t);
         public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
         public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation { isDone = true, progress = 1 };

@@ -154,9 +154,9 @@ public class SaveListTests : Game
         Assert.Equal("Anna, Level 1", liste.GetChild(0).Find("Spieler").GetComponent<UnityEngine.UI.Text>().text);
         UnityEngine.UI.Image feld = liste.GetChild(1).GetComponent<UnityEngine.UI.Image>();
         Color vorher = feld.color;
-        Host.Hover(liste.GetChild(1).gameObject);
+        Host.Run("hover /CanvasOpener/Menu/Spielstaende/#1");
         Assert.NotEqual(vorher, feld.color);
-        Host.Hover(liste.GetChild(0).gameObject);
+        Host.Run("hover /CanvasOpener/Menu/Spielstaende/#0");
         Assert.Equal(vorher, feld.color);
         Host.Click(liste.GetChild(1).Find("Loeschen").gameObject);
         Host.Frames(1);
