@@ -355,5 +355,6 @@ public static partial class Scenes
         json.transform.position = new Vector3(0, 2, 10);
         json.AddComponent<jsonTransform>();
         json.AddComponent<Bla>();
+        BuildDoors();
     }
 }

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// A light fading softly on or off: each toggle() fades it to the other state, to zielhelligkeit
-/// or to 0.
+/// A light fading softly on or off: each toggle() fades it from its state `on` to the other one,
+/// to zielhelligkeit or to 0.
 /// </summary>
 public class LightSoftOn : LightSoftToggle
 {
@@ -10,7 +10,7 @@ public class LightSoftOn : LightSoftToggle
 
     public void toggle()
     {
-        on = !on;
         toggle(on);
+        on = !on;
     }
 }

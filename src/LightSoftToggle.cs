@@ -1,7 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// Fades its Light softly to zielhelligkeit (on) or to 0 (off).
+/// Fades its Light softly from the state it is told it is in: toggle(true) (on) fades to 0,
+/// toggle(false) (off) fades to zielhelligkeit. A Firelight1 flicker on the light, which is
+/// switched off for putting it out, runs again once the light is fully up.
 /// </summary>
 public class LightSoftToggle : MonoBehaviour
 {
@@ -19,7 +21,7 @@ public class LightSoftToggle : MonoBehaviour
     public void toggle(bool on)
     {
         start = light.intensity;
-        ziel = on ? zielhelligkeit : 0f;
+        ziel = on ? 0f : zielhelligkeit;
         startTime = Time.time;
         fading = true;
     }
@@ -29,6 +31,11 @@ public class LightSoftToggle : MonoBehaviour
         if (!fading) return;
         float t = (Time.time - startTime) / dauer;
         light.intensity = Mathf.Lerp(start, ziel, t);
-        if (t >= 1) fading = false;
+        if (t >= 1)
+        {
+            fading = false;
+            Firelight1 flackern = GetComponent<Firelight1>();
+            if (flackern && ziel > 0) flackern.enabled = true;
+        }
     }
 }

@@ -76,7 +76,7 @@ public class Tuer : MonoBehaviour
         {
             // Unlocks if the key is in the inventory or currently selected. This only unlocks; it
             // does not open.
-            if (gc.inventar.InvExists(passenderSchlüssel) || gc.playerScript.useItem == passenderSchlüssel)
+            if (passenderSchlüssel != "" && (gc.inventar.InvExists(passenderSchlüssel) || gc.playerScript.useItem == passenderSchlüssel))
             {
                 gc.hinweis1.Add(aktion.hinweistext + " aufgeschlossen mit " + passenderSchlüssel, "", 2, 0);
                 audio.PlayOneShot(locksound);

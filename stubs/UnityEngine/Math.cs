@@ -66,7 +66,7 @@ namespace UnityEngine
         {
             t = Mathf.Clamp01(t);
             float ma = a.magnitude, mb = b.magnitude;
-            if (ma < 1e-5f || mb < 1e-5f) return Lerp(a, b, t);
+            if (ma < 1e-5f || mb < 1e-5f || Dot(a / ma, b / mb) > 0.999999f) return Lerp(a, b, t); // nearly parallel: no turn to take
             Quaternion q = Quaternion.FromToRotation(a, b);
             Vector3 dir = Quaternion.Slerp(Quaternion.identity, q, t) * (a / ma);
             return dir * Mathf.Lerp(ma, mb, t);

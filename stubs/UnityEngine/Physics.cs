@@ -302,7 +302,7 @@ namespace UnityEngine
                 for (int j = i + 1; j < cs.Count; j++)
                 {
                     Collider a = cs[i], b = cs[j];
-                    if (a.transform.root == b.transform.root && a.attachedRigidbody == b.attachedRigidbody) continue;
+                    if (a.transform.root == b.transform.root && a.attachedRigidbody == b.attachedRigidbody && !Carried(a, b) && !Carried(b, a)) continue;
                     bool trigger = a.isTrigger || b.isTrigger;
                     if (!trigger && a.attachedRigidbody == null && b.attachedRigidbody == null) continue;
                     if (trigger && a.attachedRigidbody == null && b.attachedRigidbody == null && !(a is CharacterController) && !(b is CharacterController)) continue;
@@ -315,6 +315,10 @@ namespace UnityEngine
             touching.Clear();
             foreach ((Collider, Collider) p in now) touching.Add(p);
         }
+
+        // A character controller is a body of its own: carried under another object (a platform),
+        // it still meets that object's colliders, though not its own children's.
+        static bool Carried(Collider cc, Collider o) => cc is CharacterController && !o.transform.IsChildOf(cc.transform);
 
         static void Pair(Collider a, Collider b, string phase)
         {
