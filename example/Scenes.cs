@@ -368,5 +368,6 @@ public static partial class Scenes
         HealthLevel(boden);
         BuildDialogLevel();
         LevelItems(sp.transform);
+        BuildDoors();
     }
 }

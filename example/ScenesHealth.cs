@@ -67,14 +67,14 @@ public static partial class Scenes
         dornen.AddComponent<AddDamageOnTriggerStay>();
 
         GameObject sand = Go("Treibsand");
-        sand.transform.position = new Vector3(-7, 0, 0);
+        sand.transform.position = new Vector3(12, 0, 12);
         BoxCollider sz = sand.AddComponent<BoxCollider>();
         sz.isTrigger = true;
         sz.size = new Vector3(4, 2, 4);
         Treibsand t = sand.AddComponent<Treibsand>();
         t.terrain = boden;
         t.senkBox = Go("Sand", sand.transform);
-        t.senkBox.transform.position = new Vector3(-7, -0.5f, 0);
+        t.senkBox.transform.position = new Vector3(12, -0.5f, 12);
         t.senkBox.AddComponent<BoxCollider>().size = new Vector3(4, 1, 4);
 
         GameObject gift = Go("Giftpflanze");

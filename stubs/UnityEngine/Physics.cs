@@ -303,7 +303,7 @@ namespace UnityEngine
                 for (int j = i + 1; j < cs.Count; j++)
                 {
                     Collider a = cs[i], b = cs[j];
-                    if (a.transform.root == b.transform.root && a.attachedRigidbody == b.attachedRigidbody) continue;
+                    if (a.transform.root == b.transform.root && a.attachedRigidbody == b.attachedRigidbody && !Carried(a, b) && !Carried(b, a)) continue;
                     bool trigger = a.isTrigger || b.isTrigger;
                     if (!trigger && a.attachedRigidbody == null && b.attachedRigidbody == null) continue;
                     if (trigger && a.attachedRigidbody == null && b.attachedRigidbody == null && !(a is CharacterController) && !(b is CharacterController)) continue;
@@ -318,6 +318,10 @@ namespace UnityEngine
             foreach (ParticleSystem ps in Engine.AllGameObjects().Where(g => g.InScene && g.activeInHierarchy).SelectMany(g => g.GetComponents<ParticleSystem>()).ToList())
                 ps.Collide(dt);
         }
+
+        // A character controller is a body of its own: carried under another object (a platform),
+        // it still meets that object's colliders, though not its own children's.
+        static bool Carried(Collider cc, Collider o) => cc is CharacterController && !o.transform.IsChildOf(cc.transform);
 
         static void Pair(Collider a, Collider b, string phase)
         {

@@ -146,7 +146,8 @@ public class HealthTests : Game
     public void QuicksandSlowsAndRestores()
     {
         NewGame();
-        Walk("A", 1.75f);
+        Host.Run("look 22.5 0");
+        Walk("W", 4.25f);
         Host.Wait(1);
         Assert.False(Host.Find("/Boden").GetComponent<TerrainCollider>().enabled);
         Assert.True(gc.fps.moveSpeed < 4 && gc.fps.sprintSpeed < 8 && gc.fps.jumpPower < 5);
