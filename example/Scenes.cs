@@ -150,6 +150,7 @@ public static partial class Scenes
 
         BuildOpenerCanvas(gc);
         BuildInteraction(gc);
+        BuildMusic(gc);
     }
 
     static void BuildPlayer(GameController gc)
@@ -363,5 +364,6 @@ public static partial class Scenes
         json.AddComponent<jsonTransform>();
         json.AddComponent<Bla>();
         HealthLevel(boden);
+        MusicLevel();
     }
 }
