@@ -152,6 +152,7 @@ public static partial class Scenes
 
         BuildOpenerCanvas(gc);
         BuildInteraction(gc);
+        BuildMusic(gc);
     }
 
     static void BuildPlayer(GameController gc)
@@ -369,5 +370,6 @@ public static partial class Scenes
         BuildDialogLevel();
         LevelItems(sp.transform);
         BuildDoors();
+        MusicLevel();
     }
 }
