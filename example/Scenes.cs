@@ -150,6 +150,7 @@ public static partial class Scenes
 
         BuildOpenerCanvas(gc);
         BuildInteraction(gc);
+        BuildCreatures(gc);
     }
 
     static void BuildPlayer(GameController gc)

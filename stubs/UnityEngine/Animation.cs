@@ -164,5 +164,7 @@ namespace UnityEngine
         public bool isPlaying => states.Values.Any(s => s.playing && s.time < s.length);
         public void AddClip(AnimationClip c, string n) { this[n].length = c?.length ?? 1; }
         public IEnumerator GetEnumerator() => states.Values.GetEnumerator();
+        // Play Automatically: the default clip starts when the component wakes.
+        void OnEnable() { if (playAutomatically && clip) Play(); }
     }
 }
