@@ -153,6 +153,7 @@ public static partial class Scenes
         BuildOpenerCanvas(gc);
         BuildInteraction(gc);
         BuildMusic(gc);
+        BuildCreatures(gc);
     }
 
     static void BuildPlayer(GameController gc)
