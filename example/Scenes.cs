@@ -17,6 +17,7 @@ public static partial class Scenes
     {
         Engine.RegisterScene(Opener, 0, BuildOpener);
         Engine.RegisterScene(Level, 1, BuildLevel);
+        Engine.RegisterScene(Grabkammer, 3, BuildGrabkammer);
         Engine.RegisterScene(Intro, 6, BuildIntro);
         Engine.RegisterScene(Tools, 7, BuildTools);
     }

@@ -55,14 +55,14 @@ public class Roboter : MonoBehaviour
         anzeiger = Instantiate(gc.canvas1.NPCanzeiger, gc.canvas1.NPCanzeiger.transform.parent);
         anzeiger.GetComponent<NPCAnzeiger>().initAnzeiger(gameObject.transform, false);
 
-        // The robot is only toggled on player death if it has been powered.
+        // On player death a powered robot that is awake goes to sleep.
         Health.PlayerDied += DeaktivateRob;
     }
     public void setEnergiePresent() { aktiviert = true; }
 
     void DeaktivateRob(Health health)
     {
-        if (aktiviert)
+        if (aktiviert && rotateXYZ.enabled)
         {
             ToggleRob();
         }

@@ -9,7 +9,6 @@ public class WallCruisher : MonoBehaviour
     public Transform target;
     public float speed = 8f;
     public float lebensdauer = 10f;
-    public bool erreicht;
 
     private void OnEnable()
     {
@@ -23,7 +22,6 @@ public class WallCruisher : MonoBehaviour
         transform.position = Vector3.MoveTowards(transform.position, target.position, speed * Time.deltaTime);
         if (Vector3.Distance(transform.position, target.position) < 0.5f)
         {
-            erreicht = true;
             Destroy(gameObject);
         }
     }

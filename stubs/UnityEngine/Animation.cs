@@ -54,7 +54,7 @@ namespace UnityEngine
         AnimatorStateInfo current = new AnimatorStateInfo { stateName = "Idle", hash = "Idle".GetHashCode(), stateLength = 1 };
         public string currentState => current.stateName;
 
-        public void SetBool(string n, bool v) => parameters[n] = v;
+        public void SetBool(string n, bool v) { parameters[n] = v; if (v && transitions.TryGetValue(n, out string to)) Play(to); }
         public bool GetBool(string n) => parameters.TryGetValue(n, out object v) && v is bool b && b;
         public void SetFloat(string n, float v) => parameters[n] = v;
         public void SetFloat(string n, float v, float damp, float dt) => parameters[n] = v;
@@ -102,6 +102,10 @@ namespace UnityEngine
         public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layer) => new AnimatorClipInfo[0];
         public bool IsInTransition(int layer) => false;
         public int layerCount => 1;
+
+        readonly Dictionary<string, string> transitions = new Dictionary<string, string>();
+        /// <summary>What the controller asset holds: a bool that, set true, moves the machine to a state.</summary>
+        public void AddTransition(string parameter, string state) => transitions[parameter] = state;
     }
 
     public enum WrapMode { Once = 1, Loop = 2, PingPong = 4, Default = 0, ClampForever = 8 }
