@@ -54,7 +54,7 @@ namespace UnityEngine
         AnimatorStateInfo current = new AnimatorStateInfo { stateName = "Idle", hash = "Idle".GetHashCode(), stateLength = 1 };
         public string currentState => current.stateName;
 
-        public void SetBool(string n, bool v) => parameters[n] = v;
+        public void SetBool(string n, bool v) { parameters[n] = v; if (v && onBool.TryGetValue(n, out string to)) Play(to); }
         public bool GetBool(string n) => parameters.TryGetValue(n, out object v) && v is bool b && b;
         public void SetFloat(string n, float v) => parameters[n] = v;
         public void SetFloat(string n, float v, float damp, float dt) => parameters[n] = v;
@@ -130,6 +130,9 @@ namespace UnityEngine
                 if (e.state == current.stateName && e.time > eventsDone && e.time <= now) gameObject.SendMessage(e.function, null, SendMessageOptions.DontRequireReceiver);
             eventsDone = now;
         }
+        readonly Dictionary<string, string> onBool = new Dictionary<string, string>();
+        /// <summary>What the controller asset holds: a bool that, set true, moves the machine to a state from any state.</summary>
+        public void AddTransition(string parameter, string state) => onBool[parameter] = state;
     }
 
     public enum WrapMode { Once = 1, Loop = 2, PingPong = 4, Default = 0, ClampForever = 8 }
