@@ -149,6 +149,7 @@ public static partial class Scenes
 
         BuildOpenerCanvas(gc);
         BuildInteraction(gc);
+        BuildPuzzles(gc);
     }
 
     static void BuildPlayer(GameController gc)

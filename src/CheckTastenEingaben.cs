@@ -10,7 +10,7 @@ public class CheckTastenEingaben : MonoBehaviour
     string[] taste = new string[4];
     int n = 0;
     GameObject Player;
-    GameObject EinspielKamera;
+    public GameObject EinspielKamera;
     public GameObject haltestift;
     public ParticleSystem falscherCode1;
     public ParticleSystem falscherCode2;
@@ -25,6 +25,7 @@ public class CheckTastenEingaben : MonoBehaviour
     {
         gc = GameController.Instance;
         Player = gc.player;
+        audio = GetComponent<AudioSource>();
 
     }
 

@@ -140,7 +140,7 @@ namespace UnityEngine
 
         internal void Integrate(float dt)
         {
-            if (isKinematic || sleeping || dt <= 0) return;
+            if (isKinematic || sleeping || dt <= 0 || (constraints & RigidbodyConstraints.FreezePosition) == RigidbodyConstraints.FreezePosition) return;
             if (useGravity) velocity += Physics.gravity * dt;
             velocity *= 1f / (1 + drag * dt);
             angularVelocity *= 1f / (1 + angularDrag * dt);
@@ -297,15 +297,18 @@ namespace UnityEngine
             foreach (Rigidbody rb in Engine.AllGameObjects().Where(g => g.InScene && g.activeInHierarchy).SelectMany(g => g.GetComponents<Rigidbody>()).ToList())
                 rb.Integrate(dt);
             List<Collider> cs = AllColliders();
+            // Each collider's rigidbody once a step; a pair without a rigidbody or a character
+            // controller sends nothing.
+            Rigidbody[] rbs = cs.Select(c => c.attachedRigidbody).ToArray();
             HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < cs.Count; i++)
                 for (int j = i + 1; j < cs.Count; j++)
                 {
                     Collider a = cs[i], b = cs[j];
-                    if (a.transform.root == b.transform.root && a.attachedRigidbody == b.attachedRigidbody) continue;
+                    if (rbs[i] is null && rbs[j] is null && !(a is CharacterController) && !(b is CharacterController)) continue;
+                    if (a.transform.root == b.transform.root && rbs[i] == rbs[j]) continue;
                     bool trigger = a.isTrigger || b.isTrigger;
-                    if (!trigger && a.attachedRigidbody == null && b.attachedRigidbody == null) continue;
-                    if (trigger && a.attachedRigidbody == null && b.attachedRigidbody == null && !(a is CharacterController) && !(b is CharacterController)) continue;
+                    if (!trigger && rbs[i] is null && rbs[j] is null) continue;
                     if (Overlap(a, b)) now.Add((a, b));
                 }
             foreach ((Collider a, Collider b) p in now)
