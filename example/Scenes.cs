@@ -155,6 +155,7 @@ public static partial class Scenes
         BuildInteraction(gc);
         BuildMusic(gc);
         BuildCreatures(gc);
+        BuildPuzzles(gc);
     }
 
     static void BuildPlayer(GameController gc)
