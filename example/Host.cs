@@ -84,7 +84,6 @@ public static class Host
                     Input.SetAxis("Mouse Y", xy.Length > 1 ? float.Parse(xy[1], CultureInfo.InvariantCulture) : 0);
                     break;
                 }
-            case "scroll": Input.SetAxis("Mouse ScrollWheel", float.Parse(arg, CultureInfo.InvariantCulture)); break;
             case "set":
                 {
                     string[] pv = arg.Split(' ', 2);

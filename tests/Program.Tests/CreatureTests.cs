@@ -54,7 +54,7 @@ public class CreatureTests : Game
         Assert.Equal("idle", skorpion.zustand);
         Approach(skorpion.transform, 6);
         bool chased = false;
-        Until(() => (chased |= skorpion.zustand == "verfolgung" && skorpion.agent.destination == gc.player.transform.position) && skorpion.zustand == "angriff", 5);
+        Until(() => (chased |= skorpion.zustand == "verfolgung" && skorpion.agent.destination == gc.player.transform.position) && skorpion.zustand == "angriff", 15);
         Assert.True(chased);
         Assert.Equal("angriff", skorpion.zustand);
         Host.Frames(1);

@@ -131,15 +131,15 @@ public class InteractionTests : Game
         Light licht = gc.player.transform.Find("Taschenlampe").GetComponent<Light>();
         Host.Run("key L");
         Assert.True(licht.enabled);
-        Host.Run("scroll 0.5");
+        Host.Run("wheel 0.5");
         Assert.Equal(2f, licht.intensity, 3);
         Assert.Equal(11.5f, licht.range, 3);
         Host.Wait(1);
         Vector3 ziel = gc.player.transform.GetChild(0).GetComponent<raycast>().hitPoint - licht.transform.position;
         Assert.True(Vector3.Angle(licht.transform.forward, ziel) < 1);
-        Host.Run("scroll 0.5");
+        Host.Run("wheel 0.5");
         Assert.Equal(2.5f, licht.intensity, 3);
-        Host.Run("scroll 0.5");
+        Host.Run("wheel 0.5");
         Assert.Equal(2.5f, licht.intensity, 3);
         Key(KeyCode.Tab);
         Host.Run("key Mouse2");
