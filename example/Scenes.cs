@@ -156,6 +156,7 @@ public static partial class Scenes
         BuildMusic(gc);
         BuildCreatures(gc);
         BuildPuzzles(gc);
+        BuildMap(gc);
     }
 
     static void BuildPlayer(GameController gc)

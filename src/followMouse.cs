@@ -51,6 +51,7 @@ public class followMouse : MonoBehaviour
     private void cancel()
     {
         transform.position = startPos;
+        edit = false;
         Cursor.visible = true;
         gameObject.SetActive(false);
         cancelNote.Invoke();
