@@ -13,11 +13,7 @@ public class CreatureTests : Game
 {
     void ToTheDesert()
     {
-        StartInOpener();
-        Host.Run("click /CanvasOpener/Menu/NeuesSpiel/Skin0");
-        Host.Run("set /CanvasOpener/Menu/NeuesSpiel/Name Anna");
-        Host.Run("click /CanvasOpener/Menu/NeuesSpiel/Erstellen");
-        Host.Wait(1);
+        NewGame();
         Host.Run("look -22.5 0");
         Host.Run("key E");
         Host.Wait(1);

@@ -10,11 +10,7 @@ public class CreatureTests2 : Game
 {
     void NewGameInTheTomb(bool wait = true)
     {
-        StartInOpener();
-        Host.Run("click /CanvasOpener/Menu/NeuesSpiel/Skin0");
-        Host.Run("set /CanvasOpener/Menu/NeuesSpiel/Name Anna");
-        Host.Run("click /CanvasOpener/Menu/NeuesSpiel/Erstellen");
-        Host.Wait(1);
+        NewGame();
         Host.Run("look 22.5 0");
         Host.Run("key E");
         if (wait) Host.Wait(1);

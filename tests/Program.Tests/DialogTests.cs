@@ -9,15 +9,6 @@ public class DialogTests : Game
     Dialog Dialog => Enzy.GetComponent<Dialog>();
     string[] Answers => gc.canvas1.DialogUI.GetComponentsInChildren<Text>().Select(t => t.text).ToArray();
 
-    void NewGame()
-    {
-        StartInOpener();
-        Host.Run("click /CanvasOpener/Menu/NeuesSpiel/Skin0");
-        Host.Run("set /CanvasOpener/Menu/NeuesSpiel/Name Anna");
-        Host.Run("click /CanvasOpener/Menu/NeuesSpiel/Erstellen");
-        Host.Wait(1);
-    }
-
     void Walk(string key, float seconds) { Host.Run("hold " + key); Host.Wait(seconds); Host.Run("release " + key); }
 
     /// <summary>Up to Enzyclop, the action key on it, and its first entries until the answers show.</summary>

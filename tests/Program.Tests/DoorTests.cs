@@ -4,15 +4,6 @@ using Xunit;
 /// <summary>Doors, levers, movers, the bridge, the sun and a torch in the outdoor level.</summary>
 public class DoorTests : Game
 {
-    void NewGame()
-    {
-        StartInOpener();
-        Host.Run("click /CanvasOpener/Menu/NeuesSpiel/Skin0");
-        Host.Run("set /CanvasOpener/Menu/NeuesSpiel/Name Anna");
-        Host.Run("click /CanvasOpener/Menu/NeuesSpiel/Erstellen");
-        Host.Wait(1);
-    }
-
     void Walk(float seconds) { Host.Run("hold W"); Host.Wait(seconds); Host.Run("release W"); }
 
     void Turn(float degrees) => Host.Run("look " + (degrees / 2).ToString(System.Globalization.CultureInfo.InvariantCulture) + " 0");

@@ -22,6 +22,16 @@ public abstract class Game : IDisposable
         Host.Frames(2);
     }
 
+    /// <summary>A new game from the opener's form: skin 0, the name Anna, in the level at spawn point A.</summary>
+    protected void NewGame()
+    {
+        StartInOpener();
+        Host.Run("click /CanvasOpener/Menu/NeuesSpiel/Skin0");
+        Host.Run("set /CanvasOpener/Menu/NeuesSpiel/Name Anna");
+        Host.Run("click /CanvasOpener/Menu/NeuesSpiel/Erstellen");
+        Host.Wait(1);
+    }
+
     protected void Key(KeyCode k) { Input.Press(k); Host.Frames(1); Input.Release(k); Host.Frames(1); }
 
     public void Dispose()

@@ -7,15 +7,6 @@ using Xunit;
 /// <summary>The level behind the spawn: fountain, then thorns; left the quicksand, right the poison plant.</summary>
 public class HealthTests : Game
 {
-    void NewGame()
-    {
-        StartInOpener();
-        Host.Run("click /CanvasOpener/Menu/NeuesSpiel/Skin0");
-        Host.Run("set /CanvasOpener/Menu/NeuesSpiel/Name Anna");
-        Host.Run("click /CanvasOpener/Menu/NeuesSpiel/Erstellen");
-        Host.Wait(1);
-    }
-
     void Walk(string key, float seconds)
     {
         Host.Run("hold " + key);

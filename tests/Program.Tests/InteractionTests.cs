@@ -5,15 +5,6 @@ using Xunit;
 
 public class InteractionTests : Game
 {
-    void NewGame()
-    {
-        StartInOpener();
-        Host.Run("click /CanvasOpener/Menu/NeuesSpiel/Skin0");
-        Host.Run("set /CanvasOpener/Menu/NeuesSpiel/Name Anna");
-        Host.Run("click /CanvasOpener/Menu/NeuesSpiel/Erstellen");
-        Host.Wait(1);
-    }
-
     string Text(string path) => Host.Find(path).GetComponent<Text>().text;
     GameObject Level(string name) => gc.FindChild(name);
 

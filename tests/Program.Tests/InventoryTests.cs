@@ -7,13 +7,9 @@ public class InventoryTests : Game
 {
     const string Grid = "/GameController/InventarFenster/Panel/Grid/";
 
-    void NewGame()
+    new void NewGame()
     {
-        StartInOpener();
-        Host.Run("click /CanvasOpener/Menu/NeuesSpiel/Skin0");
-        Host.Run("set /CanvasOpener/Menu/NeuesSpiel/Name Anna");
-        Host.Run("click /CanvasOpener/Menu/NeuesSpiel/Erstellen");
-        Host.Wait(1);
+        base.NewGame();
         Host.Run("look 67.5 0");
         Key(KeyCode.E);
         Host.Wait(1);

@@ -10,11 +10,7 @@ public class MapTests : Game
     /// <summary>A new game, the signpost to camp B, and the three items on its right: Dietrich, Brille, Karte.</summary>
     void MapAtB()
     {
-        StartInOpener();
-        Host.Run("click /CanvasOpener/Menu/NeuesSpiel/Skin0");
-        Host.Run("set /CanvasOpener/Menu/NeuesSpiel/Name Anna");
-        Host.Run("click /CanvasOpener/Menu/NeuesSpiel/Erstellen");
-        Host.Wait(1);
+        NewGame();
         Host.Run("look 67.5 0");
         Key(KeyCode.E);
         Host.Wait(1);

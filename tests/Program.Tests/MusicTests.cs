@@ -8,11 +8,7 @@ public class MusicTests : Game
 
     void NewGameAt(float x)
     {
-        StartInOpener();
-        Host.Run("click /CanvasOpener/Menu/NeuesSpiel/Skin0");
-        Host.Run("set /CanvasOpener/Menu/NeuesSpiel/Name Anna");
-        Host.Run("click /CanvasOpener/Menu/NeuesSpiel/Erstellen");
-        Host.Wait(1);
+        NewGame();
         gc.player.transform.position = new Vector3(x, 1, -25);
         Host.Wait(6);
     }

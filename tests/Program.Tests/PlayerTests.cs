@@ -3,15 +3,6 @@ using Xunit;
 
 public class PlayerTests : Game
 {
-    void NewGame()
-    {
-        StartInOpener();
-        Host.Run("click /CanvasOpener/Menu/NeuesSpiel/Skin0");
-        Host.Run("set /CanvasOpener/Menu/NeuesSpiel/Name Anna");
-        Host.Run("click /CanvasOpener/Menu/NeuesSpiel/Erstellen");
-        Host.Wait(1);
-    }
-
     [Fact]
     public void WalkingMovesThePlayerAndALockStopsIt()
     {

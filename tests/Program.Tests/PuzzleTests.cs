@@ -7,11 +7,7 @@ public class PuzzleTests : Game
     /// <summary>A new game, then turned round and walked k seconds to station k, facing one side.</summary>
     void ZurStation(int k, string look = null)
     {
-        StartInOpener();
-        Host.Run("click /CanvasOpener/Menu/NeuesSpiel/Skin0");
-        Host.Run("set /CanvasOpener/Menu/NeuesSpiel/Name Anna");
-        Host.Run("click /CanvasOpener/Menu/NeuesSpiel/Erstellen");
-        Host.Wait(1);
+        NewGame();
         Host.Run("look 67.5 0");
         Host.Run("key E");
         Host.Wait(1);

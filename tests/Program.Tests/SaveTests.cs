@@ -7,7 +7,7 @@ public class SaveTests : Game
 {
     string Savegame => Path.Combine(Folder, "Savegame");
 
-    void NewGame()
+    new void NewGame()
     {
         StartInOpener();
         Host.Run("click /CanvasOpener/Menu/NeuesSpiel/Skin2");

@@ -13,7 +13,7 @@ public class SettingsTests : Game
         Host.Run("click /CanvasOpener/Menu/Einstellungen");
     }
 
-    void NewGame()
+    new void NewGame()
     {
         Host.Run("click /CanvasOpener/Menu/NeuesSpiel/Skin0");
         Host.Run("set /CanvasOpener/Menu/NeuesSpiel/Name Anna");
