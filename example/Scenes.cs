@@ -375,5 +375,6 @@ public static partial class Scenes
         BuildDoors();
         GrabWegweiser();
         MusicLevel();
+        BuildWeapons();
     }
 }

@@ -133,6 +133,15 @@ namespace UnityEngine
         readonly Dictionary<string, string> onBool = new Dictionary<string, string>();
         /// <summary>What the controller asset holds: a bool that, set true, moves the machine to a state from any state.</summary>
         public void AddTransition(string parameter, string state) => onBool[parameter] = state;
+        /// <summary>A copy (Instantiate) runs on the same controller: its states' behaviours, transitions and events.</summary>
+        internal void ShareController(Animator from)
+        {
+            foreach (KeyValuePair<string, List<StateMachineBehaviour>> kv in from.behaviours) behaviours[kv.Key] = kv.Value;
+            foreach (KeyValuePair<string, float> kv in from.lengths) lengths[kv.Key] = kv.Value;
+            foreach (KeyValuePair<string, string> kv in from.onBool) onBool[kv.Key] = kv.Value;
+            transitions.AddRange(from.transitions);
+            events.AddRange(from.events);
+        }
     }
 
     public enum WrapMode { Once = 1, Loop = 2, PingPong = 4, Default = 0, ClampForever = 8 }

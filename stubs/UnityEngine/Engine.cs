@@ -300,6 +300,7 @@ namespace UnityEngine
                 dst = CopyTree(src, map);
                 foreach (KeyValuePair<object, object> kv in map.ToList())
                     if (kv.Key is Component sc && !(sc is Transform)) CopyFields(sc, (Component)kv.Value, map);
+                foreach (KeyValuePair<object, object> kv in map.ToList()) if (kv.Key is Animator sa) ((Animator)kv.Value).ShareController(sa);
                 dst.name = src.name + "(Clone)";
                 if (parent != null) dst.transform.SetParent(parent, worldStays);
                 if (pos.HasValue) dst.transform.position = pos.Value;
