@@ -376,5 +376,6 @@ public static partial class Scenes
         BuildDoors();
         GrabWegweiser();
         MusicLevel();
+        BuildWeapons();
     }
 }
