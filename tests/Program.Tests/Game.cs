@@ -12,13 +12,14 @@ public abstract class Game : IDisposable
     protected GameController gc => GameController.Instance;
     protected string Scene => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
 
-    protected void Start() => Host.Start(Folder);
+    // A fixed seed makes the game's random choices the same on every run.
+    protected void Start() { UnityEngine.Random.InitState(1); Host.Start(Folder); }
 
     /// <summary>A second start: the Savegame folder exists, so the game stays in the opener.</summary>
     protected void StartInOpener()
     {
         Directory.CreateDirectory(Path.Combine(Folder, "Savegame"));
-        Host.Start(Folder);
+        Start();
         Host.Frames(2);
     }
 
