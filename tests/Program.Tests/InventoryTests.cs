@@ -81,6 +81,19 @@ public class InventoryTests : Game
     }
 
     [Fact]
+    public void AHeldWeaponIsSwitchedOffCloserThanHalfAUnit()
+    {
+        NewGame();
+        PickUp(4);
+        OpenInventory();
+        Host.Run("tap " + Grid + "Knüppel");
+        Host.Run("look 45 0");
+        Assert.True(gc.playerScript.hiebwaffe.weaponInactive);
+        Host.Run("look -45 0");
+        Assert.False(gc.playerScript.hiebwaffe.weaponInactive);
+    }
+
+    [Fact]
     public void EatingHealsPoisonsAndUsesOneUp()
     {
         NewGame();
