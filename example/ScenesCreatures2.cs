@@ -15,17 +15,6 @@ public static partial class Scenes
     static void BuildGrabkammer()
     {
         GameController gc = GameController.Instance;
-        if (!gc.canvas1.NPCanzeiger)
-        {
-            // The compass's marker template, as the HUD holds it.
-            GameObject m = Go("NPCAnzeiger", gc.canvas1.Kompass.transform, true);
-            m.AddComponent<Image>();
-            m.AddComponent<CanvasGroup>().alpha = 0;
-            NPCAnzeiger na = m.AddComponent<NPCAnzeiger>();
-            na.friendlyColor = Color.green;
-            na.hostileColor = Color.red;
-            gc.canvas1.NPCanzeiger = m;
-        }
         Go("A", Go("SpawnPoints").transform).transform.position = new Vector3(0, 1, 0);
         Go("Boden").AddComponent<TerrainCollider>();
 
@@ -261,40 +250,20 @@ public static partial class Scenes
     /// <summary>A hostile basilisk (an NPC1): body, dust, exhaust and its state text as children 0..3.</summary>
     static NPC1 GrabBasilisk(string name, Vector3 pos)
     {
-        GameObject g = Go(name);
-        g.layer = 18;
-        g.transform.position = pos;
-        BoxCollider box = g.AddComponent<BoxCollider>();
-        box.center = new Vector3(0, 0.4f, 0);
-        box.size = new Vector3(1, 0.8f, 2);
-        NPC1 n = g.AddComponent<NPC1>();
-        n.NPCname = name;
-        n.feindlich = true;
-        n.TP = 40;
-        n.walkSpeed = 1;
+        NPC1 n = Kreatur(name, pos, true, 40);
+        GameObject g = n.gameObject;
+        g.GetComponent<BoxCollider>().size = new Vector3(1, 0.8f, 2);
         n.runSpeed = 3;
-        n.Wahrnehmung = 8;
-        n.nearAttackDistance = 2.5f;
-        n.agent = g.AddComponent<NavMeshAgent>();
         n.agent.stoppingDistance = 1.5f;
-        n.anim = g.AddComponent<Animator>();
         // Its attack and hurt states; attacking clears its bool on entry.
         n.anim.AddTransition("attack", "Attack");
         n.anim.AddBehaviour<BasiliskSetAttackFalse>("Attack");
         n.anim.AddTransition("hurt", "Hurt");
         n.anim.AddBehaviour<BasiliskHurt>("Hurt");
-        n.audio = g.AddComponent<AudioSource>();
-        n.clips = Clips(name, 5);
-        n.bodyRot2Ugr = Go("Koerper", g.transform).AddComponent<getUndergroundInfo>();
-        n.staub = Go("Staub", g.transform).AddComponent<ParticleSystem>();
         GameObject auspuff = Go("Auspuff", g.transform);
         auspuff.transform.localPosition = new Vector3(0, 0.6f, -0.8f);
         auspuff.AddComponent<BoxCollider>().size = new Vector3(0.2f, 0.2f, 0.6f);
         Go("Status", g.transform).AddComponent<TextMesh>();
-        ShootableObject so = g.AddComponent<ShootableObject>();
-        so.Bottle = false;
-        so.NPC = true;
-        so.npc1 = n;
         return n;
     }
 }
@@ -304,13 +273,7 @@ public static partial class Scenes
     /// <summary>A signpost beside the level's spawn point (ahead to the right) leads to the tomb chamber.</summary>
     static void GrabWegweiser()
     {
-        GameObject weg = Go("Grabweiser");
-        weg.tag = "actionable";
-        weg.transform.position = new Vector3(1.4f, 1.6f, 1.4f);
-        weg.transform.localScale = Vector3.one * 0.4f;
-        weg.AddComponent<BoxCollider>();
-        Aktion ak = weg.AddComponent<Aktion>();
-        ak.hinweistext = "Zur Grabkammer";
-        ak.Action.AddPersistentListener(() => GameController.Instance.load.Beam("GrabkammerA"));
+        Handhabbar("Grabweiser", null, new Vector3(1.4f, 1.6f, 1.4f), 0.4f, "Zur Grabkammer")
+            .GetComponent<Aktion>().Action.AddPersistentListener(() => GameController.Instance.load.Beam(Grabkammer + "A"));
     }
 }

@@ -23,8 +23,6 @@ public static partial class Scenes
         gc.playerScript.actionCam = Go("ActionCam", kamera);
         gc.playerScript.actionCam.AddComponent<Camera>();
         gc.playerScript.actionCam.SetActive(false);
-        raycast rc = kamera.GetComponent<raycast>();
-        if (rc.actionKey == KeyCode.None) rc.actionKey = KeyCode.E;
     }
 
     /// <summary>The level's part: the characters in a row beyond the entrance, facing the spawn point.</summary>

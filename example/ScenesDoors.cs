@@ -87,8 +87,6 @@ public static partial class Scenes
     static void BuildDoors()
     {
         GameController gc = GameController.Instance;
-        // The action key the player's look ray has in the Inspector.
-        gc.player.GetComponentInChildren<raycast>(true).actionKey = KeyCode.E;
 
         // ---- the yard: north an unlocked door, south a locked one, east its key, SE a chest for the Dietrich
         Door("Holztür", -20.5f, 0, 2.5f, new Vector3(0.9f, 2.2f, 0.1f), new Vector3(0.45f, 1.1f, 0), new Vector3(0, 90, 0), false, "");

@@ -76,7 +76,6 @@ public static partial class Scenes
         Transform panel = sii.transform.parent;
         GameObject win = panel.parent.gameObject;
         Transform cam = gc.player.transform.GetChild(0);
-        cam.GetComponent<raycast>().actionKey = KeyCode.E;
         cam.GetChild(0).localPosition = new Vector3(0.35f, -0.3f, 0.5f);
         GameObject brille = Go("Brillengestell", cam);
         brille.AddComponent<MeshRenderer>().enabled = false;
@@ -215,20 +214,13 @@ public static partial class Scenes
 
     // ------------------------------------------------------------------ the pick-ups in the level
 
-    /// <summary>At eye height around the spawn point: ahead, right, behind, left, nearest first.</summary>
     /// <summary>The items lie around the spawn point B, which a signpost beside A leads to.</summary>
     static void LevelItems(Transform spawnPoints)
     {
         Vector3 b = new Vector3(40, 0, 0);
         Go("B", spawnPoints).transform.position = b + new Vector3(0, 1, 0);
-        GameObject wegweiser = Go("Wegweiser");
-        wegweiser.tag = "actionable";
-        wegweiser.transform.position = new Vector3(1.4f, 1.6f, -1.4f);
-        wegweiser.transform.localScale = Vector3.one * 0.4f;
-        wegweiser.AddComponent<BoxCollider>();
-        Aktion weg = wegweiser.AddComponent<Aktion>();
-        weg.hinweistext = "Zum Lagerplatz";
-        weg.Action.AddPersistentListener(() => GameController.Instance.load.Beam(Level + "B"));
+        Handhabbar("Wegweiser", null, new Vector3(1.4f, 1.6f, -1.4f), 0.4f, "Zum Lagerplatz")
+            .GetComponent<Aktion>().Action.AddPersistentListener(() => GameController.Instance.load.Beam(Level + "B"));
         string[] notizen = { "Tag 1: Der Eingang liegt im Norden.lfeDie Wachen schlafen bei Nacht.", "Tag 2: Drei Bruchstücke gehören zusammen." };
         string[][] reihen = { new[] { "Taler", "Apfel", "Apfel", "Knüppel" }, new[] { "Dietrich", "Brille", "Karte" }, new[] { "Notiz", "Notiz" },
             new[] { "Tafel links", "Tafel rechts", "Osiris Bruchstück", "Isis Bruchstück", "Horus Bruchstück" } };
