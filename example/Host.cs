@@ -130,8 +130,9 @@ public static class Host
     public static void Main(string[] args)
     {
         if (Environment.GetEnvironmentVariable("KROK_LOG") == "1") Debug.Writer = Console.Error;
-        // A second argument: a scene to start in (as the editor plays any scene), or a class of the
-        // game's whose static Main runs instead (the build helper writeTextFile).
+        // A second argument: a scene to start in, as the editor plays one (only those that stand
+        // alone: GameOpener, Intro, Versionswerkzeuge; the levels need the opener's GameController),
+        // or a class of the game's whose static Main runs instead (the build helper writeTextFile).
         string first = args.Length > 1 ? args[1] : null;
         MethodInfo main = first == null ? null : typeof(GameController).Assembly.GetType(first)?.GetMethod("Main", BindingFlags.Static | BindingFlags.Public);
         if (main != null) { main.Invoke(null, null); return; }

@@ -24,6 +24,7 @@ public static partial class Scenes
         gs.text = Label("Spieler", stats.transform);
         stats.AddComponent<ShowPlayTime>().text = Label("Spielzeit", stats.transform);
         Label("Sitzung", stats.transform).gameObject.AddComponent<TimerController>();
+        stats.AddComponent<ShowSchwierigkeit>().text = Label("Schwierigkeit", stats.transform, "Schwierigkeit: ");
     }
 
     /// <summary>Kept with the controller (so its action reaches it): a treasure worth 120 EP, taken once.</summary>

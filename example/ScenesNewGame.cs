@@ -23,7 +23,11 @@ public static partial class Scenes
 
         GameObject panel = Go("NeuesSpiel", menu, true);
         panel.AddComponent<PanelNeuenSpielstanderstellen>();
-        panel.AddComponent<ShowSchwierigkeit>().text = Label("Schwierigkeit", panel.transform, "Schwierigkeit: ");
+        // The difficulty (Leicht, Normal, Schwer) is chosen here and shown in the HUD menu's statistics.
+        Dropdown stufe = Auswahl("Schwierigkeit", panel.transform).GetComponentInParent<Dropdown>();
+        stufe.AddOptions(new List<string> { "Leicht", "Normal", "Schwer" });
+        stufe.value = gc.gameLevel;
+        stufe.onValueChanged.AddPersistentListener(gc.setGamelevel);
 
         GameObject feld = Go("Name", panel.transform, true);
         InputField input = feld.AddComponent<InputField>();

@@ -10,8 +10,8 @@ public class Helligkeit : MonoBehaviour {
 	float gamma;
 	// Use this for initialization
 	void Start () {
-		// Exposure is written into the camera's profile asset itself.
-		Post = Camera.main.GetComponent<PostProcessingBehaviour>().profile;
+		// Exposure is written into the game view's profile asset, also while the menu's is on the camera.
+		Post = GameController.Instance.playerScript.PostNormal;
 		if (Post != null)
         {
             gammaWert = transform.GetChild(3).GetComponent<Text>();

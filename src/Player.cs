@@ -81,6 +81,14 @@ public class Player : MonoBehaviour
             // The saved string must be a KeyCode member name, or Enum.Parse throws.
             menueKey = (KeyCode)Enum.Parse(typeof(KeyCode), PlayerPrefs.GetString("menueKey"));
         }
+        screenshotmultiplikator = PlayerPrefs.GetInt("screenshotMultiplier", screenshotmultiplikator);
+        // The stored brightness (Helligkeit) reaches the game view when a level starts.
+        if (PlayerPrefs.HasKey("Gamma"))
+        {
+            var lo = PostNormal.colorGrading.settings;
+            lo.basic.postExposure = PlayerPrefs.GetFloat("Gamma");
+            PostNormal.colorGrading.settings = lo;
+        }
         // Hotkey slots 1 to 9 are stored under PlayerPrefs keys "1" to "9". Only saved slots are
         // appended, after any entries set in the Inspector.
         for (int i = 1; i < 10; i++)

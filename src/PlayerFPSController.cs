@@ -39,7 +39,13 @@ public class PlayerFPSController : MonoBehaviour
         audio = GetComponent<AudioSource>();
         kamera = transform.childCount > 0 ? transform.GetChild(0) : transform;
         m_goalAngles = transform.rotation.eulerAngles;
+        jumpButton = Stored("jumpKey", jumpButton);
+        sprintButton = Stored("runKey", sprintButton);
+        crouchButton = Stored("crouchKey", crouchButton);
     }
+
+    /// <summary>A key rebound in the options (KeySelectorControlls) overrides the Inspector's.</summary>
+    static KeyCode Stored(string name, KeyCode key) => PlayerPrefs.HasKey(name) ? (KeyCode)System.Enum.Parse(typeof(KeyCode), PlayerPrefs.GetString(name)) : key;
 
     private void Update()
     {

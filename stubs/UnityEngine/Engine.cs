@@ -67,7 +67,7 @@ namespace UnityEngine
             SceneIndexOfHandle.Clear(); ActiveSceneHandle = 0; CurrentCreationScene = 0; Building = false;
             QuitRequested = false; SceneManager.ClearEvents();
             ResetGameStatics();
-            Time.Reset(); Input.Reset(); Application.Reset(); PlayerPrefs.Reload(); Cursor.Reset();
+            Time.Reset(); Input.Reset(); Application.Reset(); PlayerPrefs.Reload(); Screen.Reload(); QualitySettings.Reload(); Cursor.Reset();
             Camera.ResetStatics();
             SynchronizationContext.SetSynchronizationContext(mainThread = new MainThreadContext());
         }

@@ -194,8 +194,10 @@ namespace UnityEngine
         public static FullScreenMode fullScreenMode = FullScreenMode.FullScreenWindow;
         public static Resolution currentResolution => new Resolution { width = width, height = height, refreshRate = 60 };
         public static float dpi => 96;
-        public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
-        public static void SetResolution(int w, int h, FullScreenMode m) { width = w; height = h; fullScreen = m != FullScreenMode.Windowed; }
+        // The engine keeps the display between starts with the preferences, under its own names.
+        public static void SetResolution(int w, int h, bool full) { PlayerPrefs.SetInt("Screenmanager Resolution Width", width = w); PlayerPrefs.SetInt("Screenmanager Resolution Height", height = h); PlayerPrefs.SetInt("Screenmanager Is Fullscreen mode", (fullScreen = full) ? 1 : 0); }
+        public static void SetResolution(int w, int h, FullScreenMode m) => SetResolution(w, h, m != FullScreenMode.Windowed);
+        internal static void Reload() { width = PlayerPrefs.GetInt("Screenmanager Resolution Width", 1920); height = PlayerPrefs.GetInt("Screenmanager Resolution Height", 1080); fullScreen = PlayerPrefs.GetInt("Screenmanager Is Fullscreen mode", 1) == 1; }
     }
 
     public static class QualitySettings
@@ -204,7 +206,8 @@ namespace UnityEngine
         public static string[] names => new[] { "Very Low", "Low", "Medium", "High", "Very High", "Ultra" };
         static int level = 3;
         public static int GetQualityLevel() => level;
-        public static void SetQualityLevel(int i, bool applyExpensive = true) { level = Mathf.Clamp(i, 0, names.Length - 1); }
+        public static void SetQualityLevel(int i, bool applyExpensive = true) { PlayerPrefs.SetInt("UnityGraphicsQuality", level = Mathf.Clamp(i, 0, names.Length - 1)); }
+        internal static void Reload() { level = PlayerPrefs.GetInt("UnityGraphicsQuality", 3); }
         public static int vSyncCount;
         public static float shadowDistance = 150;
         public static float lodBias = 1;

@@ -22,6 +22,17 @@ public class NewGameTests : Game
     }
 
     [Fact]
+    public void ADifficultyChosenForANewGameHoldsAndIsShownInTheMenu()
+    {
+        StartInOpener();
+        Host.Run("choose " + Form + "/Schwierigkeit 2");
+        NewGame("Anna", 0);
+        Key(KeyCode.Tab);
+        Assert.Equal(2, gc.gameLevel);
+        Assert.Equal("Schwierigkeit: Schwer", Host.Find("/Canvas/Menu/Statistik/Schwierigkeit").GetComponent<Text>().text);
+    }
+
+    [Fact]
     public void NewGameTakesNameAndSkinAndPostsTheName()
     {
         string www = Path.Combine(Folder, "www");

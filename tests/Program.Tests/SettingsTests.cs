@@ -1,3 +1,4 @@
+using System.IO;
 using UnityEngine;
 using UnityEngine.PostProcessing;
 using UnityEngine.UI;
@@ -57,12 +58,17 @@ public class SettingsTests : Game
         Key(KeyCode.M);
         Host.Run("click " + Opt + "Steuerung/actionKey");
         Key(KeyCode.F);
+        Host.Run("click " + Opt + "Steuerung/jumpKey");
+        Key(KeyCode.J);
         Assert.Equal("M", Host.Find(Opt + "Steuerung/menueKey/Text").GetComponent<Text>().text);
         Assert.False(Host.Find(Opt + "Steuerung/Tastenwahl").activeSelf);
 
         StartInOpener();
         NewGame();
         Assert.Equal(KeyCode.F, gc.player.transform.GetChild(0).GetComponent<raycast>().actionKey);
+        float y = gc.player.transform.position.y;
+        Key(KeyCode.J);
+        Assert.True(gc.player.transform.position.y > y);
         Key(KeyCode.Tab);
         Assert.False(gc.canvas1.Menu.activeSelf);
         Key(KeyCode.M);
@@ -108,6 +114,31 @@ public class SettingsTests : Game
 
         NewGame();
         Assert.Equal(1.5f, Camera.main.GetComponent<PostProcessingBehaviour>().profile.colorGrading.settings.basic.postExposure);
+    }
+
+    [Fact]
+    public void BrightnessFromTheLevelsMenuReachesTheViewAndTheNextStart()
+    {
+        HudOptions();
+        Host.Run("slide " + Hud + "Grafik/Helligkeit 2.3");
+        Key(KeyCode.Tab);
+        Assert.Equal(2.3f, Camera.main.GetComponent<PostProcessingBehaviour>().profile.colorGrading.settings.basic.postExposure);
+        StartInOpener();
+        NewGame();
+        Assert.Equal(2.3f, Camera.main.GetComponent<PostProcessingBehaviour>().profile.colorGrading.settings.basic.postExposure);
+    }
+
+    [Fact]
+    public void TheScreenshotSliderSetsTheScreenshotsSize()
+    {
+        OpenerOptions();
+        Host.Run("slide " + Opt + "Grafik/Screenshot 3");
+        Host.Run("click " + Opt + "Grafik/Anwenden");
+        NewGame();
+        Key(KeyCode.P);
+        Texture2D shot = new Texture2D(1, 1);
+        shot.LoadImage(File.ReadAllBytes(Directory.GetFiles(Path.Combine(Folder, "Media"))[0]));
+        Assert.Equal(Screen.width / 8 * 3, shot.width);
     }
 
     [Fact]
