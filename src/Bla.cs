@@ -20,4 +20,9 @@ public class Bla : MonoBehaviour
         s.Savestring += saveString;
     }
 
+    void OnDestroy()
+    {
+        Speichern.speichern1 -= speichern;
+    }
+
 }

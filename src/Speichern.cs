@@ -34,6 +34,7 @@ public class Speichern : MonoBehaviour
 
     public void speichern()
     {
+        Savestring = "";
         speichern1?.Invoke(this);
         
         string dirname = Path.GetDirectoryName(Application.dataPath) + "/Savegame/";
@@ -176,7 +177,7 @@ public class Speichern : MonoBehaviour
         var thumbName = dirname + "SavedThumb.jpg";
         if (File.Exists(thumbName))
         {
-            File.Move(thumbName, file.Name.Remove(file.Name.Length - 5, 5) + ".jpg");
+            File.Move(thumbName, file.Name.Remove(file.Name.Length - 5, 5) + ".jpg", true);
         }
 
 

@@ -21,4 +21,8 @@ public class jsonTransform : MonoBehaviour
         pos = transform.position;
         rotation = transform.rotation;
     }
+    void OnDestroy()
+    {
+        Speichern.speichern1 -= speichern;
+    }
 }

@@ -89,6 +89,36 @@ public class SaveTests : Game
     }
 
     [Fact]
+    public void AJsonSaveAfterTravelWritesOneRecordPerLivingStone()
+    {
+        NewGame();
+        Key(KeyCode.Tab);
+        Host.Run("click /Canvas/Menu/Speichern/JSONSpeichern");
+        Key(KeyCode.Tab);
+        Host.Run("look 67.5 0");
+        Host.Run("key E");
+        Host.Wait(1);
+        Key(KeyCode.Tab);
+        Host.Run("click /Canvas/Menu/Speichern/JSONSpeichern");
+        Assert.Single(System.Text.RegularExpressions.Regex.Matches(File.ReadAllText(Path.Combine(Savegame, "krok.json")), "\"pos\""));
+    }
+
+    [Fact]
+    public void SavingAgainUnderANameReplacesThePictureAndCompletes()
+    {
+        NewGame();
+        for (int i = 0; i < 2; i++)
+        {
+            Key(KeyCode.Tab);
+            Host.Run("set /Canvas/Menu/Speichern/SpielstandName Anna1");
+            Host.Run("click /Canvas/Menu/Speichern/SpeichernKnopf");
+        }
+        Assert.False(gc.canvas1.Menu.activeSelf);
+        Assert.True(File.Exists(Path.Combine(Savegame, "Anna1.jpg")));
+        Assert.False(File.Exists(Path.Combine(Savegame, "SavedThumb.jpg")));
+    }
+
+    [Fact]
     public void EachLevelRootShowsItsContentOnlyInItsScene()
     {
         NewGame();
