@@ -221,6 +221,13 @@ public static partial class Scenes
         Go("B", spawnPoints).transform.position = b + new Vector3(0, 1, 0);
         Handhabbar("Wegweiser", null, new Vector3(1.4f, 1.6f, -1.4f), 0.4f, "Zum Lagerplatz")
             .GetComponent<Aktion>().Action.AddPersistentListener(() => GameController.Instance.load.Beam(Level + "B"));
+        // Ahead of B a zone leads back to A.
+        GameObject rueckweg = Go("Rueckweg");
+        rueckweg.transform.position = b + new Vector3(0, 1, 6);
+        BoxCollider zone = rueckweg.AddComponent<BoxCollider>();
+        zone.isTrigger = true;
+        zone.size = new Vector3(4, 2, 1);
+        rueckweg.AddComponent<BeamMeToLVL1>().BeamString = Level + "A";
         string[] notizen = { "Tag 1: Der Eingang liegt im Norden.lfeDie Wachen schlafen bei Nacht.", "Tag 2: Drei Bruchstücke gehören zusammen." };
         string[][] reihen = { new[] { "Taler", "Apfel", "Apfel", "Knüppel" }, new[] { "Dietrich", "Brille", "Karte" }, new[] { "Notiz", "Notiz" },
             new[] { "Tafel links", "Tafel rechts", "Osiris Bruchstück", "Isis Bruchstück", "Horus Bruchstück" } };

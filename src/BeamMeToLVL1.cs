@@ -8,6 +8,7 @@ public class BeamMeToLVL1 : MonoBehaviour {
 
 	void OnTriggerEnter(Collider other)
 	{
+		if (other.gameObject == player) GameController.Instance.load.Beam(BeamString);
 	}
 
 

@@ -150,6 +150,26 @@ public class SaveTests : Game
         Assert.True(Vector3.Distance(Host.Find("/SpawnPoints/A").transform.position, gc.player.transform.position) < 0.2f);
         Assert.True(Host.Find("/Eingangslicht").activeSelf);
     }
+
+    [Fact]
+    public void TheZoneAheadOfTheCampTakesThePlayerBackToA()
+    {
+        NewGame();
+        gc.health.HP = 60;
+        Host.Run("look 67.5 0");
+        Host.Run("key E");
+        Host.Wait(1);
+        Host.Run("key E");
+        Host.Run("key E");
+        Host.Run("hold W");
+        Host.Wait(1.5f);
+        Host.Run("release W");
+        Host.Wait(1);
+        Assert.True(Vector3.Distance(new Vector3(0, 1, 0), gc.player.transform.position) < 0.2f);
+        Assert.Equal("Anna", gc.playerScript.Spielername);
+        Assert.Equal(60f, gc.health.HP);
+        Assert.Equal("Apfel", gc.inventar.InventarItems.Single().Name);
+    }
 }
 
 public class SaveListTests : Game
