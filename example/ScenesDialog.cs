@@ -58,9 +58,9 @@ public static partial class Scenes
         return kd;
     }
 
-    static void Aufheben(string name, Vector3 pos, InventarItem item)
+    static void Aufheben(string name, Vector3 pos, InventarItem item, Transform parent = null)
     {
-        GameObject g = Go(name);
+        GameObject g = Go(name, parent);
         g.transform.position = pos;
         g.tag = "actionable";
         g.AddComponent<BoxCollider>().size = Vector3.one * 0.3f;

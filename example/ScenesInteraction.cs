@@ -1,6 +1,6 @@
 // The host's part: what the player handles in the level (a loose stone ahead of the spawn point, a
-// locked chest to the right, an apple to the left), the flashlight, a footstep zone, a rotating
-// trigger, the hint widgets of the HUD, and the opener's tips, title, backdrop and showpiece, wired as
+// locked chest to the right and its key ahead left, an apple to the left), the flashlight, a
+// footstep zone, a rotating trigger, the hint widgets of the HUD, and the opener's tips, title, backdrop and showpiece, wired as
 // the scene would wire them.
 using UnityEngine;
 using UnityEngine.UI;
@@ -38,6 +38,7 @@ public static partial class Scenes
         ui.useItemName = "Truhenschlüssel";
         ui.Use.AddPersistentListener(() => deckel.SetActive(false));
         truhe.GetComponent<Aktion>().Action.AddPersistentListener(ui.useItem);
+        Aufheben("Truhenschlüssel", new Vector3(-1.1f, 1.6f, 0.65f), new InventarItem("Truhenschlüssel", 1, "Useable"), inhalt);
 
         GameObject apfel = Handhabbar("Apfel", inhalt, new Vector3(-1.2f, 1.6f, 0), 0.3f, "Apfel aufheben");
         AddItem item = apfel.AddComponent<AddItem>();

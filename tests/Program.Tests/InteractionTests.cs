@@ -42,15 +42,17 @@ public class InteractionTests : Game
     public void TheChestOpensOnlyWithItsKeySelected()
     {
         NewGame();
-        Host.Run("look 45 0");
+        Host.Run("look -30 0");
+        Host.Run("key E");
+        Host.Run("look 75 0");
         Assert.Equal("E) Truhe öffnen", Text("/Canvas/hinweis/Text"));
         Host.Run("key E");
         Assert.Equal("Hier ist ein spezieller Schlüssel nötig", Text("/Canvas/hinweis1/Text"));
         GameObject deckel = Level("Truhe").transform.Find("Deckel").gameObject;
         Assert.True(deckel.activeSelf);
-        InventarItem schluessel = new InventarItem("Truhenschlüssel", 1, "Useable");
-        gc.inventar.Add(schluessel);
-        gc.inventar.Use(schluessel, null);
+        Host.Run("key Tab");
+        Host.Run("click /Canvas/Menu/Inventar");
+        Host.Run("tap /GameController/InventarFenster/Panel/Grid/Truhenschlüssel");
         Host.Run("key E");
         Assert.False(deckel.activeSelf);
         Assert.Equal("", gc.playerScript.useItem);
