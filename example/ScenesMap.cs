@@ -1,6 +1,7 @@
 // The host's part: the full map of the HUD (one blank map image and material a level, the player
 // arrow, the close button, the note marker with its text field and note template), the compass
 // strip's texture and the older compass needle on the player, wired as the scene would wire them.
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -23,8 +24,8 @@ public static partial class Scenes
         frosch.AddComponent<Image>();
         k.Menüfrosch = frosch;
         Transform menu = c1.Menu.transform;
-        k.Menü = new GameObject[menu.childCount];
-        for (int i = 0; i < menu.childCount; i++) k.Menü[i] = menu.GetChild(i).gameObject;
+        // The menu's entries (not its closed pages such as the options and the help).
+        k.Menü = menu.Cast<Transform>().Select(t => t.gameObject).Where(g => g.activeSelf).ToArray();
 
         // One map a level (build index 1..5); the first four show the saved map layers.
         int[] breite = { 10, 10, 15, 15, 114 };

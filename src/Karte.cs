@@ -88,12 +88,12 @@ public class Karte : MonoBehaviour {
 
 		if (alpha == 0) {
 			
-			// Closing from the menu restores the menu; otherwise player controls and the locked
-			// cursor are returned.
-			if (gc.canvas1.Menu.activeSelf) {
+			// The menu entries come back either way. Closing from the menu restores the inventory;
+			// otherwise player controls and the locked cursor are returned.
+			foreach (GameObject menu in Menü)
+				menu.SetActive (true);
 
-				foreach (GameObject menu in Menü)
-					menu.SetActive (true);
+			if (gc.canvas1.Menu.activeSelf) {
 
 				if (mf)
 					Destroy (mf);

@@ -71,6 +71,9 @@ public class MapTests : Game
         Assert.False(gc.canvas1.karte.gameObject.activeSelf);
         Assert.False(gc.fps.lockMovement || gc.fps.lockCamera || gc.playerScript.keySperre);
         Assert.Equal(CursorLockMode.Locked, Cursor.lockState);
+        Key(KeyCode.Tab);
+        Assert.True(Host.Find("/Canvas/Menu/Inventar").activeSelf);
+        Assert.False(Host.Find("/Canvas/Menu/Optionen").activeSelf);
     }
 
     [Fact]
