@@ -91,6 +91,7 @@ public class raycast : MonoBehaviour {
                             ef.raycastCall.Invoke();
                             gc.hinweisEffekte.Add(ef.EffekteText);
                         }
+                        else gc.hinweisEffekte.Add("");
 
                     }
 

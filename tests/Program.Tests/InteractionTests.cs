@@ -65,6 +65,9 @@ public class InteractionTests : Game
         NewGame();
         Host.Run("look -45 0");
         Assert.Equal("Gesund: +10 | Gw. 1 | Wert 3", Text("/Canvas/hinweisEffekte/Text"));
+        Host.Run("look -22.5 0");
+        Assert.Equal("", Text("/Canvas/hinweisEffekte/Text"));
+        Host.Run("look 22.5 0");
         Host.Run("key E");
         Host.Frames(2);
         Assert.Null(Level("Apfel"));
