@@ -128,6 +128,8 @@ public static partial class Scenes
         lot.AddComponent<DrawRay>().RayBone = lot.transform;
         Go("Zeiger", ecke.transform).AddComponent<QuaternionTests>().target = kreisel;
         lot.AddComponent<TestSpriteLoading>();
+        lot.AddComponent<MeshCollider>();
+        lot.AddComponent<Rigidbody>().isKinematic = true;
         lot.AddComponent<RemoveMCandRB>();
     }
 }

@@ -12,5 +12,7 @@ public class RemoveMCandRB : MonoBehaviour {
 
     void Remove()
     {
+        Destroy(GetComponent<MeshCollider>());
+        Destroy(GetComponent<Rigidbody>());
     }
 }

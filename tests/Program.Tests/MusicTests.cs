@@ -22,6 +22,16 @@ public class MusicTests : Game
     }
 
     [Fact]
+    public void TheTestCornersPlumbLosesItsColliderAndRigidbodyAfterFiveSeconds()
+    {
+        NewGame();
+        GameObject lot = Host.Find("/Testecke/Lot");
+        Assert.True(lot.GetComponent<Rigidbody>());
+        Host.Wait(5);
+        Assert.False(lot.GetComponent<MeshCollider>() || lot.GetComponent<Rigidbody>());
+    }
+
+    [Fact]
     public void TheTempleBorderChangesTheMusicBothWays()
     {
         NewGameAt(16);
