@@ -231,6 +231,8 @@ public static partial class Scenes
         GameObject kopf = Go("Kopf", koenig.transform);
         kopf.transform.localPosition = new Vector3(0, 0.3f, 0);
         krone.AddComponent<MoveItemToDestination>().destination = kopf.transform;
+        // The crown shown on the king counts one up on the statue.
+        krone.AddComponent<onEnDisable>().OnenAble.AddPersistentListener(() => koenig.SendMessage("froschObjektAdd"));
         krone.SetActive(false);
         Handlung(koenig).AddPersistentListener(fk.steckeKrone);
 

@@ -11,6 +11,8 @@ public class Froschobjekt : MonoBehaviour
 
     public void Add(int i)
     {
+        // A step past the last pair of hemispheres is ignored.
+        if (zähler + i > halbkugelB.Length) return;
         zähler = zähler + i;
         if (zähler < 0)
         {

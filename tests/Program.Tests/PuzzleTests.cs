@@ -226,6 +226,8 @@ public class PuzzleTests : Game
         Host.Wait(1);
         Assert.Equal(zu + 2, kopftor.position.y, 2);
         Assert.Equal("40 EP", EP);
+        for (int i = 0; i < 2; i++) Druecke("0 0");
+        Assert.Equal(5, fo.zähler);
     }
 
     [Fact]
@@ -289,6 +291,7 @@ public class PuzzleTests : Game
         Host.Run("key E");
         Assert.True(krone.activeSelf);
         Assert.False(gc.inventar.InvExists("Krone"));
+        Assert.Equal(2, Level("Froschstatue").GetComponent<Froschobjekt>().zähler);
         Host.Wait(2.5f);
         Assert.True(Vector3.Distance(Level("Froschkoenig/Kopf").transform.position, krone.transform.position) < 0.001f);
         Assert.Equal("Untagged", Level("Froschkoenig").tag);
