@@ -87,7 +87,7 @@ public static partial class Scenes
         kadaver.AddComponent<changeTagAllChilds>();
     }
 
-    /// <summary>An NPC1 creature on the ground at pos: agent, animator, voice, body, dust and a shootable box.</summary>
+    /// <summary>An NPC1 creature on the ground at pos: agent, animator, voice, body, dust, a shootable box and, if hostile, a damage zone.</summary>
     static NPC1 Kreatur(string name, Vector3 pos, bool feindlich, float tp)
     {
         GameObject g = Go(name);
@@ -115,6 +115,15 @@ public static partial class Scenes
         so.Bottle = false;
         so.NPC = true;
         so.npc1 = n;
+        // A hostile one strikes with a damage zone ahead of its body, which rays pass through.
+        if (!feindlich) return n;
+        GameObject zone = Go("Schlagzone", n.bodyRot2Ugr.transform);
+        zone.layer = 2;
+        BoxCollider sz = zone.AddComponent<BoxCollider>();
+        sz.isTrigger = true;
+        sz.center = new Vector3(0, 0.4f, 1.6f);
+        sz.size = new Vector3(1, 0.8f, 1.6f);
+        zone.AddComponent<SchlagSchaden>().rootObjekt = g;
         return n;
     }
 

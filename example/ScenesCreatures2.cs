@@ -97,7 +97,14 @@ public static partial class Scenes
             f.rb = g.AddComponent<Rigidbody>();
             f.thrust = 500;
             foreach (string n in new[] { "Kern", "Glut", "Flammen", "Funken", "Einschlag" }) Go(n, g.transform);
-            g.transform.GetChild(4).gameObject.SetActive(false);
+            // The impact, switched on by a hit, burns whoever stands within 1.5 units.
+            GameObject einschlag = g.transform.GetChild(4).gameObject;
+            einschlag.layer = 2;
+            SphereCollider ez = einschlag.AddComponent<SphereCollider>();
+            ez.isTrigger = true;
+            ez.radius = 1.5f;
+            einschlag.AddComponent<SchlagSchaden>().rootObjekt = g;
+            einschlag.SetActive(false);
             return g;
         });
 
@@ -245,6 +252,16 @@ public static partial class Scenes
         }
         e.lights = lights;
         ak.Action.AddPersistentListener(e.Erwachen);
+        // Its claws' damage zone, which rays pass through, armed when it wakes.
+        GameObject klauen = Go("Klauen", g.transform);
+        klauen.layer = 2;
+        BoxCollider kz = klauen.AddComponent<BoxCollider>();
+        kz.isTrigger = true;
+        kz.center = new Vector3(0, 1, 1.2f);
+        kz.size = new Vector3(1, 2, 1.6f);
+        klauen.AddComponent<SchlagSchaden>().rootObjekt = g;
+        klauen.SetActive(false);
+        ak.Action.AddPersistentListener(() => klauen.SetActive(true));
     }
 
     /// <summary>A hostile basilisk (an NPC1): body, dust, exhaust and its state text as children 0..3.</summary>

@@ -43,7 +43,7 @@ public class CreatureTests : Game
     int Markers(Color c) => gc.canvas1.Kompass.GetComponentsInChildren<NPCAnzeiger>().Count(m => m.GetComponent<Image>().color == c);
 
     [Fact]
-    public void TheHostileScorpionChasesANearPlayerAndAttacksInRange()
+    public void TheHostileScorpionChasesANearPlayerAndStingsInRange()
     {
         ToTheDesert();
         NPC1 skorpion = Creature<NPC1>("Skorpion");
@@ -58,6 +58,7 @@ public class CreatureTests : Game
         Assert.True(skorpion.anim.GetBool("attack"));
         Assert.True(skorpion.agent.isStopped);
         Assert.True(skorpion.audio.isPlaying);
+        Assert.Equal(75f, gc.health.HP);
     }
 
     [Fact]

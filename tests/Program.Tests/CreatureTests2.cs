@@ -94,8 +94,10 @@ public class CreatureTests2 : Game
         // Into the spike pit ahead; the boss, walking its path, comes up and attacks.
         Host.Run("look 90 0");
         Walk("W", 1.5f);
-        for (int i = 0; i < 240 && !boss.anim.GetBool("Attack"); i++) Host.Frames(1);
+        float hp = gc.health.HP, hieb = 0;
+        for (int i = 0; i < 240 && !boss.anim.GetBool("Attack"); i++) { Host.Frames(1); hieb = Mathf.Max(hieb, hp - gc.health.HP); hp = gc.health.HP; }
         Assert.True(boss.anim.GetBool("Attack"));
+        Assert.InRange(hieb, 25, 26);
         Assert.True(agent.isStopped);
         Assert.True(Vector3.Distance(boss.transform.position, gc.player.transform.position) < boss.nearAttackDist);
         DieInTheSpikes();
