@@ -247,7 +247,8 @@ public static partial class Scenes
         k.AddComponent<Kompass1>().kompassImageRAW = k.AddComponent<RawImage>();
         c1.Kompass = k;
 
-        GameObject epg = Go("EP", c1.gameOverlays.transform, true);
+        // Beside the overlays, not under them: the menu hides the overlays, and the bar keeps filling.
+        GameObject epg = Go("EP", cv.transform, true);
         EP ep = epg.AddComponent<EP>();
         ep.canvasGroup = epg.AddComponent<CanvasGroup>();
         ep.audio = epg.AddComponent<AudioSource>();

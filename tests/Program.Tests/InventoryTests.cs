@@ -158,6 +158,8 @@ public class InventoryTests : Game
         Assert.Equal(0, Inv("Symboltafel").ReactsTo);
         Assert.Equal("10 EP", gc.canvas1.ep.text.text);
         Assert.NotNull(Host.Find(Grid + "Symboltafel"));
+        Host.Wait(2);
+        Assert.Equal(10f, gc.canvas1.ep.slider.value);
     }
 
     [Fact]
