@@ -107,7 +107,8 @@ public static partial class Scenes
         bm.hintergrundClips = Clips("Musik", 2);
         gc.Hintergrundmusik = bm;
         gc.audioMixer = new AudioMixer { name = "Mixer" };
-        gc.missionen = new[] { new Missionen { missionstext = "Finde den Weg in die Pyramide." } };
+        // The keypad's code (CheckTastenEingaben) moves on to the second.
+        gc.missionen = new[] { new Missionen { missionstext = "Finde den Weg in die Pyramide." }, new Missionen { missionstext = "Steig durch die Falltür in die Pyramide hinab." } };
         gc.clips = Clips("GC", 4);
         gc.voiceNotesW = Clips("StimmeW", 4);
         gc.voiceNotesM = Clips("StimmeM", 4);

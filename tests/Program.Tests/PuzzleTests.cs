@@ -64,6 +64,9 @@ public class PuzzleTests : Game
         Assert.True(gc.fps.lockMovement);
         Host.Wait(1);
         Assert.False(gc.fps.lockMovement);
+        gc.load.Beam(Scenes.Level + "B");
+        Host.Wait(13);
+        Assert.Equal(gc.missionen[1].missionstext, Hinweis);
     }
 
     [Fact]
