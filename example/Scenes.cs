@@ -107,7 +107,8 @@ public static partial class Scenes
         bm.hintergrundClips = Clips("Musik", 2);
         gc.Hintergrundmusik = bm;
         gc.audioMixer = new AudioMixer { name = "Mixer" };
-        gc.missionen = new[] { new Missionen { missionstext = "Finde den Weg in die Pyramide." } };
+        // The keypad's code (CheckTastenEingaben) moves on to the second.
+        gc.missionen = new[] { new Missionen { missionstext = "Finde den Weg in die Pyramide." }, new Missionen { missionstext = "Steig durch die Falltür in die Pyramide hinab." } };
         gc.clips = Clips("GC", 4);
         gc.voiceNotesW = Clips("StimmeW", 4);
         gc.voiceNotesM = Clips("StimmeM", 4);
@@ -247,7 +248,8 @@ public static partial class Scenes
         k.AddComponent<Kompass1>().kompassImageRAW = k.AddComponent<RawImage>();
         c1.Kompass = k;
 
-        GameObject epg = Go("EP", c1.gameOverlays.transform, true);
+        // Beside the overlays, not under them: the menu hides the overlays, and the bar keeps filling.
+        GameObject epg = Go("EP", cv.transform, true);
         EP ep = epg.AddComponent<EP>();
         ep.canvasGroup = epg.AddComponent<CanvasGroup>();
         ep.audio = epg.AddComponent<AudioSource>();
