@@ -117,14 +117,21 @@ public static partial class Scenes
         so.npc1 = n;
         // A hostile one strikes with a damage zone ahead of its body, which rays pass through.
         if (!feindlich) return n;
-        GameObject zone = Go("Schlagzone", n.bodyRot2Ugr.transform);
-        zone.layer = 2;
-        BoxCollider sz = zone.AddComponent<BoxCollider>();
-        sz.isTrigger = true;
-        sz.center = new Vector3(0, 0.4f, 1.6f);
-        sz.size = new Vector3(1, 0.8f, 1.6f);
-        zone.AddComponent<SchlagSchaden>().rootObjekt = g;
+        Schlagzone("Schlagzone", n.bodyRot2Ugr.transform, new Vector3(0, 0.4f, 1.6f), new Vector3(1, 0.8f, 1.6f), g);
         return n;
+    }
+
+    /// <summary>A creature's damage zone (SchlagSchaden for root) on the layer rays ignore.</summary>
+    static GameObject Schlagzone(string name, Transform parent, Vector3 center, Vector3 size, GameObject root)
+    {
+        GameObject zone = Go(name, parent);
+        zone.layer = 2;
+        BoxCollider bc = zone.AddComponent<BoxCollider>();
+        bc.isTrigger = true;
+        bc.center = center;
+        bc.size = size;
+        zone.AddComponent<SchlagSchaden>().rootObjekt = root;
+        return zone;
     }
 
     /// <summary>

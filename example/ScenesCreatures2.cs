@@ -253,13 +253,7 @@ public static partial class Scenes
         e.lights = lights;
         ak.Action.AddPersistentListener(e.Erwachen);
         // Its claws' damage zone, which rays pass through, armed when it wakes.
-        GameObject klauen = Go("Klauen", g.transform);
-        klauen.layer = 2;
-        BoxCollider kz = klauen.AddComponent<BoxCollider>();
-        kz.isTrigger = true;
-        kz.center = new Vector3(0, 1, 1.2f);
-        kz.size = new Vector3(1, 2, 1.6f);
-        klauen.AddComponent<SchlagSchaden>().rootObjekt = g;
+        GameObject klauen = Schlagzone("Klauen", g.transform, new Vector3(0, 1, 1.2f), new Vector3(1, 2, 1.6f), g);
         klauen.SetActive(false);
         ak.Action.AddPersistentListener(() => klauen.SetActive(true));
     }
