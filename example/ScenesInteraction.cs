@@ -1,7 +1,7 @@
 // The host's part: what the player handles in the level (a loose stone ahead of the spawn point, a
 // locked chest to the right and its key ahead left, an apple to the left), the flashlight, a
-// footstep zone, a rotating trigger, the hint widgets of the HUD, and the opener's tips, title, backdrop and showpiece, wired as
-// the scene would wire them.
+// footstep zone, a rotating trigger, the hint widgets of the HUD, and the opener's tips, title,
+// backdrop and showpiece, wired as the scene would wire them.
 using UnityEngine;
 using UnityEngine.UI;
 
