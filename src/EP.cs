@@ -18,6 +18,8 @@ public class EP : MonoBehaviour {
 	int initialMaxValue;
 	public int TP_Bonus = 10;
 	int playerLevel = 1;
+	// Target of the running fill; 0 once the bar has reached it.
+	float ziel;
 
 	void Update() {
 		// Admin test key: adds 23 to 71 EP, because the integer Random.Range excludes its maximum.
@@ -39,7 +41,9 @@ public class EP : MonoBehaviour {
 			// Dividing by timeScale keeps the fill speed roughly independent of slow motion.
 			TdT = Time.deltaTime * (1 / Time.timeScale);
 
-			StartCoroutine(moveHandle(slider.value + amount));
+			// A new fill heads for what an unfinished one still owed plus the new amount.
+			ziel = Mathf.Max(ziel, slider.value) + amount;
+			StartCoroutine(moveHandle(ziel));
 
 			// Only gains of 10 or more show the banner and play the sound; 35 EP plays at half
 			// volume.
@@ -82,6 +86,7 @@ public class EP : MonoBehaviour {
 		if (handleZiel - slider.value < 2) {
 			TdT = Time.deltaTime * (1 / Time.timeScale);
 			slider.value = handleZiel; 
+			ziel = 0;
 			if (canvasGroup.alpha > 0)
 				StartCoroutine (FadeOutHinweis ());
 		} else

@@ -101,16 +101,18 @@ public class HealthTests : Game
     }
 
     [Fact]
-    public void EPPastTheMaximumLevelsUp()
+    public void EPGainsAFrameApartAddUpAndLevelUpAtTheMaximum()
     {
         NewGame();
         Host.Run("look -67.5 0");
         Host.Run("key E");
         Assert.False(gc.FindChild("Schatz").activeSelf);
         Assert.Equal("120 EP", gc.canvas1.ep.text.text);
-        Host.Wait(5);
         EP ep = gc.canvas1.ep;
-        Assert.Equal(120f, ep.slider.value);
+        Host.Frames(1);
+        ep.Add(15);
+        Host.Wait(5);
+        Assert.Equal(135f, ep.slider.value);
         Assert.Equal(100f, ep.slider.minValue);
         Assert.Equal(150f, ep.slider.maxValue);
         Assert.Equal("2", ep.curLvl.text);
