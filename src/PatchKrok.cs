@@ -105,6 +105,15 @@ public partial class PatchKrok : MonoBehaviour
     {
         progress.rectTransform.sizeDelta = new Vector2(0, 21);
         progress.transform.parent.gameObject.SetActive(false);
+        if (e.Error != null || e.Cancelled)
+        {
+            // Nichts entpacken; die Knöpfe wieder zeigen, wie vor Patch()
+            fensterText.text = "Download fehlgeschlagen";
+            Menu.SetActive(true);
+            jaButton.SetActive(true);
+            neinButton.SetActive(true);
+            return;
+        }
         progressbarText.text = "Download abgeschlossen. Extrahiere...";
         Invoke("Uncompress", 0.5f);
     }
@@ -145,7 +154,15 @@ public partial class PatchKrok : MonoBehaviour
         int highestVer = 0; //Hier werden nachher die Zahlen ohne Punkt abgelegt. So wird zb 1.13 zu 113
         int Pos = -1; // von der ersten versionszeile anfangend die Position im File die in Frage kommt
         int skipZähler = 0;
-        string patch = new WebClient().DownloadString(URL);
+        string patch;
+        try
+        {
+            patch = new webClientwithTimeout().DownloadString(URL);
+        }
+        catch (WebException)
+        {
+            return "-1"; // Server nicht erreichbar: kein Patch
+        }
         string[] patches = patch.Split(char.Parse("\n"));
         foreach (string patchline in patches)
         {

@@ -42,7 +42,15 @@ public class checkForUpdates : MonoBehaviour
     {
         webClientwithTimeout wc = new webClientwithTimeout();
         
-        string onlineVersion = wc.DownloadString(URL + "/builds/KrokVersion.txt").Trim();
+        string onlineVersion = ""; // bleibt leer, wenn der Server nicht erreichbar ist
+        try
+        {
+            onlineVersion = wc.DownloadString(URL + "/builds/KrokVersion.txt").Trim();
+        }
+        catch (WebException)
+        {
+        }
+        wc.Dispose();
 
         return onlineVersion;
     }
@@ -54,7 +62,7 @@ public class checkForUpdates : MonoBehaviour
     //returnt true wenn die onlineVersion größer ist als die aktuell Version
     bool checkHigher(string currentVersion, string onlineVersion)
     {
-        if (float.Parse(onlineVersion.Trim()) > float.Parse(currentVersion.Trim()))
+        if (float.Parse(onlineVersion.Trim(), System.Globalization.CultureInfo.InvariantCulture) > float.Parse(currentVersion.Trim(), System.Globalization.CultureInfo.InvariantCulture))
         {
 
             return true;

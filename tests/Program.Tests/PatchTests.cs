@@ -46,6 +46,13 @@ public class PatchTests : Game, IDisposable
         string shown = Host.Show();
         Assert.Contains("Hiermit wird Krok auf Version 1.14 aktualisiert.", shown);
         Assert.Contains("• Kleinere Fehlerbehebungen | • Stabilere Update-Pruefung", shown);
+
+        // Opened again with the server gone: no patch, no Ja.
+        Host.Run("click /CanvasOpener/UpdateFenster/Knoepfe/Nein");
+        server.Dispose();
+        Host.Run("click /CanvasOpener/UpdateKrok");
+        Assert.Contains("Leider kein Update für diese Version vorhanden", Host.Show());
+        Assert.False(Host.Find("/CanvasOpener/UpdateFenster/Knoepfe/Ja").activeSelf);
     }
 
     [Fact]
@@ -66,6 +73,18 @@ public class PatchTests : Game, IDisposable
         Assert.True(weiter.activeSelf);
         Assert.True(File.Exists(Path.Combine(Folder, "Update/Krok_Data/patch-1.14.txt")));
         Assert.False(File.Exists(Path.Combine(Folder, "1.13_1.14.zip")));
+    }
+
+    [Fact]
+    public void AFailedDownloadIsNotUnpacked()
+    {
+        OpenUpdateWindow("1.13,1.14\n");
+        Directory.CreateDirectory(Path.Combine(Folder, "1.13_1.14.zip")); // the download cannot be written
+        Host.Run("click /CanvasOpener/UpdateFenster/Knoepfe/Ja");
+        UnityEngine.GameObject ja = Host.Find("/CanvasOpener/UpdateFenster/Knoepfe/Ja");
+        for (int i = 0; i < 100 && !ja.activeSelf; i++) { Host.Frames(1); Thread.Sleep(10); }
+        Assert.Contains("Download fehlgeschlagen", Host.Show());
+        Assert.False(Host.Find("/CanvasOpener/UpdateFenster/Knoepfe/Weiter").activeSelf);
     }
 
     [Fact]
