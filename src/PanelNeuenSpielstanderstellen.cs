@@ -31,5 +31,7 @@ public class PanelNeuenSpielstanderstellen : MonoBehaviour
         RenderTexture.active = null;
         go.GetComponent<Camera>().targetTexture = null;
         rt.DiscardContents();
+        Destroy(rt);
+        Destroy(go);
     }
 }

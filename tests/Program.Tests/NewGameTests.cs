@@ -77,6 +77,7 @@ public class NewGameTests : Game
     public void CreatingNeedsTwoCharactersAndASkin()
     {
         StartInOpener();
+        Assert.Null(GameObject.Find("Cool GameObject made from Code"));
         Host.Run("set " + Form + "/Name A");
         Assert.False(Erstellen.interactable);
         Host.Run("set " + Form + "/Name Al");
