@@ -23,6 +23,7 @@ public class SaveRenderTexture : MonoBehaviour
         // afterwards.
         RenderTexture.active = renderTexture;
         texture.ReadPixels(new Rect(0, 0, renderTexture.width, renderTexture.height), 0, 0);
+        texture.Apply();
         RenderTexture.active = null;
         byte[] bytes;
         try
