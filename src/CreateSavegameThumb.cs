@@ -32,6 +32,7 @@ public class CreateSavegameThumb : MonoBehaviour
         RenderTexture.active = null;
         Camera.main.targetTexture = null;
         rt.DiscardContents();
+        Destroy(rt);
 
         //See https://answers.unity.com/questions/1161839/convert-pngs-to-sprites-c.html
         var loadedLayer = new Texture2D(150, 150);
@@ -40,5 +41,6 @@ public class CreateSavegameThumb : MonoBehaviour
         ImageConversion.LoadImage(loadedLayer, bytes);
         NewSprite = Sprite.Create((Texture2D)loadedLayer, new Rect(0, 0, headshot.width, headshot.height), new Vector2(0, 0), 150.0f);
         GetComponent<Image>().sprite = NewSprite;
+        Destroy(headshot);
     }
 }

@@ -225,6 +225,7 @@ public class Speichern : MonoBehaviour
             }
 
             File.WriteAllBytes(dirname + rts[i] + ".png", bytes);
+            Destroy(tex);
         }
 
         ps.EndMenue();

@@ -87,6 +87,7 @@ public class setNewGame : MonoBehaviour
         UnityWebRequest w = UnityWebRequest.Post("http://game-server.example/werspieltkrok/set.php", form);
 
         yield return w.SendWebRequest();
+        w.Dispose();
 
     }
 
