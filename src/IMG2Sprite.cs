@@ -9,6 +9,7 @@ public class IMG2Sprite : MonoBehaviour {
 	public static Sprite LoadNewSprite(string FilePath, float PixelsPerUnit = 100.0f, SpriteMeshType spriteType = SpriteMeshType.Tight) {
 
 		Texture2D SpriteTexture = LoadTexture(FilePath);
+		if (SpriteTexture == null) return null; // unreadable or missing file: no sprite
 		Sprite NewSprite = Sprite.Create(SpriteTexture, new Rect(0, 0, SpriteTexture.width, SpriteTexture.height), new Vector2(0, 0), PixelsPerUnit, 0, spriteType);
 		return NewSprite;
 	}
@@ -23,6 +24,7 @@ public class IMG2Sprite : MonoBehaviour {
 			Texture2D Tex2D = new Texture2D(2, 2); // Create new "empty" texture
 			if (Tex2D.LoadImage(FileData)) // Load the imagedata into the texture (size is set automatically)
 				return Tex2D; // If data = readable -> return texture
+			Destroy(Tex2D); // unreadable data: the placeholder texture is not kept
 		}
 		return null; // Return null if load failed
 	}
