@@ -77,14 +77,14 @@ public class Laden : MonoBehaviour
         {
             gc.fps.enabled = false;
             Transform playerTr = findSP(spawnpoint);
-            SpawnPoint spobj = playerTr.gameObject.GetComponent<SpawnPoint>();
+            SpawnPoint spobj = playerTr ? playerTr.gameObject.GetComponent<SpawnPoint>() : null;
             if (spobj)
             {
                 spobj.InvokePassedZ();
             }
-            player.transform.position = playerTr.position;
+            if (playerTr) player.transform.position = playerTr.position;
             gc.fps.enabled = true;
-            gc.fps.m_goalAngles = playerTr.rotation.eulerAngles;
+            if (playerTr) gc.fps.m_goalAngles = playerTr.rotation.eulerAngles;
         }
         else //führt normales Laden durch
         {
@@ -188,7 +188,7 @@ public class Laden : MonoBehaviour
                 if (!File.Exists(path + karteItems[i] + ".png"))
                 {
                     gc.hinweis1.Add("Karte nicht gefunden: " + path + karteItems[i] + ".png", "", 2f);
-                    return;
+                    continue;
                 }
                 byte[] data = File.ReadAllBytes(path + karteItems[i] + ".png");
                 if (texMapdata.LoadImage(data))
@@ -238,10 +238,12 @@ public class Laden : MonoBehaviour
         Filetoload = Path.GetDirectoryName(Application.dataPath) + "/Savegame/" + Filetoload;
         if (File.Exists(Filetoload))
         {
-            BinaryFormatter bf = new BinaryFormatter();
-            FileStream file = File.Open(Filetoload, FileMode.Open);
-            sd = (SaveData)bf.Deserialize(file);
-            file.Close();
+            BinaryFormatter bf = new BinaryFormatter { Binder = new SaveDataBinder() };
+            using (FileStream file = File.Open(Filetoload, FileMode.Open))
+            {
+                sd = (SaveData)bf.Deserialize(file);
+                file.Close();
+            }
             StartCoroutine(LoadMap(sd.Szenenname));
         }
         else
@@ -265,5 +267,30 @@ public class Laden : MonoBehaviour
             un.gameObject.SetActive(false);
         }
         gc.canvas1.mapDrawer.transform.GetChild(SceneManager.GetActiveScene().buildIndex - 1).gameObject.SetActive(true);
+    }
+}
+
+/// <summary>
+/// Admits only the types a save holds (the save classes and their lists) when a .krok file is read;
+/// any other type named in the file is refused before it is constructed.
+/// </summary>
+public class SaveDataBinder : System.Runtime.Serialization.SerializationBinder
+{
+    static readonly System.Type[] erlaubt = { typeof(SaveData), typeof(TextEntry), typeof(StringString), typeof(TransformObjects), typeof(String_Bool), typeof(movingNPC),
+        typeof(List<TextEntry>), typeof(List<StringString>), typeof(List<TransformObjects>), typeof(List<string>), typeof(List<String_Bool>), typeof(List<movingNPC>) };
+
+    public override System.Type BindToType(string assemblyName, string typeName)
+    {
+        // Assembly names and versions inside generic arguments differ between runtimes; the type names decide.
+        foreach (System.Type t in erlaubt)
+        {
+            if (ohneAssembly(t.FullName) == ohneAssembly(typeName)) return t;
+        }
+        throw new System.Runtime.Serialization.SerializationException("Typ in Spielstand nicht erlaubt: " + typeName);
+    }
+
+    static string ohneAssembly(string typeName)
+    {
+        return System.Text.RegularExpressions.Regex.Replace(typeName, @",[^\[\]]*\]", "]");
     }
 }

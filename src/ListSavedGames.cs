@@ -35,10 +35,17 @@ public class ListSavedGames : MonoBehaviour
             string Filetoload = Path.GetDirectoryName(Application.dataPath) + "/Savegame/";
             if (File.Exists(Filetoload + it.Name))
             {
-                BinaryFormatter bf = new BinaryFormatter();
+                BinaryFormatter bf = new BinaryFormatter { Binder = new SaveDataBinder() };
                 FileStream file = File.Open(Filetoload + it.Name, FileMode.Open);
-                SaveData sd = (SaveData)bf.Deserialize(file);
-                o.transform.GetChild(3).GetComponent<UnityEngine.UI.Text>().text = sd.Spielername + ", Level " + sd.playerLVL.ToString();
+                try
+                {
+                    SaveData sd = (SaveData)bf.Deserialize(file);
+                    o.transform.GetChild(3).GetComponent<UnityEngine.UI.Text>().text = sd.Spielername + ", Level " + sd.playerLVL.ToString();
+                }
+                catch (System.Exception e)
+                {
+                    print("Datei nicht lesbar " + it.Name + ": " + e.Message);
+                }
                 file.Close();
             }
             else

@@ -72,6 +72,11 @@ public class SaveTests : Game
         Host.Wait(1);
         Assert.Equal(Scenes.Level, Scene);
         Assert.Equal(pos, gc.player.transform.position);
+        FremderTyp.Schreibe(Path.Combine(Savegame, "fremd.krok"));
+        Record.Exception(() => gc.load.LoadGame("fremd.krok"));
+        Host.Wait(1);
+        Assert.False(FremderTyp.gebaut);
+        Assert.Equal(pos, gc.player.transform.position);
     }
 
     [Fact]
@@ -149,6 +154,10 @@ public class SaveTests : Game
         Assert.Equal(new Vector3(0, 1, 0), Host.Find("/SpawnPoints/A").transform.position);
         Assert.True(Vector3.Distance(Host.Find("/SpawnPoints/A").transform.position, gc.player.transform.position) < 0.2f);
         Assert.True(Host.Find("/Eingangslicht").activeSelf);
+        gc.load.Beam(Scenes.Level + "X");
+        Host.Wait(1);
+        Assert.Equal(Scenes.Level, Scene);
+        Assert.True(gc.fps.enabled);
     }
 
     [Fact]
@@ -197,6 +206,7 @@ public class SaveListTests : Game
         SaveAs("alt");
         File.SetLastWriteTime(Path.Combine(Savegame, "alt.krok"), System.DateTime.Now.AddHours(-1));
         SaveAs("neu");
+        File.WriteAllBytes(Path.Combine(Savegame, "neu.jpg"), new byte[] { 1, 2, 3 });
         Host.Run("click /CanvasOpener/Menu/SpielLaden");
         Transform liste = Host.Find("/CanvasOpener/Menu/Spielstaende").transform;
         Assert.Equal(2, liste.childCount);
@@ -212,5 +222,27 @@ public class SaveListTests : Game
         Host.Frames(1);
         Assert.False(File.Exists(Path.Combine(Savegame, "alt.krok")));
         Assert.Equal(1, liste.childCount);
+        FremderTyp.Schreibe(Path.Combine(Savegame, "fremd.krok"));
+        liste.gameObject.SetActive(false);
+        liste.gameObject.SetActive(true);
+        Host.Frames(1);
+        Assert.False(FremderTyp.gebaut);
+    }
+}
+
+/// <summary>A type that is no part of a save; a file holding it stands for one copied in from elsewhere.</summary>
+[System.Serializable]
+public class FremderTyp
+{
+    public static bool gebaut;
+
+    [System.Runtime.Serialization.OnDeserialized]
+    void Gebaut(System.Runtime.Serialization.StreamingContext c) { gebaut = true; }
+
+    public static void Schreibe(string pfad)
+    {
+        gebaut = false;
+        using FileStream f = File.Create(pfad);
+        new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize(f, new FremderTyp());
     }
 }
