@@ -12,7 +12,7 @@ public class WusstestDu : MonoBehaviour
 
     private int i;
 
-    private int[] last = new int[6];
+    private int[] last = { -1, -1, -1, -1, -1, -1 };
     private int l;
     
     // Start is called before the first frame update
@@ -55,9 +55,10 @@ public class WusstestDu : MonoBehaviour
             
         }
         
-        last[l] = blbl;
+        // With six tips or fewer the history keeps one less than there are tips, so one stays free.
+        if (sprites.Length > 1) last[l] = blbl;
         l++;
-        if (l >= last.Length)
+        if (l >= last.Length || l >= sprites.Length - 1)
         {
             l = 0;
         }

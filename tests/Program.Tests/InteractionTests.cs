@@ -179,6 +179,12 @@ public class InteractionTests : Game
         Assert.Equal(1f, Host.Find("/CanvasOpener/Menu/Tipps").GetComponent<CanvasGroup>().alpha);
         Assert.Null(Host.Find("/CanvasOpener/Titel"));
         Assert.NotNull(Host.Find("/CanvasOpener/Hintergrund").GetComponent<Image>().sprite);
+        // With only three tips, the tips keep changing.
+        WusstestDu wd = Host.Find("/CanvasOpener/Menu/Tipps").GetComponent<WusstestDu>();
+        wd.sprites = wd.sprites[..3];
+        wd.texte = wd.texte[..3];
+        Host.Wait(80);
+        Assert.Contains(Text("/CanvasOpener/Menu/Tipps/Text"), wd.texte);
     }
 
     [Fact]
