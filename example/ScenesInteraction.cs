@@ -1,7 +1,7 @@
 // The host's part: what the player handles in the level (a loose stone ahead of the spawn point, a
 // locked chest to the right and its key ahead left, an apple to the left), the flashlight, a
 // footstep zone, a rotating trigger, the hint widgets of the HUD, and the opener's tips, title,
-// backdrop and showpiece, wired as the scene would wire them.
+// backdrop, showpiece and sound probe, wired as the scene would wire them.
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -93,6 +93,14 @@ public static partial class Scenes
         klang.clip = BlankClip("Klang");
         schau.AddComponent<Aktion>().Action.AddPersistentListener(klang.Play);
         schau.AddComponent<callEvent>();
+
+        // A sound probe in the opener: while S is held its source plays, with a second sound on top.
+        AudioSource probe = Go("Klangprobe").AddComponent<AudioSource>();
+        probe.playOnAwake = false;
+        probe.clip = BlankClip("Grundton");
+        AudioChanger ac = probe.gameObject.AddComponent<AudioChanger>();
+        ac.MainSound = probe.clip;
+        ac.otherSound = BlankClip("Oberton", 0.5f);
 
         GameObject tipps = Go("Tipps", gc.canvasOpener.Menu.transform, true);
         WusstestDu wd = tipps.AddComponent<WusstestDu>();

@@ -16,15 +16,15 @@ public class AudioChanger : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // While S is held, each frame starts the source if it is idle and layers one more one-shot
-        // of otherSound.
+        // While S is held, the source starts with one one-shot of otherSound whenever it is idle,
+        // so the sound repeats without stacking.
         if (Input.GetKey(KeyCode.S))
         {
             if (!audio.isPlaying)
             {
                 audio.Play();
+                audio.PlayOneShot(otherSound);
             }
-            audio.PlayOneShot(otherSound);
         }
     }
 }

@@ -197,4 +197,15 @@ public class InteractionTests : Game
         Assert.Equal("Aktion", Text("/CanvasOpener/hinweis1/Text"));
         Assert.Null(schau.GetComponent<callEvent>());
     }
+
+    [Fact]
+    public void HoldingSPlaysTheProbesSecondSoundOncePerRound()
+    {
+        StartInOpener();
+        AudioSource probe = Host.Find("/Klangprobe").GetComponent<AudioSource>();
+        Host.Run("hold S");
+        Host.Wait(1.5f);
+        Host.Run("release S");
+        Assert.Equal(2, probe.played.FindAll(c => c.name == "Oberton").Count);
+    }
 }
