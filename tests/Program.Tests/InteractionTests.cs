@@ -102,6 +102,10 @@ public class InteractionTests : Game
         Host.Wait(1);
         Assert.Equal("Zweiter", Text("/Canvas/hinweis1/Text"));
         Assert.Equal(1f, gc.hinweis1.GetComponent<CanvasGroup>().alpha);
+        // A delayed hint that appears while that one fades stays too.
+        gc.hinweis1.Add("Dritter", "", 1, 1.1f);
+        Host.Wait(1.5f);
+        Assert.Equal("Dritter", Text("/Canvas/hinweis1/Text"));
     }
 
     [Fact]
