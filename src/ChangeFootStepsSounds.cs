@@ -16,7 +16,8 @@ public class ChangeFootStepsSounds : MonoBehaviour {
     private void OnTriggerEnter(Collider collision)
     {
         // Saves the current clips before overwriting them so that leaving the zone can restore
-        // them.
+        // them. A further collider entering while the zone's clips are on keeps the saved ones.
+        if (vorherigeFootsteps.Count > 0 && fps.walkSounds[0] == footsteps[0]) return;
         vorherigeFootsteps.Clear();
         foreach(AudioClip s in fps.walkSounds)
         {
