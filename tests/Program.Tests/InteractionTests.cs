@@ -102,6 +102,10 @@ public class InteractionTests : Game
         Host.Wait(1);
         Assert.Equal("Zweiter", Text("/Canvas/hinweis1/Text"));
         Assert.Equal(1f, gc.hinweis1.GetComponent<CanvasGroup>().alpha);
+        // A delayed hint that appears while that one fades stays too.
+        gc.hinweis1.Add("Dritter", "", 1, 1.1f);
+        Host.Wait(1.5f);
+        Assert.Equal("Dritter", Text("/Canvas/hinweis1/Text"));
     }
 
     [Fact]
@@ -179,6 +183,12 @@ public class InteractionTests : Game
         Assert.Equal(1f, Host.Find("/CanvasOpener/Menu/Tipps").GetComponent<CanvasGroup>().alpha);
         Assert.Null(Host.Find("/CanvasOpener/Titel"));
         Assert.NotNull(Host.Find("/CanvasOpener/Hintergrund").GetComponent<Image>().sprite);
+        // With only three tips, the tips keep changing.
+        WusstestDu wd = Host.Find("/CanvasOpener/Menu/Tipps").GetComponent<WusstestDu>();
+        wd.sprites = wd.sprites[..3];
+        wd.texte = wd.texte[..3];
+        Host.Wait(80);
+        Assert.Contains(Text("/CanvasOpener/Menu/Tipps/Text"), wd.texte);
     }
 
     [Fact]
@@ -190,5 +200,16 @@ public class InteractionTests : Game
         Assert.True(schau.GetComponent<AudioSource>().isPlaying);
         Assert.Equal("Aktion", Text("/CanvasOpener/hinweis1/Text"));
         Assert.Null(schau.GetComponent<callEvent>());
+    }
+
+    [Fact]
+    public void HoldingSPlaysTheProbesSecondSoundOncePerRound()
+    {
+        StartInOpener();
+        AudioSource probe = Host.Find("/Klangprobe").GetComponent<AudioSource>();
+        Host.Run("hold S");
+        Host.Wait(1.5f);
+        Host.Run("release S");
+        Assert.Equal(2, probe.played.FindAll(c => c.name == "Oberton").Count);
     }
 }
