@@ -40,7 +40,7 @@ public class Terrain : MonoBehaviour
         {
             foreach (GameObject go in GameObject.FindGameObjectsWithTag("Terrain"))
             {
-                if (go.gameObject.name != gameObject.name)
+                if (go != gameObject)
                 {
                     Destroy(go);
                 }

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Doors, levers, movers, the bridge, the sun and a torch in the outdoor level.</summary>
+/// <summary>Doors, levers, movers, the bridge, the sun, a torch and the desert tiles in the outdoor level.</summary>
 public class DoorTests : Game
 {
     void Walk(float seconds) { Host.Run("hold W"); Host.Wait(seconds); Host.Run("release W"); }
@@ -143,6 +143,9 @@ public class DoorTests : Game
         Key(KeyCode.E);
         Assert.True(truhe.locked);
         Host.Wait(1.5f);
+        Key(KeyCode.E);
+        Assert.True(truhe.locked);
+        Host.Wait(1.5f);
         InventarItem dietrich = new InventarItem("Dietrich", 1, "Useable");
         gc.inventar.Add(dietrich);
         gc.inventar.Use(dietrich);
@@ -151,6 +154,21 @@ public class DoorTests : Game
         Key(KeyCode.E);
         Host.Wait(5);
         Assert.True(truhe.offen);
+    }
+
+    [Fact]
+    public void TheDesertTileClonesAtItsEdgesAndKeepsOnlyTheOneThePlayerStandsIn()
+    {
+        NewGame();
+        Transform spieler = gc.player.transform;
+        spieler.position = new Vector3(-97, spieler.position.y, -97);
+        Host.Wait(0.5f);
+        Assert.Contains(GameObject.FindGameObjectsWithTag("Terrain"), k => k.transform.position == new Vector3(-100, 0, -300));
+        spieler.position = new Vector3(-200, spieler.position.y, 0);
+        Host.Wait(0.5f);
+        GameObject[] kacheln = GameObject.FindGameObjectsWithTag("Terrain");
+        Assert.Single(kacheln);
+        Assert.Equal(new Vector3(-300, 0, -100), kacheln[0].transform.position);
     }
 
     [Fact]
