@@ -8,6 +8,7 @@ public class Froschobjekt : MonoBehaviour
     public RotateByOtherObjekt[] halbkugelA;
     public Verschieben2 Kopftor;
     private bool open;
+    private bool epVergeben;
 
     public void Add(int i)
     {
@@ -41,7 +42,7 @@ public class Froschobjekt : MonoBehaviour
             }
             else
             {
-                // Leaving 4 calls öffneTor again, which moves Kopftor and grants ep a second time.
+                // Leaving 4 calls öffneTor again, which moves Kopftor again; ep is granted only once.
                 if (open)
                 {
                     öffneTor();
@@ -53,7 +54,9 @@ public class Froschobjekt : MonoBehaviour
 
     private void öffneTor()
     {
-        GameController.Instance.GiveEP(ep);
+        if (!epVergeben)
+            GameController.Instance.GiveEP(ep);
+        epVergeben = true;
         Kopftor.Move();
     }
 }
