@@ -125,8 +125,8 @@ public class NPC1 : MonoBehaviour {
                 zustandChanged = false;
             }
             // timer grows by setStatusIntervall in setZustand. Toggles between wandering and
-            // resting when the wait runs out or the target is reached.
-            if (timer > random || Vector3.Distance(transform.position, agent.destination) < 0.5f)
+            // resting when the wait runs out or, unless resting, the target is reached.
+            if (timer > random || (!anim.GetBool("warten") && Vector3.Distance(transform.position, agent.destination) < 0.5f))
             {
                 timer = 0;
                 random = Random.Range(4f, 15f);
@@ -231,6 +231,7 @@ public class NPC1 : MonoBehaviour {
                 if (timer > 10 || Vector3.Distance(transform.position, agent.destination) < 2) {
                     timer = 0;
                     zustand = "verfolgung";
+                    zustandChanged = true;
                     resAnim();
                     anim.SetBool("warten",true); 
                 }
@@ -349,6 +350,12 @@ public class NPC1 : MonoBehaviour {
             yield return new WaitForSeconds(setStatusIntervall);
             StartCoroutine(setZustand());
         }
+        else
+        {
+            // Surrounding skips the checks, but the loop goes on.
+            yield return new WaitForSeconds(setStatusIntervall);
+            StartCoroutine(setZustand());
+        }
         // PlayerDistance is only refreshed while hostile. Beyond 250 units the creature is
         // removed.
         if(PlayerDistance > 250)
@@ -437,5 +444,6 @@ public class NPC1 : MonoBehaviour {
         {
             Destroy(anzeiger);
         }
+        Health.PlayerDied -= PlayerDied;
     }
 }//NPC1.cs beendet.

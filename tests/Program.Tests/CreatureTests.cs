@@ -62,6 +62,19 @@ public class CreatureTests : Game
     }
 
     [Fact]
+    public void AnIdleDromedaryRestsOnceItStopsWandering()
+    {
+        ToTheDesert();
+        NPC1 dromedar = Creature<NPC1>("Dromedar");
+        Until(() => dromedar.anim.GetBool("walk"), 10);
+        Until(() => dromedar.anim.GetBool("warten"), 30);
+        Host.Wait(1);
+        Assert.True(dromedar.anim.GetBool("warten"));
+        Assert.False(dromedar.anim.GetBool("walk"));
+        Assert.True(dromedar.agent.isStopped);
+    }
+
+    [Fact]
     public void APeacefulDromedaryHitByThePlayerTurnsHostileAndAtZeroHpDiesGivingEp()
     {
         ToTheDesert();
