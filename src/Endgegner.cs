@@ -73,8 +73,12 @@ public class Endgegner : MonoBehaviour
         {
             anim.SetBool("Attack", true);
             skarabeus.nav(true);
-            attack = true;
-            StartCoroutine(Attack());
+            // Attack restarts itself while attack holds, so only a new attack starts it.
+            if (!attack)
+            {
+                attack = true;
+                StartCoroutine(Attack());
+            }
         }
         else if (dist > nearAttackDist + 0.4f)
         {

@@ -212,5 +212,6 @@ public class Roboter : MonoBehaviour
     void OnDestroy()
     {
         Destroy(anzeiger);
+        Health.PlayerDied -= DeaktivateRob;
     }
 }

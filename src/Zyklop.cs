@@ -30,7 +30,7 @@ public class Zyklop : MonoBehaviour
 
         if (maxViewAngle < Mathf.Abs(angle))
         {
-            transform.rotation = Quaternion.Euler(transform.rotation.x, transform.rotation.y, transform.rotation.z);
+            transform.rotation = Quaternion.Euler(transform.eulerAngles.x, transform.eulerAngles.y, transform.eulerAngles.z);
         }
 
     }

@@ -100,6 +100,14 @@ public class CreatureTests2 : Game
         Assert.InRange(hieb, 25, 26);
         Assert.True(agent.isStopped);
         Assert.True(Vector3.Distance(boss.transform.position, gc.player.transform.position) < boss.nearAttackDist);
+        // However long it attacks, it turns to the player by a sixth of the way a frame.
+        Host.Wait(1.5f);
+        Assert.True(boss.anim.GetBool("Attack"));
+        Vector3 weg = Quaternion.Euler(0, 90, 0) * (gc.player.transform.position - boss.transform.position);
+        weg.y = 0;
+        boss.transform.rotation = Quaternion.LookRotation(weg);
+        Host.Frames(1);
+        Assert.InRange(Vector3.Angle(weg, boss.transform.forward), 10, 20);
         DieInTheSpikes();
         Assert.False(boss.anim.GetBool("Attack"));
         Assert.False(agent.isStopped);
@@ -146,6 +154,14 @@ public class CreatureTests2 : Game
         }
         Assert.False(crusher);
         Assert.True(nah < 0.8f);
+
+        // Leaving the tomb removes the awake robot; the player's later death no longer reaches it.
+        gc.load.Beam(Scenes.Level + "A");
+        Host.Wait(1);
+        Assert.False(rob);
+        gc.health.AddDamage(200);
+        Host.Frames(1);
+        Assert.True(rob.rotateXYZ.enabled);
     }
 
     [Fact]
@@ -161,6 +177,21 @@ public class CreatureTests2 : Game
         Assert.False(rob.rotateXYZ.enabled);
         Assert.False(rob.lights[0].enabled);
         Assert.Equal("Idle", rob.anim.currentState);
+    }
+
+    [Fact]
+    public void TheCyclopsHeadKeepsItsFacingWhenThePlayerLeavesItsView()
+    {
+        NewGameInTheTomb();
+        Zyklop z = One<Zyklop>();
+        float Winkel() => Mathf.Abs(Vector3.SignedAngle(z.target.position - z.transform.position, z.transform.forward, Vector3.up));
+        Host.Run("look 30 0");
+        Host.Run("hold W");
+        for (int i = 0; i < 150 && Winkel() < z.maxViewAngle + 5; i++) Host.Frames(1);
+        Host.Run("release W");
+        Host.Frames(1);
+        Assert.True(Winkel() > z.maxViewAngle);
+        Assert.Equal(180f, z.transform.eulerAngles.y, 1);
     }
 
     [Fact]
