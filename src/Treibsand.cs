@@ -30,6 +30,7 @@ public class Treibsand : MonoBehaviour
 
     void OnTriggerEnter(Collider other)
     {
+        if (other.gameObject != fps.gameObject) return;
         // The terrain collider is disabled while inside, so the player can sink below the ground.
         terrain.GetComponent<TerrainCollider>().enabled = false;
         print("Treibsand Enter");
@@ -37,6 +38,7 @@ public class Treibsand : MonoBehaviour
 
     void OnTriggerStay(Collider other)
     {
+        if (other.gameObject != fps.gameObject) return;
         print("Treibsand Stay");
         // Sinks at 0.1 units/s. The kill depth of 1.45 is reached after about 14.5 s of contact.
         senkBox.transform.position -= new Vector3(0, Time.deltaTime / 10, 0);
@@ -66,6 +68,7 @@ public class Treibsand : MonoBehaviour
     /// </summary>
     void OnTriggerExit(Collider other)
     {
+        if (other.gameObject != fps.gameObject) return;
         print("Treibsand Exit");
         terrain.GetComponent<TerrainCollider>().enabled = true;
         senkBox.transform.position = senkboxInitialPos;

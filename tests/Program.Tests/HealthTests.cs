@@ -139,6 +139,15 @@ public class HealthTests : Game
     public void QuicksandSlowsAndRestores()
     {
         NewGame();
+        // A box lying in the sand sinks nothing and drains no speed of the player outside it.
+        GameObject kiste = new GameObject("Kiste");
+        kiste.transform.position = new Vector3(12, 0.5f, 12);
+        kiste.AddComponent<BoxCollider>();
+        kiste.AddComponent<Rigidbody>().isKinematic = true;
+        Host.Wait(1);
+        Assert.True(Host.Find("/Boden").GetComponent<TerrainCollider>().enabled);
+        Assert.Equal(new[] { 4f, 8f, 5f }, new[] { gc.fps.moveSpeed, gc.fps.sprintSpeed, gc.fps.jumpPower });
+        Assert.Equal(-0.5f, Host.Find("/Treibsand/Sand").transform.position.y);
         Host.Run("look 22.5 0");
         Walk("W", 4.25f);
         Host.Wait(1);
