@@ -89,9 +89,9 @@ public class Enzyclop : MonoBehaviour
         anzeiger.GetComponent<NPCAnzeiger>().initAnzeiger(gameObject.transform, true);
         // Only the angry animation ends after 2 s. angry and animator speed 3 stay until notAngry.
         Invoke("EndAngry", 2);
-        // The timeout is i*120 s and i triples per hit: 120, 360, 1080 s and so on. After i passes
-        // 7000 it is held at 7200.
-        Invoke("notAngry", i * 120);
+        // The timeout is i*120 s and i triples per hit: 120, 360, 1080 s and so on, at most 7200 s
+        // (two hours). After i passes 7000 it is held at 7200.
+        Invoke("notAngry", Mathf.Min(i * 120, 7200));
         i *= 3;
         if(i > 7000)
         {
