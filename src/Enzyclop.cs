@@ -31,7 +31,7 @@ public class Enzyclop : MonoBehaviour
     {
         gc = GameController.Instance;
         playerS = gc.playerScript;
-        StartCoroutine(checkDistance());
+        StartCoroutine("checkDistance");
         anzeiger = Instantiate(gc.canvas1.NPCanzeiger, gc.canvas1.NPCanzeiger.transform.parent);
         anzeiger.GetComponent<NPCAnzeiger>().initAnzeiger(gameObject.transform, false);
     }
@@ -41,7 +41,7 @@ public class Enzyclop : MonoBehaviour
         if (!dialog && !angry)
         {
             // Talking is refused while a dialog runs or while angry.
-            StopCoroutine(checkDistance());
+            StopCoroutine("checkDistance");
             CancelInvoke("Ahaaa");
             dialog = true;
             Dialog.enabled = true;
@@ -76,7 +76,7 @@ public class Enzyclop : MonoBehaviour
         {
             return;
         }
-        StopCoroutine(checkDistance());
+        StopCoroutine("checkDistance");
         // Each new hit restarts the calm-down timer.
         CancelInvoke("notAngry");
         if (!audio.isPlaying)
@@ -105,7 +105,7 @@ public class Enzyclop : MonoBehaviour
 
     void notAngry()
     {
-        StartCoroutine(checkDistance());
+        StartCoroutine("checkDistance");
         animator.speed = 1;
         angry = false;
         anzeiger.GetComponent<NPCAnzeiger>().initAnzeiger(gameObject.transform, false);
@@ -197,12 +197,14 @@ public class Enzyclop : MonoBehaviour
         audio.volume = 0.9f;
         audio.PlayOneShot(DialogVerabschiedung[r]);
         Invoke("EndplaySpoknervt", DialogVerabschiedung[r].length);
+        // The dialog ends here, so the distance loop that startDialog stopped runs again.
+        startCheckabstand();
     }
 
     public void startCheckabstand()
     {
-        StopCoroutine(checkDistance());
-        StartCoroutine(checkDistance());
+        StopCoroutine("checkDistance");
+        StartCoroutine("checkDistance");
     }
 
     /// <summary>
@@ -236,7 +238,7 @@ public class Enzyclop : MonoBehaviour
             Invoke("Ahaaa", 2);
             reaktion = true;
         }
-        StartCoroutine(checkDistance());
+        StartCoroutine("checkDistance");
     }
 
     public void playerAway()
