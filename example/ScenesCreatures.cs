@@ -180,6 +180,7 @@ public static partial class Scenes
         g.AddComponent<Aktion>().hinweistext = "Sandläufer";
 
         Transform w1 = Go("Wirbel1", g.transform).transform, w2 = Go("Wirbel2", w1).transform, w3 = Go("Wirbel3", w2).transform;
+        w1.localRotation = Quaternion.Euler(0, 10, 0);
         Transform fuehler = Go("Fuehler", w3).transform;
         fuehler.localPosition = new Vector3(0, 0.1f, 0.5f);
         fuehler.localRotation = Quaternion.Euler(-90, 0, 0);

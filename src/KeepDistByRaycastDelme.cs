@@ -43,11 +43,12 @@ public class KeepDistByRaycastDelme : MonoBehaviour
 
     void OnEnable()
     {
-        // Starts as identity, so the first LateUpdate sets these bones to identity local rotation.
+        // oldRot ends up as the initial pose, so the first LateUpdate keeps the bones where they are.
         oldRot[0] = oldRot[1] = oldRot[2] = Quaternion.Euler(0, 0, 0);
         iniRot[0] = kd[0].firstBone.localRotation;
         iniRot[1] = kd[0].secondBone.localRotation;
         iniRot[2] = kd[0].thirdBone.localRotation;
+        iniRot.CopyTo(oldRot, 0);
 
     }
 
@@ -119,6 +120,9 @@ public class KeepDistByRaycastDelme : MonoBehaviour
             kd[0].firstBone.localRotation = Quaternion.Slerp(kd[0].firstBone.localRotation, iniRot[0], Time.deltaTime);
             kd[0].secondBone.localRotation = Quaternion.Slerp(kd[0].secondBone.localRotation, iniRot[1], Time.deltaTime);
             kd[0].thirdBone.localRotation = Quaternion.Slerp(kd[0].thirdBone.localRotation, iniRot[2], Time.deltaTime);
+            oldRot[0] = kd[0].firstBone.localRotation;
+            oldRot[1] = kd[0].secondBone.localRotation;
+            oldRot[2] = kd[0].thirdBone.localRotation;
 
             this.gameObject.transform.Rotate(0, Time.deltaTime * 20, 0);
 

@@ -167,6 +167,8 @@ public class CreatureTests : Game
         ToTheDesert();
         Sandläufer s = Creature<Sandläufer>("Sandläufer");
         GameObject g = s.gameObject;
+        // The back keeps its pose: the first vertebra stays turned by 10 degrees.
+        Assert.Equal(10f, g.transform.Find("Wirbel1").localEulerAngles.y, 1);
         Approach(s.transform, 2);
         Until(() => s.drohen, 1.5f);
         Assert.True(s.drohen);
