@@ -18,7 +18,7 @@ public class Kompass : MonoBehaviour
     System.Collections.IEnumerator kompass()
     {
         if (!aktualisieren)
-            zielRot = Quaternion.LookRotation(new Vector3(0, 0, 1), new Vector3(100f, 2000f, -Mathf.Infinity) - transform.position);
+            zielRot = Quaternion.LookRotation(new Vector3(0, 0, 1), new Vector3(100f, 2000f, 0f) - transform.position);
         
         aktualisieren = true;
         // A new turn loop starts every interval, whether or not the previous one has ended.

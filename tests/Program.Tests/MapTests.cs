@@ -95,6 +95,9 @@ public class MapTests : Game
         Transform nadel = gc.player.transform.GetChild(2).Find("Kompassnadel");
         Host.Wait(6);
         Assert.True(Vector3.Angle(Vector3.forward, nadel.forward) < 1);
+        // Its top points to the far mark (100, 2000) in the plane across north.
+        Vector3 marke = new Vector3(100, 2000, 0) - nadel.position;
+        Assert.True(Vector3.Angle(new Vector3(marke.x, marke.y, 0), nadel.up) < 1);
     }
 
     [Fact]
