@@ -39,7 +39,7 @@ public class KeepDistByRaycast : MonoBehaviour {
             firstBone = secondBone = rayBone = null;
             minHeight = minHeight1;
             maxHeight = maxHeight1;
-            speed = new Vector3(0, 0);
+            speed = new Vector3(0, 0, speed1);
             zustand = "";
             Maxwinkel = 45;
         }
