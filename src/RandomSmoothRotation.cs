@@ -23,10 +23,11 @@ public class RandomSmoothRotation : MonoBehaviour
         initialRot = transform.localRotation;
     }
     /// <summary>
-    /// Each enable starts a new loop; disabling stops it.
+    /// Each enable replaces the loop with a new one.
     /// </summary>
     void OnEnable()
     {
+        StopAllCoroutines();
         StartCoroutine(setRandomRotValues());
     }
 
