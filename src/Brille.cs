@@ -11,6 +11,10 @@ public class Brille : MonoBehaviour {
 		meshRenderer = GetComponent<MeshRenderer> ();
 	}
 
+	void OnDestroy () {
+		Inventar.Brilleauf -= brilleAuf;
+	}
+
 
 	private void brilleAuf(Inventar inventar){
 		if (meshRenderer) {

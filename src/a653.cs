@@ -14,6 +14,11 @@ public class a653 : MonoBehaviour {
         spriteRenderer = GetComponent<SpriteRenderer>();
 	}
 
+    void OnDestroy()
+    {
+        Inventar.Brilleauf -= brilleAuf;
+    }
+
 
     void brilleAuf(Inventar inventar)
     {
