@@ -30,6 +30,7 @@ public class Flugbruecke : MonoBehaviour
     private Vector3 ziel;
     private Vector3 versatz;
     private Vector3 moveV3;
+    private Coroutine drift;
 
     public UnityEvent Losfliegen;
     public UnityEvent Endanschlag;
@@ -65,7 +66,7 @@ public class Flugbruecke : MonoBehaviour
     {
         // Every collider that enters is parented to the bridge so it rides along.
         other.transform.parent = transform;
-        StopCoroutine(movebyPlayer());
+        if (drift != null) StopCoroutine(drift);
         if (!isFlying) Invoke("moveByPlayer", 1f);
     }
 
@@ -93,8 +94,11 @@ public class Flugbruecke : MonoBehaviour
             
             // Each exit shrinks the sway range five-fold, for example from 20 to 4.
             randomRange = randomRange/5;
-            // Stops every coroutine on this bridge, including the sway-target loop.
+            // Stops every coroutine on this bridge, then starts the sway-target loop and a running
+            // flight again.
             StopAllCoroutines();
+            StartCoroutine(setRandomRotValues());
+            if (isFlying) StartCoroutine(verschieben());
             moveV3 = Vector3.zero;
             StartFliegen(false);
           print("EXIT");
@@ -111,7 +115,7 @@ public class Flugbruecke : MonoBehaviour
 
     private void moveByPlayer()
     {
-        StartCoroutine(movebyPlayer());
+        drift = StartCoroutine(movebyPlayer());
         StartFliegen();
     }
 
@@ -128,8 +132,8 @@ public class Flugbruecke : MonoBehaviour
         moveV3 = Vector3.Lerp(moveV3,moveByPlayer,Time.deltaTime/3);
         yield return null;
         transform.position += moveV3 * Time.deltaTime;
-        StopAllCoroutines();
-        StartCoroutine(movebyPlayer());
+        StopCoroutine(drift);
+        drift = StartCoroutine(movebyPlayer());
     }
     public void move(int r = 20)
     {
@@ -155,16 +159,16 @@ public class Flugbruecke : MonoBehaviour
     private IEnumerator verschieben()
     {
         yield return null;
-        // Moves at 0.9 units per second and snaps onto ziel once within 0.02.
+        // Moves at 0.9 units per second and snaps onto ziel once within 0.02 or past it.
         transform.position += versatz * speed * Time.deltaTime;
-        if (Vector3.Distance(transform.position, ziel) < 0.02)
+        if (Vector3.Distance(transform.position, ziel) < 0.02 || Vector3.Dot(ziel - transform.position, versatz) < 0)
         {
             randomRange = 2;
             transform.position = ziel;
             isFlying = false;
             audio.PlayOneShot(flugBrueckeKontakt);
             StartFliegen(false);
-            StopCoroutine(movebyPlayer());
+            if (drift != null) StopCoroutine(drift);
             Endanschlag.Invoke();
         }
         else

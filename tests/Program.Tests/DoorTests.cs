@@ -68,8 +68,12 @@ public class DoorTests : Game
         Assert.True(luke.isKinematic);
 
         Turn(90);
+        Transform tor = Host.Find("/Eisentor").transform;
+        Get<Verschieben2>("/Eisentor").easyOut = true;
         Key(KeyCode.E);
         Host.Wait(0.5f);
+        for (int i = 0; i < 60 && tor.position.y < 3.3f; i++) Host.Frames(1);
+        Engine.Step(0.3f);
         Assert.True(Get<LightSoftOn>("/Kroetenlicht").on);
         Assert.False(riegel.locked);
         Host.Wait(2);
@@ -163,7 +167,9 @@ public class DoorTests : Game
         Assert.Equal("E) Brücke rufen", Hint);
         Key(KeyCode.E);
         Assert.True(bruecke.isFlying);
-        Host.Wait(12);
+        for (int i = 0; i < 400 && bruecke.transform.position.x > -38.9f; i++) Host.Frames(1);
+        Engine.Step(0.25f);
+        Host.Wait(1);
         Assert.False(bruecke.isFlying);
         Assert.Equal(new Vector3(-39, 0, 0), bruecke.transform.position);
         Key(KeyCode.E);
@@ -174,9 +180,22 @@ public class DoorTests : Game
         Walk(1.2f);
         Host.Wait(2);
         Assert.Equal(bruecke.transform, gc.player.transform.parent);
+        bruecke.move(20);
+        Host.Wait(12);
+        Assert.False(bruecke.isFlying);
+        Assert.Equal(new Vector3(-39, 0, 0), bruecke.transform.position);
         Walk(0.5f);
         Host.Wait(4);
         Assert.InRange(bruecke.transform.position.x, -40f, -31f);
         Assert.Equal(bruecke.transform, gc.player.transform.parent);
+
+        // Left mid-flight, the bridge goes on to the nearer side.
+        bruecke.move(20);
+        Host.Wait(1);
+        Walk(1.5f);
+        Assert.Null(gc.player.transform.parent);
+        Host.Wait(3);
+        Assert.False(bruecke.isFlying);
+        Assert.Equal(new Vector3(-39, 0, 0), bruecke.transform.position);
     }
 }
