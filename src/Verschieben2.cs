@@ -77,7 +77,7 @@ public class Verschieben2 : MonoBehaviour
             currentLerpTime += Time.deltaTime;
             // With lerpTime 1 and 0.5 s elapsed, t = 0.5. Ease-in gives about 0.29, ease-out about
             // 0.71, and both together give 0.5.
-            float t = currentLerpTime / lerpTime;
+            float t = Mathf.Clamp01(currentLerpTime / lerpTime);
             if (easyIn && !easyOut)
                 t = 1f - Mathf.Cos(t * Mathf.PI * 0.5f);
             if (!easyIn  && easyOut)
@@ -104,6 +104,8 @@ public class Verschieben2 : MonoBehaviour
     public void moveLoaded()
     {
         StopAllCoroutines();
+        currentLerpTime = 0f;
+        is_moving = false;
         if (gameObject.name == "EisentorMusik")
         {
             transform.position = initPos;
