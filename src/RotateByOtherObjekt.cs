@@ -89,6 +89,8 @@ public class RotateByOtherObjekt : MonoBehaviour
         transform.rotation = targetRot;
         targetRot = initialRot;
         initialRot = transform.rotation;
+        // The next swing must start again at t = 0.
+        currentLerpTime = 0f;
         rotationEnd.Invoke();
     }
 }

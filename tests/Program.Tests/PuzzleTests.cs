@@ -217,11 +217,21 @@ public class PuzzleTests : Game
         Froschobjekt fo = Level("Froschstatue").GetComponent<Froschobjekt>();
         Transform kopftor = Level("Froschstatue/Kopftor").transform;
         float zu = kopftor.position.y;
+        fo.halbkugelA[0].easyIn = fo.halbkugelA[0].easyOut = true;
         Druecke("-15 0");
         Assert.Equal(0, fo.zähler);
         Host.Wait(1.5f);
         Assert.Equal(270f, fo.halbkugelA[0].transform.rotation.eulerAngles.y, 1);
         Druecke("30 0");
+        for (int i = 0; i < 3; i++)
+        {
+            Host.Wait(1.5f);
+            Druecke("-30 0");
+            Host.Wait(1.5f);
+            Druecke("30 0");
+        }
+        Host.Wait(1.5f);
+        Assert.InRange(Quaternion.Angle(fo.halbkugelA[0].transform.rotation, Quaternion.identity), 0f, 1f);
         for (int i = 0; i < 2; i++) Druecke("0 0");
         Assert.Equal(3, fo.zähler);
         Assert.Equal(zu, kopftor.position.y);
