@@ -111,7 +111,7 @@ public class Gitterbarriere : MonoBehaviour {
 			float d = Vector3.Distance(transform.position, movePos);
 			if(d< 1 && audio)
 			{
-			    audio.volume *=audioVolume*d;
+			    audio.volume =audioVolume*d;
 			}
 			if (d< 0.04f && audio)
 			{

@@ -16,10 +16,11 @@ public class Hebel1 : MonoBehaviour {
 	Quaternion initialRot, zielRot;
 
 	/// <summary>
-	/// Reset runs in the editor when the component is added or reset. It shows the same indicator
-	/// state as Start.
+	/// Reset runs in the editor when the component is added or reset. Once the indicator and light
+	/// are assigned, it shows the same indicator state as Start.
 	/// </summary>
 	void Reset () {
+		if (!mAnzeiger || !light) return;
 		if (locked) {
 			mAnzeiger.material = mLock;
 		} else {

@@ -48,12 +48,12 @@ public class Verschieben : MonoBehaviour
     {
         // The first distance check runs 1 second after enabling.
         Invoke("starting", 1);
-        StopCoroutine(checkDistance());
+        StopAllCoroutines();
     }
 
     private void OnDisable()
     {
-        StopCoroutine(checkDistance());
+        StopAllCoroutines();
         CancelInvoke();
     }
 
