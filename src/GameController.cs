@@ -52,7 +52,7 @@ public class GameController : MonoBehaviour
     public AudioClip[] voiceNotesW;
     public AudioClip[] voiceNotesM;
     public BackgroundMusik Hintergrundmusik;
-    private float time;
+    private float time = Mathf.NegativeInfinity;
     public AudioMixer audioMixer;
 
     
@@ -63,10 +63,11 @@ public class GameController : MonoBehaviour
     private void Awake()
     {
         // A duplicate from a reloaded scene is destroyed at the end of the frame, and Instance
-        // keeps pointing at the first controller.
+        // keeps pointing at the first controller. Its roots are not kept, so they go with the scene.
         if (FindObjectsOfType(GetType()).Length > 1)
         {
             Destroy(gameObject);
+            return;
         }
         if (!Instance)
         {
@@ -123,7 +124,7 @@ public class GameController : MonoBehaviour
         // dropped.
         if(Time.time - time > 15f)
         {
-            audio.PlayOneShot(clips[index]);
+            audio.PlayOneShot(clips[index], Volume);
             time = Time.time;
         }
     }
@@ -131,7 +132,7 @@ public class GameController : MonoBehaviour
     public void playSound(AudioClip clip, float Volume = 1f) 
     {
         // A clip is skipped while the source is still playing anything.
-        if(!audio.isPlaying) audio.PlayOneShot(clip);
+        if(!audio.isPlaying) audio.PlayOneShot(clip, Volume);
     }
 
     public void voiceNote(int index) 

@@ -52,4 +52,18 @@ public class StartTests : Game
         Assert.True(gc.audioMixer.GetFloat("UI", out v) && v == -30f);
         Assert.True(gc.audioMixer.GetFloat("bkMusik", out v) && v == -40f);
     }
+
+    [Fact]
+    public void AReloadedOpenersSecondControllerKeepsNoSecondPlayer()
+    {
+        NewGame();
+        GameController first = gc;
+        UnityEngine.SceneManagement.SceneManager.LoadScene(Scenes.Opener);
+        Host.Frames(2);
+        Assert.Same(first, gc);
+        gc.load.Beam(Scenes.Level + "A");
+        Host.Wait(1);
+        Assert.Equal(Scenes.Level, Scene);
+        Assert.Single(Object.FindObjectsOfType<Player>(true));
+    }
 }
