@@ -262,7 +262,9 @@ public class Inventar : MonoBehaviour {
         {
             playerScript.useItem = inventarItem.Name;
             playerScript.canvas1.hinweisUse.Add(inventarItem.Name + " anwenden auf ..", inventarItem.Name, 10);
-            // useItem is cleared after 10 seconds, the same time the hint stays up.
+            // useItem is cleared after 10 seconds, the same time the hint stays up; an earlier
+            // item's pending clear is dropped.
+            CancelInvoke("clearUseItem");
             Invoke("clearUseItem", 10);
             playerScript.EndMenue();
         }
@@ -299,8 +301,9 @@ public class Inventar : MonoBehaviour {
         {
             GameObject notiz = gc.canvas1.Notiz;
             notiz.SetActive(true);
-            // This always opens the last entry of Notizen, not the note that was chosen.
-            notiz.GetComponent<Notiz>().setNotiz(Notizen.Count - 1);
+            // This opens the entry holding the chosen note's text, else the last entry of Notizen.
+            int n = Notizen.FindIndex(x => x.Text == inventarItem.Beschreibung);
+            notiz.GetComponent<Notiz>().setNotiz(n < 0 ? Notizen.Count - 1 : n);
             gc.canvas1.showInventarItems.gameObject.transform.parent.parent.gameObject.SetActive(false);
             playerScript.keySperre = !playerScript.keySperre;
             // notiz was activated just above, so the cursor is always shown and unlocked here.

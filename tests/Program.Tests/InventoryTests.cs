@@ -292,12 +292,12 @@ public class InventoryTests : Game
         OpenInventory();
         Host.Run("tap " + Grid + "Notiz");
         Assert.False(gc.ShowInventarItems.activeSelf);
-        Assert.Equal("2 / 2", TextOf("/Canvas/Notiz/Seite"));
-        Assert.False(Host.Find("/Canvas/Notiz/Bild").activeSelf);
-        Host.Run("click /Canvas/Notiz/Zurueck");
         Assert.Equal("1 / 2", TextOf("/Canvas/Notiz/Seite"));
         Assert.Equal("Tag 1: Der Eingang liegt im Norden.\nDie Wachen schlafen bei Nacht.", TextOf("/Canvas/Notiz/Text"));
         Assert.Equal("Notizbild", Host.Find("/Canvas/Notiz/Bild").GetComponent<Image>().sprite.name);
+        Host.Run("click /Canvas/Notiz/Vor");
+        Assert.Equal("2 / 2", TextOf("/Canvas/Notiz/Seite"));
+        Assert.False(Host.Find("/Canvas/Notiz/Bild").activeSelf);
         Host.Run("click /Canvas/Notiz/Loeschen");
         Assert.Equal("1 / 1", TextOf("/Canvas/Notiz/Seite"));
         Assert.Equal(1, Inv("Notiz").anzahl);
