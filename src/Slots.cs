@@ -85,7 +85,7 @@ public class Slots : MonoBehaviour
             i++;
             if (blabla.Length > i)
             {
-                if (bla.Length + blabla[i].Length > 12)
+                if (bla.Length - bla.LastIndexOf('\n') - 1 + blabla[i].Length > 12)
                 {
                     bla = bla + "\n";
                     transform.GetChild(2).GetComponent<RectTransform>().sizeDelta *= new Vector2(1, 1.8f);
