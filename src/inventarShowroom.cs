@@ -62,6 +62,8 @@ public class inventarShowroom : MonoBehaviour
 
     void Update()
     {
+        // Nothing to move when OnEnable found no item.
+        if (!InvItem) return;
         // distance for motions (translation, zoom)
         float distance = Vector3.Distance(Kamera.position, boundingBox.transform.position);
 
