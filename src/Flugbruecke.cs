@@ -99,6 +99,8 @@ public class Flugbruecke : MonoBehaviour
             StopAllCoroutines();
             StartCoroutine(setRandomRotValues());
             if (isFlying) StartCoroutine(verschieben());
+            // A drift still pending from stepping on less than a second ago would follow the player off the bridge.
+            CancelInvoke("moveByPlayer");
             moveV3 = Vector3.zero;
             StartFliegen(false);
           print("EXIT");

@@ -215,5 +215,15 @@ public class DoorTests : Game
         Host.Wait(3);
         Assert.False(bruecke.isFlying);
         Assert.Equal(new Vector3(-39, 0, 0), bruecke.transform.position);
+
+        // Stepped on and off again within a second, the bridge stays where it is.
+        Turn(180);
+        for (int i = 0; i < 60 && gc.player.transform.parent == null; i++) { Host.Run("hold W"); Host.Frames(1); }
+        Host.Run("release W");
+        Turn(180);
+        for (int i = 0; i < 60 && gc.player.transform.parent != null; i++) { Host.Run("hold W"); Host.Frames(1); }
+        Host.Run("release W");
+        Host.Wait(3);
+        Assert.Equal(new Vector3(-39, 0, 0), bruecke.transform.position);
     }
 }
