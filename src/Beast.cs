@@ -9,7 +9,7 @@ public class Beast : MonoBehaviour
     public float rayLength = 0.5f;
     public float baseSpeed = 1f;
     Color color = Color.green;
-    float animspeed, i, r, r3, elapsedTime;
+    float animspeed, drehWinkel, drehRate, tempoFaktor, elapsedTime;
     Quaternion GrndNrm2objRot;
     Animator anim;
     Vector3 abgrundpos;
@@ -18,16 +18,16 @@ public class Beast : MonoBehaviour
 
     private void Start()
     {
-        RaycastHit robj;
+        RaycastHit bodenHit;
 
         // center of the object, one unit up, towards ground
-        if (Physics.Raycast(transform.position + transform.up * 0.5f, -transform.up, out robj, 1))
+        if (Physics.Raycast(transform.position + transform.up * 0.5f, -transform.up, out bodenHit, 1))
         {
             // The ray starts 0.5 above the pivot, so this puts the pivot Offset above the hit
             // point. For example, distance 0.8 and Offset 0.2 move it down 0.1.
-            transform.position = transform.position - transform.up * (robj.distance - 0.5f - Offset);
+            transform.position = transform.position - transform.up * (bodenHit.distance - 0.5f - Offset);
 
-            GrndNrm2objRot = Quaternion.FromToRotation(Vector3.up, robj.normal);
+            GrndNrm2objRot = Quaternion.FromToRotation(Vector3.up, bodenHit.normal);
             transform.rotation = GrndNrm2objRot;
         }
         transform.Rotate(0, Random.Range(0, 360),0);
@@ -61,9 +61,9 @@ public class Beast : MonoBehaviour
 
             transform.position = Vector3.Slerp(pos, pos - transform.up * (hit.distance - Offset), Time.deltaTime * HoehenAnpassungSpeed);
 
-            // Speed is baseSpeed*r3/6 units per second. r3 is 0 while stopped; baseSpeed 1 with r3
+            // Speed is baseSpeed*tempoFaktor/6 units per second. tempoFaktor is 0 while stopped; baseSpeed 1 with tempoFaktor
             // 1.2 gives 0.2 units/s.
-            transform.Translate(0, 0, baseSpeed * r3 * (Time.deltaTime / 6));
+            transform.Translate(0, 0, baseSpeed * tempoFaktor * (Time.deltaTime / 6));
 
             // Parenting to the surface hit makes the creature follow that object when it moves.
             transform.parent = hit.collider.gameObject.transform;
@@ -80,28 +80,28 @@ public class Beast : MonoBehaviour
 
     private void newRand()
     {
-        r = Random.Range(-10f, 10f);
-        r3 = Random.Range(0.8f, 2.7f);
-        anim.speed = animspeed * r3;
+        drehRate = Random.Range(-10f, 10f);
+        tempoFaktor = Random.Range(0.8f, 2.7f);
+        anim.speed = animspeed * tempoFaktor;
     }
 
     /// <summary>
-    /// Alternates stopped and moving every 3 to 11 s. Moving draws r3 in 0.8..2.7 and scales the
+    /// Alternates stopped and moving every 3 to 11 s. Moving draws tempoFaktor in 0.8..2.7 and scales the
     /// animation speed by it.
     /// </summary>
     IEnumerator stopSpider()
     {
         if (spiderStopped)
         {
-            r = Random.Range(-10f, 10f);
-            r3 = Random.Range(0.8f, 2.7f);
-            anim.speed = animspeed * r3;
+            drehRate = Random.Range(-10f, 10f);
+            tempoFaktor = Random.Range(0.8f, 2.7f);
+            anim.speed = animspeed * tempoFaktor;
         }
         else
         {
             anim.speed = 0f;
-            r3 = 0f;
-            r = 0f;
+            tempoFaktor = 0f;
+            drehRate = 0f;
         }
             spiderStopped = !spiderStopped;
         yield return new WaitForSeconds(Random.Range(3, 12));
@@ -138,12 +138,12 @@ public class Beast : MonoBehaviour
         booli = true;
         if (!spiderStopped)
         {
-            transform.Translate(0, 0, -baseSpeed * r3 * (Time.deltaTime / 6));
-            anim.speed = -animspeed * r3;
+            transform.Translate(0, 0, -baseSpeed * tempoFaktor * (Time.deltaTime / 6));
+            anim.speed = -animspeed * tempoFaktor;
 
-            GrndNrm2objRot *= Quaternion.Euler(0, i, 0);
+            GrndNrm2objRot *= Quaternion.Euler(0, drehWinkel, 0);
 
-            i += Time.deltaTime * r;
+            drehWinkel += Time.deltaTime * drehRate;
         }
 
         if(Vector3.Distance(transform.position, abgrundpos) > 0.3f)

@@ -55,8 +55,7 @@ public class Bottle : MonoBehaviour
         }
         foreach (Transform rigTransform in zerbrochen.transform)
         {
-            Component c = rigTransform;
-            Rigidbody body = c.GetComponent<Rigidbody>();
+            Rigidbody body = rigTransform.GetComponent<Rigidbody>();
             // A default Ray has a zero direction, so hits that carry no ray give the shards no
             // push.
             if (body && hit.ray.direction != Vector3.zero)
@@ -66,7 +65,7 @@ public class Bottle : MonoBehaviour
 
             if (body) { Destroy(body, 5); }
 
-            coll = c.gameObject.GetComponent<MeshCollider>();
+            coll = rigTransform.gameObject.GetComponent<MeshCollider>();
             if (coll)
             {
                 Destroy(coll, 5);

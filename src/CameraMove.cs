@@ -8,7 +8,7 @@ public class CameraMove : MonoBehaviour {
 
 	public Vector3[] startpositions;
 	float y;
-	float speed1;
+	float horizontalSpeed;
 	// Use this for initialization
 	void Start () {
 		y = transform.position.y;
@@ -20,7 +20,7 @@ public class CameraMove : MonoBehaviour {
 
 		transform.position = startpositions [Random.Range (0, startpositions.Length)];
 		// The horizontal speed is fixed here; later only the sign of the vertical speed flips.
-		speed1 = speed;
+		horizontalSpeed = speed;
 		transform.position = new Vector3 (transform.position.x, Random.Range (minHeight, maxHeight), transform.position.z);
 		InvokeRepeating ("checkHeigth", 15, 15);
 
@@ -31,7 +31,7 @@ public class CameraMove : MonoBehaviour {
 		// Vertical drift is a tenth of speed; checkHeigth reverses it every 15 s while outside the
 		// height range.
 		y = (speed * 0.1f*Time.deltaTime);
-		transform.position += transform.TransformDirection (new Vector3 (speed1 * Time.deltaTime,y,0));
+		transform.position += transform.TransformDirection (new Vector3 (horizontalSpeed * Time.deltaTime,y,0));
 	}
 
 	void checkHeigth(){

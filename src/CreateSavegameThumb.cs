@@ -35,11 +35,11 @@ public class CreateSavegameThumb : MonoBehaviour
         Destroy(rt);
 
         //See https://answers.unity.com/questions/1161839/convert-pngs-to-sprites-c.html
-        var loadedLayer = new Texture2D(150, 150);
+        var loadedLayer = new Texture2D(resWidth, resHeight);
         // The sprite is built from the encoded JPG bytes, so it matches the saved file. Pivot is
         // bottom-left at 150 pixels per unit.
         ImageConversion.LoadImage(loadedLayer, bytes);
-        NewSprite = Sprite.Create((Texture2D)loadedLayer, new Rect(0, 0, headshot.width, headshot.height), new Vector2(0, 0), 150.0f);
+        NewSprite = Sprite.Create(loadedLayer, new Rect(0, 0, headshot.width, headshot.height), new Vector2(0, 0), 150.0f);
         GetComponent<Image>().sprite = NewSprite;
         Destroy(headshot);
     }

@@ -38,9 +38,9 @@ public class Dialog : MonoBehaviour
         audio.Play();
         animator.SetBool("Sprechen", true);
         // Each gesture bool is set Float seconds after the clip starts.
-        foreach (String_Float entries in sprachEntries[mp3].stringFloat)
+        foreach (String_Float entry in sprachEntries[mp3].stringFloat)
         {
-            StartCoroutine(Geste(entries.String, entries.Float));
+            StartCoroutine(Geste(entry.String, entry.Float));
         }
         if(sprachEntries[0].Clip.name == "0_SosoMeinStammkunde")
         {
@@ -107,10 +107,7 @@ public class Dialog : MonoBehaviour
         Cursor.lockState = CursorLockMode.None;
         Cursor.visible = true;
         animator.SetBool("Sprechen", false);
-        // This local shadows the field. It is the text block index, while this.current below is
-        // the spoken entry whose Event fires.
-        int current = next;
-        foreach (TextEntry T in textBlöcke[current].textEntry.ToArray())
+        foreach (TextEntry T in textBlöcke[next].textEntry.ToArray())
         {
             // Locked answers get no button.
             if (!T.gesperrt)
@@ -124,7 +121,7 @@ public class Dialog : MonoBehaviour
                 go.SetActive(true);
             }
         }
-        sprachEntries[this.current].Event.Invoke();
+        sprachEntries[current].Event.Invoke();
     }
 
     public void endDialog()

@@ -11,7 +11,7 @@ public class DisablemeafterXSeconds : MonoBehaviour
 
     private Image image;
 
-    private float a;
+    private float alpha;
 
     private void Awake()
     {
@@ -24,14 +24,14 @@ public class DisablemeafterXSeconds : MonoBehaviour
     private void activate()
     {
         gameObject.SetActive(true);
-        if ((bool)image) image.enabled = true;
+        if (image) image.enabled = true;
     }
 
     private void deactivate()
     {
-        if ((bool)image)
+        if (image)
         {
-            a = image.color.a;
+            alpha = image.color.a;
             StartCoroutine(fadeout());
         }
         else
@@ -44,12 +44,12 @@ public class DisablemeafterXSeconds : MonoBehaviour
     {
         // Alpha falls by 0.5 per second, so a fully opaque image fades in about 2 seconds before
         // the object is destroyed.
-        a -= Time.deltaTime/2;
-        image.color = new Color(image.color.r, image.color.g, image.color.b, a);
+        alpha -= Time.deltaTime/2;
+        image.color = new Color(image.color.r, image.color.g, image.color.b, alpha);
 
         yield return null;
 
-        if (a > 0)
+        if (alpha > 0)
         {
             StartCoroutine(fadeout());
         }

@@ -33,7 +33,7 @@ public class DragMe : MonoBehaviour {
 		rt = GetComponent<RectTransform>();
 
 		if (draggConstraint)
-			prt = (RectTransform)transform.parent.GetComponent<RectTransform>();
+			prt = transform.parent.GetComponent<RectTransform>();
 
 		if (Slot) {
 			slot = GetComponent<Slots>();

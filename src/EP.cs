@@ -94,12 +94,12 @@ public class EP : MonoBehaviour {
 	}
 
 	IEnumerator FadeOutHinweis(){
-		float temp = 2;
-		while (temp >= 0) {
-			canvasGroup.alpha = temp;
+		float alpha = 2;
+		while (alpha >= 0) {
+			canvasGroup.alpha = alpha;
 			yield return null;
 			// Fades from 2 down to 0 at twice the captured step per frame.
-			temp -= TdT*2;
+			alpha -= TdT*2;
 		}
 		canvasGroup.alpha = 0;
 		text.text = "";

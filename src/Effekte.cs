@@ -7,7 +7,7 @@ public class Effekte : MonoBehaviour
 {
     public string EffekteText;
     public UnityEvent raycastCall;
-    private float i = 0;
+    private float zeit = 0;
     private bool started;
 
     // Start is called before the first frame update
@@ -16,7 +16,7 @@ public class Effekte : MonoBehaviour
         // Builds a one-line summary. For example, Schaden 5, HP -3, Gewicht 2 and Wert 10 give
         // "Schdn: 5 | Gesund: -3 | Gw. 2 | Wert 10".
         AddItem item = GetComponent<AddItem>();
-        if ((bool)item)
+        if (item)
         {
             EffekteText = "";
             List<string> Eff = new List<string>();
@@ -49,13 +49,13 @@ public class Effekte : MonoBehaviour
     }
 
     /// <summary>
-    /// Each call adds one frame's time to i. The text is posted only once i passes one second.
+    /// Each call adds one frame's time to zeit. The text is posted only once zeit passes one second.
     /// </summary>
     public IEnumerator count()
     {
-        i += Time.deltaTime;
+        zeit += Time.deltaTime;
         yield return null;
-        if (i > 1.0f)
+        if (zeit > 1.0f)
         {
             GameController.Instance.hinweisEffekte.Add(EffekteText);
         }
@@ -70,10 +70,10 @@ public class Effekte : MonoBehaviour
     {
         yield return new WaitForSeconds(1.1f);
         started = false;
-        if (i < 0f)
+        if (zeit < 0f)
         {
             StopAllCoroutines();
-            i = 0;
+            zeit = 0;
         }
     }
 }

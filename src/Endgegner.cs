@@ -92,10 +92,10 @@ public class Endgegner : MonoBehaviour
 
     IEnumerator Attack()
     {
-        Vector3 gPos = gc.player.transform.position - transform.position;
+        Vector3 zumSpieler = gc.player.transform.position - transform.position;
         // Zeroing y turns it only about the vertical axis.
-        gPos.y = 0;
-        transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.LookRotation(gPos), 5 * Time.deltaTime);
+        zumSpieler.y = 0;
+        transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.LookRotation(zumSpieler), 5 * Time.deltaTime);
         yield return null;
         if (attack)
         {

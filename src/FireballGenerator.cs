@@ -29,8 +29,8 @@ public class FireballGenerator : MonoBehaviour
     {
         // Integer Random.Range excludes its maximum, so the offsets run from -7 to 6 and from -8
         // to 7.
-        Vector3 pos1 = transform.position + new Vector3((float)Random.Range(-7, 7), 0, (float)Random.Range(-8, 8));
-        Instantiate(this.toSpawn, pos1, Quaternion.identity);
+        Vector3 spawnPos = transform.position + new Vector3(Random.Range(-7, 7), 0, Random.Range(-8, 8));
+        Instantiate(toSpawn, spawnPos, Quaternion.identity);
 
 
         yield return new WaitForSeconds(spawnTime);

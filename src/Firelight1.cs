@@ -2,12 +2,12 @@ using UnityEngine;
 
 public class Firelight1 : MonoBehaviour
 {
-    private float i = 0;
+    private float zeit = 0;
 
     private float lightIntensity;
     private Light light;
     private Vector3 localPos;
-    int r;
+    int seed;
 
     // Start is called before the first frame update
     private void Start()
@@ -17,19 +17,19 @@ public class Firelight1 : MonoBehaviour
         // A light that starts dark takes its base intensity from LightSoftToggle instead.
         if (lightIntensity == 0) lightIntensity = GetComponent<LightSoftToggle>().zielhelligkeit;
         // A random seed per light keeps neighbouring flames out of step.
-        r = Random.Range(0, 10);
+        seed = Random.Range(0, 10);
         localPos = transform.localPosition;
     }
 
     // Update is called once per frame
     private void Update()
     {
-        i += Time.deltaTime;
+        zeit += Time.deltaTime;
         // PerlinNoise lies between 0 and 1, so the intensity flickers between base-1 and base.
-        light.intensity = lightIntensity + (Mathf.PerlinNoise(2, i + Random.Range(0f, 0.06f))) - 1;
-        float x1 = (Mathf.PerlinNoise(r, i) - 0.5f) * .1f;
-        float y1 = (Mathf.PerlinNoise(i, r) - 0.5f) * .2f;
-        float z1 = (Mathf.PerlinNoise(r, i + 5) - 0.5f) * .1f;
+        light.intensity = lightIntensity + (Mathf.PerlinNoise(2, zeit + Random.Range(0f, 0.06f))) - 1;
+        float x1 = (Mathf.PerlinNoise(seed, zeit) - 0.5f) * .1f;
+        float y1 = (Mathf.PerlinNoise(zeit, seed) - 0.5f) * .2f;
+        float z1 = (Mathf.PerlinNoise(seed, zeit + 5) - 0.5f) * .1f;
 
         transform.localPosition = localPos + new Vector3(x1, y1, z1);
     }

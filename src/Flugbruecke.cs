@@ -128,10 +128,10 @@ public class Flugbruecke : MonoBehaviour
     private IEnumerator movebyPlayer()
     {
 
-        Vector3 moveByPlayer = new Vector3(transform.position.x,0f,transform.position.z);
-        moveByPlayer = new Vector3(player.transform.position.x,0f,player.transform.position.z) - moveByPlayer;
-        if (moveByPlayer.magnitude > 2f) moveByPlayer = moveByPlayer.normalized * 2f;
-        moveV3 = Vector3.Lerp(moveV3,moveByPlayer,Time.deltaTime/3);
+        Vector3 zumSpieler = new Vector3(transform.position.x,0f,transform.position.z);
+        zumSpieler = new Vector3(player.transform.position.x,0f,player.transform.position.z) - zumSpieler;
+        if (zumSpieler.magnitude > 2f) zumSpieler = zumSpieler.normalized * 2f;
+        moveV3 = Vector3.Lerp(moveV3,zumSpieler,Time.deltaTime/3);
         yield return null;
         transform.position += moveV3 * Time.deltaTime;
         StopCoroutine(drift);
@@ -181,8 +181,8 @@ public class Flugbruecke : MonoBehaviour
 
     private IEnumerator setRandomRotValues()
     {
-        randX = UnityEngine.Random.Range(-randomRange, randomRange);
-        randZ = UnityEngine.Random.Range(-randomRange, randomRange);
+        randX = Random.Range(-randomRange, randomRange);
+        randZ = Random.Range(-randomRange, randomRange);
         startTime = Time.time;
         yield return new WaitForSeconds(2f);
         StartCoroutine(setRandomRotValues());

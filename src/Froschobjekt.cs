@@ -28,13 +28,13 @@ public class Froschobjekt : MonoBehaviour
         {
             // Going up turns the pair below the new count, going down the pair just left. For
             // example, 2 to 3 turns index 2 and 4 to 3 turns index 3.
-            int i2 = 0;
+            int versatz = 0;
             if (i == 1)
             {
-                i2 = 1;
+                versatz = 1;
             }
-            halbkugelB[zähler - i2].Go(1f);
-            halbkugelA[zähler - i2].Go(1f);
+            halbkugelB[zähler - versatz].Go(1f);
+            halbkugelA[zähler - versatz].Go(1f);
             if (zähler == 4)
             {
                 öffneTor();

@@ -3,8 +3,8 @@ using UnityEngine;
 public class addTorque : MonoBehaviour {
 
     public Rigidbody rb;
-    float f;
-    float f1;
+    float schubX;
+    float schubZ;
 
     void Start () {
 
@@ -15,14 +15,14 @@ public class addTorque : MonoBehaviour {
 
   void Update()
     {
-        rb.AddTorque(new Vector3(f/2,f,f1/2));
+        rb.AddTorque(new Vector3(schubX/2,schubX,schubZ/2));
 
-        rb.AddForce(new Vector3(f, 0, f1));
+        rb.AddForce(new Vector3(schubX, 0, schubZ));
     }
 
     void setNewTorqueForce()
     {
-        f = Random.Range(-0.15F, 0.15F);
-        f1 = Random.Range(-0.1F, 0.1F);
+        schubX = Random.Range(-0.15F, 0.15F);
+        schubZ = Random.Range(-0.1F, 0.1F);
     }
 }

@@ -19,8 +19,8 @@ public class checkforSavegames : MonoBehaviour
             return;
         }
    
-        var hash = Directory.GetFiles(Path.GetDirectoryName(Application.dataPath) + "/Savegame/", "*.krok");  //Nur dateien im Stammverzeichnis abholen
-        if (hash.Length == 0) //Keine Dateien vorhanden
+        var savegames = Directory.GetFiles(Path.GetDirectoryName(Application.dataPath) + "/Savegame/", "*.krok");  //Nur dateien im Stammverzeichnis abholen
+        if (savegames.Length == 0) //Keine Dateien vorhanden
         {
             disableButton();
         }
@@ -42,10 +42,10 @@ public class checkforSavegames : MonoBehaviour
         {
             text.material = disabledMaterial;//Wird deaktiviert
         }
-        Button buttonis = GetComponent<Button>();
-        if (buttonis)
+        Button button = GetComponent<Button>();
+        if (button)
         {
-            buttonis.interactable = false;
+            button.interactable = false;
         }
     }
 
@@ -62,10 +62,10 @@ public class checkforSavegames : MonoBehaviour
         {
             text.material = enabledMaterial;//Wird aktiviert
         }
-        Button buttonis = GetComponent<Button>();
-        if (buttonis)
+        Button button = GetComponent<Button>();
+        if (button)
         {
-            buttonis.interactable = true;
+            button.interactable = true;
 
         }
     }

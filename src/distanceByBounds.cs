@@ -13,11 +13,11 @@ public class distanceByBounds : MonoBehaviour {
 
     void Update () {
 
-        float a = Mathf.Max(boundingCube.localScale.x, boundingCube.localScale.y);
+        float maxScale = Mathf.Max(boundingCube.localScale.x, boundingCube.localScale.y);
 
         // The Start offset scales with the larger of x and y scale, so scale 2 doubles the
         // distance.
-        transform.position = boundingCube.position + CubeCamV3 * a;
+        transform.position = boundingCube.position + CubeCamV3 * maxScale;
 		
 	}
 }

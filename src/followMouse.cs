@@ -61,7 +61,7 @@ public class followMouse : MonoBehaviour
     public void Kartennotizsetzen()
     {
         //Neue Notiz erstellen
-        var inst = Instantiate(Notizvorlage) as GameObject;
+        var inst = Instantiate(Notizvorlage);
         //als übergeordnetes Objekt setzen
         inst.transform.parent = transform.parent;
         //position auf den Cursor
