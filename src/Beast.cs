@@ -61,8 +61,8 @@ public class Beast : MonoBehaviour
 
             transform.position = Vector3.Slerp(pos, pos - transform.up * (hit.distance - Offset), Time.deltaTime * HoehenAnpassungSpeed);
 
-            // Speed is baseSpeed*tempoFaktor/6 units per second. tempoFaktor is 0 while stopped; baseSpeed 1 with tempoFaktor
-            // 1.2 gives 0.2 units/s.
+            // Speed is baseSpeed*tempoFaktor/6 units per second. tempoFaktor is 0 while stopped;
+            // baseSpeed 1 with tempoFaktor 1.2 gives 0.2 units/s.
             transform.Translate(0, 0, baseSpeed * tempoFaktor * (Time.deltaTime / 6));
 
             // Parenting to the surface hit makes the creature follow that object when it moves.
@@ -86,8 +86,8 @@ public class Beast : MonoBehaviour
     }
 
     /// <summary>
-    /// Alternates stopped and moving every 3 to 11 s. Moving draws tempoFaktor in 0.8..2.7 and scales the
-    /// animation speed by it.
+    /// Alternates stopped and moving every 3 to 11 s. Moving draws tempoFaktor in 0.8..2.7 and
+    /// scales the animation speed by it.
     /// </summary>
     IEnumerator stopSpider()
     {

@@ -89,8 +89,8 @@ public class Enzyclop : MonoBehaviour
         anzeiger.GetComponent<NPCAnzeiger>().initAnzeiger(gameObject.transform, true);
         // Only the angry animation ends after 2 s. angry and animator speed 3 stay until notAngry.
         Invoke("EndAngry", 2);
-        // The timeout is wutFaktor*120 s and wutFaktor triples per hit: 120, 360, 1080 s and so on, at most 7200 s
-        // (two hours). After wutFaktor passes 7000 it is held at 7200.
+        // The timeout is wutFaktor*120 s and wutFaktor triples per hit: 120, 360, 1080 s and so on,
+        // at most 7200 s (two hours). After wutFaktor passes 7000 it is held at 7200.
         Invoke("notAngry", Mathf.Min(wutFaktor * 120, 7200));
         wutFaktor *= 3;
         if(wutFaktor > 7000)
@@ -121,8 +121,8 @@ public class Enzyclop : MonoBehaviour
         yield return new WaitForSeconds(Random.Range(0.6f, 1.2f));
         if (!audio.isPlaying && !angry)
         {
-            // Speaks if a roll of 0..9 beats schweigeSchwelle. schweigeSchwelle grows by 2 up to 6, so the chance runs 9, 7, 5,
-            // then 3 in 10.
+            // Speaks if a roll of 0..9 beats schweigeSchwelle. schweigeSchwelle grows by 2 up to 6, so
+            // the chance runs 9, 7, 5, then 3 in 10.
             if (Random.Range(0, 10) > schweigeSchwelle)
             {
                 int r = Random.Range(0, istAbgeschlossen.Length);

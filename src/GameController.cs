@@ -52,7 +52,7 @@ public class GameController : MonoBehaviour
     public AudioClip[] voiceNotesW;
     public AudioClip[] voiceNotesM;
     public BackgroundMusik Hintergrundmusik;
-    private float time = Mathf.NegativeInfinity;
+    private float lastSoundTime = Mathf.NegativeInfinity;
     public AudioMixer audioMixer;
 
     
@@ -122,10 +122,10 @@ public class GameController : MonoBehaviour
     {
         // Indexed sounds are throttled: a call within 15 seconds of the last played one is
         // dropped.
-        if(Time.time - time > 15f)
+        if(Time.time - lastSoundTime > 15f)
         {
             audio.PlayOneShot(clips[index], Volume);
-            time = Time.time;
+            lastSoundTime = Time.time;
         }
     }
 
@@ -208,10 +208,10 @@ public class GameController : MonoBehaviour
 
     public InventarItem returnInvItem(string Name, int Anzahl = 1)
     {
-        GameObject Obj = Resources.Load("Inventar/" + Name, typeof(GameObject)) as GameObject;
-        if (Obj)
+        GameObject prefab = Resources.Load("Inventar/" + Name, typeof(GameObject)) as GameObject;
+        if (prefab)
         {
-            InventarItem item = Obj.GetComponent<AddItem>().thisItem;
+            InventarItem item = prefab.GetComponent<AddItem>().thisItem;
             // anzahl is set on the loaded prefab's own item object, so the value is shared with
             // every other caller.
             item.anzahl = Anzahl;
@@ -228,10 +228,10 @@ public class GameController : MonoBehaviour
     {
         // An empty name returns null without a hint.
         if (Name == "") return null;
-        Sprite Obj = Resources.Load("Sprites/" + Name, typeof(Sprite)) as Sprite;
-        if (Obj)
+        Sprite sprite = Resources.Load("Sprites/" + Name, typeof(Sprite)) as Sprite;
+        if (sprite)
         {
-            return Obj;
+            return sprite;
         }
         else
         {
@@ -279,10 +279,10 @@ public class GameController : MonoBehaviour
             Singletons.transform.GetChild(2).GetChild(0),
             Singletons.transform.GetChild(3).GetChild(0) })
         {
-            Transform transform = t.transform.Find(childName);
-            if (transform)
+            Transform child = t.transform.Find(childName);
+            if (child)
             {
-                return transform.gameObject;
+                return child.gameObject;
             }
         }
         return null;

@@ -9,14 +9,13 @@ public class GenerateSavegameName : MonoBehaviour {
 	/// Default save name is scene-ddMMyy_HHmm, with a 24-hour clock.
 	/// </summary>
 	void OnEnable () {
-		string temp = SceneManager.GetActiveScene().name;
+		string szenenName = SceneManager.GetActiveScene().name;
 
-		if (temp == "Außenszene")
-			temp = "Amphor-Moohr";
+		if (szenenName == "Außenszene")
+			szenenName = "Amphor-Moohr";
 
-		var d = DateTime.Now;
-		string s = d.ToString("ddMMyy_HHmm");
+		string s = DateTime.Now.ToString("ddMMyy_HHmm");
 
-		GetComponent<InputField>().text = temp + "-" + s;
+		GetComponent<InputField>().text = szenenName + "-" + s;
 	}
 }

@@ -26,9 +26,9 @@ public class GetAudioClipVolume : MonoBehaviour
 
     void Start1()
     {
-        AudioSource A_audio = GetComponent<AudioSource>();
-        float[] samples = new float[A_audio.clip.samples];
-        A_audio.clip.GetData(samples, 0);
+        AudioSource audioSource = GetComponent<AudioSource>();
+        float[] samples = new float[audioSource.clip.samples];
+        audioSource.clip.GetData(samples, 0);
         for (int i = 0; i < samples.Length; i++)
         {
             print("samples " + i + " " + samples[i]);

@@ -14,14 +14,14 @@ class GetKrokVersionInfo : MonoBehaviour {
             {
                 // Separate string
                 line = line.Trim();
-                string[] test2 = line.Split('.');
-                print("Split 0:" + test2[0]);
-                print("Split 1:" + test2[1]);
-                print("Split 2:" + test2[2]);
-                print("Split 3:" + test2[3]);
-                int incr = int.Parse(test2[3]);
+                string[] teile = line.Split('.');
+                print("Split 0:" + teile[0]);
+                print("Split 1:" + teile[1]);
+                print("Split 2:" + teile[2]);
+                print("Split 3:" + teile[3]);
+                int incr = int.Parse(teile[3]);
                 incr++;
-                Version = test2[0] + "." + test2[1] + "." + test2[2] + "." + incr;
+                Version = teile[0] + "." + teile[1] + "." + teile[2] + "." + incr;
             }
         }
 

@@ -12,12 +12,12 @@ public class Give20 : MonoBehaviour {
 	
 	
 	public void give20 () {
-        foreach (TextEntry i in items)
+        foreach (TextEntry eintrag in items)
         {
-            InventarItem ii = gc.returnInvItem(i.Text, 1);
+            InventarItem item = gc.returnInvItem(eintrag.Text, 1);
             // Text names the item, and nextEntry is used as its count.
-            ii.anzahl = i.nextEntry;
-            gc.inventar.Add(ii);
+            item.anzahl = eintrag.nextEntry;
+            gc.inventar.Add(item);
         }
         // Also adds 100 Taler on every call.
         gc.inventar.Taler.anzahl += 100;

@@ -35,13 +35,13 @@ public class Health : MonoBehaviour {
         gc = GameController.Instance;
         // The profile is reset at start: grain off, grain and vignette intensity 0. Settings are
         // read, changed and assigned back as a whole.
-        var yo = post.grain.settings;
-        var yV = post.vignette.settings;
+        var grain = post.grain.settings;
+        var vignette = post.vignette.settings;
         post.grain.enabled = false;
-        yo.intensity = 0;
-        post.grain.settings = yo;
-        yV.intensity = 0;
-        post.vignette.settings = yV;
+        grain.intensity = 0;
+        post.grain.settings = grain;
+        vignette.intensity = 0;
+        post.vignette.settings = vignette;
 
 
         healthbar = gc.canvas1.health;
@@ -75,7 +75,7 @@ public class Health : MonoBehaviour {
 
                 if (gameObject.activeSelf)
                 {
-                    StartCoroutine(et());
+                    StartCoroutine(vergiftungsTick());
                 }
             }
 
@@ -97,8 +97,8 @@ public class Health : MonoBehaviour {
         poisen.fillAmount = poisenUI.fillAmount= Vergiftung / 100;
         if (HP > 0)
         {
-            var lo = post.grain.settings;
-            var lV = post.vignette.settings;
+            var grain = post.grain.settings;
+            var vignette = post.vignette.settings;
             // Pain sound only for hits above 30, and only when the source is silent.
             if (damage > 30 && !audio.isPlaying)
             {
@@ -110,10 +110,10 @@ public class Health : MonoBehaviour {
             if (HP < 80)
             {
                 post.grain.enabled = true;
-                lo.intensity = 0.4f;
-                post.grain.settings = lo;
-                lV.intensity = 0.55f;
-                post.vignette.settings = lV;
+                grain.intensity = 0.4f;
+                post.grain.settings = grain;
+                vignette.intensity = 0.55f;
+                post.vignette.settings = vignette;
                 gc.fps.moveSpeed = walkspeed- 1;
                 gc.fps.sprintSpeed = runspeed- 2;
 
@@ -122,10 +122,10 @@ public class Health : MonoBehaviour {
             if (HP < 40)
             {
                 post.grain.enabled = true;
-                lo.intensity = 0.65f;
-                post.grain.settings = lo;
-                lV.intensity = 0.63f;
-                post.vignette.settings = lV;
+                grain.intensity = 0.65f;
+                post.grain.settings = grain;
+                vignette.intensity = 0.63f;
+                post.vignette.settings = vignette;
                 gc.fps.moveSpeed = walkspeed - 2;
                 gc.fps.sprintSpeed = runspeed - 4;
             }
@@ -134,8 +134,8 @@ public class Health : MonoBehaviour {
             {
 
                 post.grain.enabled = false;
-                lV.intensity = 0.4f;
-                post.vignette.settings = lV;
+                vignette.intensity = 0.4f;
+                post.vignette.settings = vignette;
                 gc.fps.moveSpeed = walkspeed;
                 gc.fps.sprintSpeed = runspeed;
 
@@ -164,14 +164,14 @@ public class Health : MonoBehaviour {
     /// </summary>
     void playerDied()
     {
-        var lo = post.grain.settings;
-        var lV = post.vignette.settings;
+        var grain = post.grain.settings;
+        var vignette = post.vignette.settings;
 
         post.grain.enabled = false;
-        lo.intensity = 0;
-        post.grain.settings = lo;
-        lV.intensity = 0;
-        post.vignette.settings = lV;
+        grain.intensity = 0;
+        post.grain.settings = grain;
+        vignette.intensity = 0;
+        post.vignette.settings = vignette;
         gc.EndGame();
     }
     /// <summary>
@@ -179,7 +179,7 @@ public class Health : MonoBehaviour {
     /// deals a third of the poison, then lowers it by 2: 30 poison gives 10 damage and leaves 28,
     /// with the next tick 10 s later.
     /// </summary>
-    IEnumerator et()
+    IEnumerator vergiftungsTick()
     {
         vergiftungsSchadencalled = true;
         AddDamage(Vergiftung / 3, 0);
@@ -190,7 +190,7 @@ public class Health : MonoBehaviour {
         yield return new WaitForSeconds(10);
         if (Vergiftung > 0)
         {
-            StartCoroutine(et());
+            StartCoroutine(vergiftungsTick());
         }
         else
         {

@@ -20,9 +20,9 @@ public class Helligkeit : MonoBehaviour {
         gamma = PlayerPrefs.GetFloat("Gamma");
         if (gamma > 0)
         {
-            var lo = Post.colorGrading.settings;
-            lo.basic.postExposure = gamma;
-            Post.colorGrading.settings = lo;
+            var colorGrading = Post.colorGrading.settings;
+            colorGrading.basic.postExposure = gamma;
+            Post.colorGrading.settings = colorGrading;
             GetComponent<Slider>().value = gamma;
             gammaWert.text =  gamma.ToString();
         }
@@ -35,9 +35,9 @@ public class Helligkeit : MonoBehaviour {
 	void OnGUI () {
 		Slider helle = GetComponent<Slider>();
 		helle.value = (float)Math.Round(helle.value, 1);
-        var lo = Post.colorGrading.settings;
-        lo.basic.postExposure = helle.value;
-        Post.colorGrading.settings = lo;
+        var colorGrading = Post.colorGrading.settings;
+        colorGrading.basic.postExposure = helle.value;
+        Post.colorGrading.settings = colorGrading;
         PlayerPrefs.SetFloat("Gamma", helle.value);
         gammaWert.text = helle.value.ToString();
 	}

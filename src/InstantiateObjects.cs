@@ -14,8 +14,8 @@ public class InstantiateObjects : MonoBehaviour {
         {
 
             // Integer overload: x and z are whole numbers from 0 to 199.
-            float x = UnityEngine.Random.Range(0, 200);
-            float z = UnityEngine.Random.Range(0, 200);
+            float x = Random.Range(0, 200);
+            float z = Random.Range(0, 200);
             RaycastHit hit;
             // Casts down from height 50. Only points whose first hit is the collider named
             // "Terrain (1)" are used.
@@ -32,8 +32,8 @@ public class InstantiateObjects : MonoBehaviour {
                     // isn't checked.
                     if (!instantied.GetComponent<NavMeshAgent>().isOnNavMesh) {
                             Destroy(instantied);
-                            GameObject newNTR = Instantiate(toSpawn[Random.Range(0, toSpawn.Length)], hit.point, Quaternion.Euler(0, Random.Range(0, 360), 0));
-                            newNTR.GetComponent<NPC1>().feindlich = 1 == Random.Range(1, 3);
+                            GameObject ersatz = Instantiate(toSpawn[Random.Range(0, toSpawn.Length)], hit.point, Quaternion.Euler(0, Random.Range(0, 360), 0));
+                            ersatz.GetComponent<NPC1>().feindlich = 1 == Random.Range(1, 3);
                         }
                 }
             }

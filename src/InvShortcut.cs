@@ -39,26 +39,26 @@ public class InvShortcut : MonoBehaviour {
 				gc.playerScript.keySperre = false;
 				Destroy(gameObject);
 			}
-			int temp;
+			int nummer;
 			// Takes the last character of the key name, so Alpha3 and Keypad3 both give 3. Only 1
 			// to 9 are accepted.
-			if (int.TryParse(key.ToString().Substring(key.ToString().Length - 1), out temp) && temp > 0 && temp < 10) {
+			if (int.TryParse(key.ToString().Substring(key.ToString().Length - 1), out nummer) && nummer > 0 && nummer < 10) {
 				// Any item holding the number blocks it, including this item itself.
-				if (vergebenNumber(temp)) {
-					text.text = temp.ToString() +" bereits vergeben";
+				if (vergebenNumber(nummer)) {
+					text.text = nummer.ToString() +" bereits vergeben";
 				} else {
-					int temp2 = vergebenName(Item.Name);
-					print(temp2 +" Itemname "+Item.Name);
-					if (temp2 == -1)
-						gc.playerScript.hotkeys.Add (new hotkey (temp, Item.Name));
+					int hotkeyIndex = vergebenName(Item.Name);
+					print(hotkeyIndex +" Itemname "+Item.Name);
+					if (hotkeyIndex == -1)
+						gc.playerScript.hotkeys.Add (new hotkey (nummer, Item.Name));
 					else {
 						// An item already bound loses its old number and is replaced in place, so
 						// each item keeps one number.
-						PlayerPrefs.DeleteKey(gc.playerScript.hotkeys[temp2].Number.ToString());
-						print("Shortkey löschen: "+ gc.playerScript.hotkeys[temp2].Number.ToString());
-						gc.playerScript.hotkeys[temp2] =  new hotkey (temp, Item.Name);
+						PlayerPrefs.DeleteKey(gc.playerScript.hotkeys[hotkeyIndex].Number.ToString());
+						print("Shortkey löschen: "+ gc.playerScript.hotkeys[hotkeyIndex].Number.ToString());
+						gc.playerScript.hotkeys[hotkeyIndex] =  new hotkey (nummer, Item.Name);
 					}
-					PlayerPrefs.SetString(temp.ToString(), Item.Name);
+					PlayerPrefs.SetString(nummer.ToString(), Item.Name);
 					gc.playerScript.keySperre = false;
 					gc.canvas1.playSound(2);
 					gc.canvas1.showInventarItems.showInventar();
@@ -71,8 +71,8 @@ public class InvShortcut : MonoBehaviour {
 		
 	public void unbindShortcut() {
 		// Expects the item to have a binding.
-		int temp = vergebenName(Item.Name);
-		gc.playerScript.hotkeys.RemoveAt (temp);
+		int hotkeyIndex = vergebenName(Item.Name);
+		gc.playerScript.hotkeys.RemoveAt (hotkeyIndex);
 		PlayerPrefs.DeleteKey(getShortcutbyName(Item.Name).ToString());
 		gc.canvas1.showInventarItems.showInventar();
 		gc.playerScript.keySperre = false;
@@ -80,17 +80,17 @@ public class InvShortcut : MonoBehaviour {
 	}
 		
 	bool vergebenNumber(int number) {
-		foreach (hotkey temp in gc.playerScript.hotkeys)
-			if (temp.Number == number)
+		foreach (hotkey eintrag in gc.playerScript.hotkeys)
+			if (eintrag.Number == number)
 				return true;
 		return false;
 	}
 
 	int vergebenName(string Name) {
 		int counter = 0;
-		foreach (hotkey temp in gc.playerScript.hotkeys) {
+		foreach (hotkey eintrag in gc.playerScript.hotkeys) {
 			// Only the part before '|' is compared as the item name.
-			if (temp.ItemName.Split('|')[0] == Name)
+			if (eintrag.ItemName.Split('|')[0] == Name)
 				return counter;
 			counter++;
 		}
@@ -100,8 +100,8 @@ public class InvShortcut : MonoBehaviour {
 	int getShortcutbyName(string Name) {
 		for (int counter = 0; counter < 11; counter++) {
 			if (PlayerPrefs.HasKey(counter.ToString())) {
-				string[] temp = PlayerPrefs.GetString (counter.ToString ()).Split ('|');
-				if (Name == temp[0])
+				string[] teile = PlayerPrefs.GetString (counter.ToString ()).Split ('|');
+				if (Name == teile[0])
 					return counter;
 			}
 		}

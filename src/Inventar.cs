@@ -18,10 +18,10 @@ public class Inventar : MonoBehaviour {
     [HideInInspector]
     public Player playerScript;
     /// <summary>
-    /// i is the running index that Add and Remove share, and each scan resets it to -1 first. tmp
-    /// carries the pistol's loaded shots from one equip to the next, starting at 18.
+    /// i is the running index that Add and Remove share, and each scan resets it to -1 first.
+    /// pistolenSchuesse carries the pistol's loaded shots from one equip to the next, starting at 18.
     /// </summary>
-    int i = -1, tmp = 18;
+    int i = -1, pistolenSchuesse = 18;
 
     [Header("Sounds")]
     public AudioClip[] trinken;
@@ -40,21 +40,21 @@ public class Inventar : MonoBehaviour {
         for (int i = 0; i < InventarItems.Count; i++) {
             // The count is saved before the swap because the GameController item brings its own
             // count. The inspector value is what survives.
-            var tmpInt = InventarItems[i].anzahl;
-            var num = gc.returnInvItem (InventarItems [i].Name);
-            if (num != null) {
-                InventarItems [i] = num;
+            var gespeicherteAnzahl = InventarItems[i].anzahl;
+            var geladen = gc.returnInvItem (InventarItems [i].Name);
+            if (geladen != null) {
+                InventarItems [i] = geladen;
             }
-            InventarItems [i].anzahl = tmpInt;
+            InventarItems [i].anzahl = gespeicherteAnzahl;
 
         }
         // In admin mode each entry's Text names an item and nextEntry gives its count. These are
         // appended without merging into entries of the same name.
         if (gc.CheckAdmin ()) {
-            foreach (TextEntry adI in adminInventar) {
-                InventarItem itemS = gc.returnInvItem (adI.Text);
-                itemS.anzahl = adI.nextEntry;
-                InventarItems.Add (itemS);
+            foreach (TextEntry eintrag in adminInventar) {
+                InventarItem item = gc.returnInvItem (eintrag.Text);
+                item.anzahl = eintrag.nextEntry;
+                InventarItems.Add (item);
             }
         }
     }
@@ -207,23 +207,23 @@ public class Inventar : MonoBehaviour {
 
         if (inventarItem.Kategorie == "Weapon")
         {
-            // The pistol's loaded shots are saved into tmp before the held weapon is destroyed, so
-            // a later pistol starts with them.
-            GameObject dAusS = playerScript.waffe;
-            if (dAusS)
+            // The pistol's loaded shots are saved into pistolenSchuesse before the held weapon is
+            // destroyed, so a later pistol starts with them.
+            GameObject waffe = playerScript.waffe;
+            if (waffe)
             {
-                if (dAusS.name == "Pistole")
+                if (waffe.name == "Pistole")
                 {
-                    tmp = dAusS.GetComponent<Schusswaffe>().schüsse;
+                    pistolenSchuesse = waffe.GetComponent<Schusswaffe>().schüsse;
                 }
             }
             Image waeffUI = gc.canvas1.weaponUI;
             Destroy(playerScript.waffe);
             gc.playSound(ausruesten[UnityEngine.Random.Range(0, ausruesten.Length)]);
-            if (dAusS)
+            if (waffe)
             {
                 // Choosing the weapon already held only puts it away.
-                if (inventarItem.Name == dAusS.name) // wenn gleich aus der Hand nehmen
+                if (inventarItem.Name == waffe.name) // wenn gleich aus der Hand nehmen
                 {
                     gc.canvas1.weaponUI.gameObject.SetActive(false);
                     return;
@@ -231,28 +231,28 @@ public class Inventar : MonoBehaviour {
             }
             // The prefab comes from Resources/Inventar/<Name> and is parented under the first
             // grandchild of this object.
-            dAusS = Instantiate(Resources.Load("Inventar/" + inventarItem.Name, typeof(GameObject)), transform.GetChild(0).GetChild(0)) as GameObject;
-            playerScript.waffe = dAusS;
-            Destroy(dAusS.GetComponent<AddItem>());
+            waffe = Instantiate(Resources.Load("Inventar/" + inventarItem.Name, typeof(GameObject)), transform.GetChild(0).GetChild(0)) as GameObject;
+            playerScript.waffe = waffe;
+            Destroy(waffe.GetComponent<AddItem>());
             // Instantiate appends "(Clone)", and the name checks here and in the unequip test
             // above compare against the plain item name.
-            dAusS.name = inventarItem.Name;
-            if (dAusS.name == "Pistole")
+            waffe.name = inventarItem.Name;
+            if (waffe.name == "Pistole")
             {
-                playerScript.schusswaffe = dAusS.GetComponent<Schusswaffe>();
+                playerScript.schusswaffe = waffe.GetComponent<Schusswaffe>();
                 playerScript.schusswaffe.enabled = true;
-                dAusS.transform.GetChild(4).gameObject.SetActive(true);
-                dAusS.GetComponent<Animator>().enabled = true;
-                playerScript.schusswaffe.schüsse = tmp;
+                waffe.transform.GetChild(4).gameObject.SetActive(true);
+                waffe.GetComponent<Animator>().enabled = true;
+                playerScript.schusswaffe.schüsse = pistolenSchuesse;
                 waeffUI.sprite = gc.canvas1.weaponUI.GetComponent<Weapons>().weapons[0];
                 waeffUI.gameObject.SetActive(true);
                 // Weapon UI child 0 shows the loaded shots, child 1 the total "9 mm" count.
-                waeffUI.transform.GetChild(0).GetComponent<Text>().text = tmp.ToString();
+                waeffUI.transform.GetChild(0).GetComponent<Text>().text = pistolenSchuesse.ToString();
                 waeffUI.transform.GetChild(1).GetComponent<Text>().text = howMany("9 mm").ToString();
             }
-            if (dAusS.name == "Knüppel" || dAusS.name == "Rohr")
+            if (waffe.name == "Knüppel" || waffe.name == "Rohr")
             {
-                playerScript.hiebwaffe = dAusS.GetComponent<Hiebwaffe>();
+                playerScript.hiebwaffe = waffe.GetComponent<Hiebwaffe>();
                 waeffUI.gameObject.SetActive(false);
             }
             playerScript.EndMenue();
@@ -348,23 +348,23 @@ public class Inventar : MonoBehaviour {
     {
         foreach (InventarItem item in throwAwayInventarItems)
         {
-            GameObject o = (GameObject)Resources.Load("Inventar/" + item.Name, typeof(GameObject));
-            if (o)
+            GameObject prefab = (GameObject)Resources.Load("Inventar/" + item.Name, typeof(GameObject));
+            if (prefab)
             {
-                GameObject o1 = Instantiate(o);
-                o1.name = item.Name;
-                o1.transform.rotation = UnityEngine.Random.rotation;
+                GameObject objekt = Instantiate(prefab);
+                objekt.name = item.Name;
+                objekt.transform.rotation = UnityEngine.Random.rotation;
                 Transform cam = Camera.main.transform;
-                o1.transform.position = cam.position + cam.transform.forward + cam.transform.right * UnityEngine.Random.Range(-0.8f, 0.8f);
-                o1.isStatic = false;
-                Rigidbody rb = o1.AddComponent<Rigidbody>();
-                rb.mass = o1.GetComponent<AddItem>().thisItem.Gewicht;
+                objekt.transform.position = cam.position + cam.transform.forward + cam.transform.right * UnityEngine.Random.Range(-0.8f, 0.8f);
+                objekt.isStatic = false;
+                Rigidbody rb = objekt.AddComponent<Rigidbody>();
+                rb.mass = objekt.GetComponent<AddItem>().thisItem.Gewicht;
 
                 // Mass comes from the item's Gewicht with a floor of 0.6, so a 100–200 force sends
                 // a light item no faster than it would a 0.6 one.
                 if (rb.mass < 0.6f)
                     rb.mass = 0.6f;
-                o1.AddComponent<checkAusMapGefallen>();
+                objekt.AddComponent<checkAusMapGefallen>();
                 // The push follows this object's forward, not the camera's.
                 rb.AddForce(transform.forward * UnityEngine.Random.Range(100, 200));
                 rb.AddTorque(Vector3.forward * UnityEngine.Random.Range(-300, 300));
@@ -372,7 +372,7 @@ public class Inventar : MonoBehaviour {
                 // colliders.
                 rb.collisionDetectionMode = CollisionDetectionMode.Continuous;
                 gc.playSound(InventarWegschmeissen[UnityEngine.Random.Range(0, InventarWegschmeissen.Length)]);
-                if (o1.name == "Karte")
+                if (objekt.name == "Karte")
                     gc.player.transform.GetChild(3).gameObject.SetActive(false);
 
                 yield return new WaitForSeconds(0.3f);

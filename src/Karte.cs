@@ -71,13 +71,13 @@ public class Karte : MonoBehaviour {
 			}
 			// Spieler Position in lesbare Map übertragen
 			Transform player = gc.player.transform;
-			Vector3 temp = player.position; 
+			Vector3 spielerPos = player.position; 
 			Vector3 rot = player.rotation.eulerAngles;
 
 			// For map 1, x from -31.86 to 19.57 spans 0..1000, so -6.145 gives 500. InverseLerp
 			// clamps, so positions outside the bounds pin the arrow to the edge.
-			float xMapped = Mathf.Lerp(rangeKarte[i].x, rangeKarte[i].z, Mathf.InverseLerp(rangeMap[i].x, rangeMap[i].z, temp.x));
-			float zMapped = Mathf.Lerp(rangeKarte[i].w, rangeKarte[i].y, Mathf.InverseLerp(rangeMap[i].y, rangeMap[i].w, temp.z));
+			float xMapped = Mathf.Lerp(rangeKarte[i].x, rangeKarte[i].z, Mathf.InverseLerp(rangeMap[i].x, rangeMap[i].z, spielerPos.x));
+			float zMapped = Mathf.Lerp(rangeKarte[i].w, rangeKarte[i].y, Mathf.InverseLerp(rangeMap[i].y, rangeMap[i].w, spielerPos.z));
 
 			RectTransform pfeilT = pfeil.GetComponent<RectTransform> ();
 			pfeilT.anchoredPosition = new Vector2 (xMapped, zMapped);

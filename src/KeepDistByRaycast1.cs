@@ -170,7 +170,7 @@ public class KeepDistByRaycast1 : MonoBehaviour
             Debug.DrawRay(RayBone.position, -transform.root.transform.up, col);
     }
    
-    System.Collections.IEnumerator check()
+    IEnumerator check()
     {
         kd[0].zustand = "halten";
 

@@ -37,7 +37,7 @@ public class KeepDistByRaycastDelme : MonoBehaviour
     public float groundDist;
     public float initialGroundDist;
     float rotSpeedfloat;
-    float isRotated;
+    float gedrehterWinkel;
     public Transform RayBone;
     Sandläufer sandläufer;
 
@@ -83,14 +83,14 @@ public class KeepDistByRaycastDelme : MonoBehaviour
             col = Color.green;
             groundDist = hit.distance;
             // Positive when the ground is closer than at start. For example, 0.6 then 0.4 gives
-            // dist 0.2; rotSpeed (50,0,0) then turns 10 degrees and adds 10 to isRotated.
+            // dist 0.2; rotSpeed (50,0,0) then turns 10 degrees and adds 10 to gedrehterWinkel.
             float dist = initialGroundDist - groundDist;
 
             Vector3 Drehung = rotSpeed * dist;
-            isRotated += rotSpeedfloat * dist;
+            gedrehterWinkel += rotSpeedfloat * dist;
             // The bones turn only while the accumulated angle stays below maxDrehwinkel; otherwise
-            // the step is taken back from isRotated.
-            if (isRotated < maxDrehwinkel)
+            // the step is taken back from gedrehterWinkel.
+            if (gedrehterWinkel < maxDrehwinkel)
             {
                 kd[0].firstBone.Rotate(Drehung);
                 kd[0].secondBone.Rotate(Drehung);
@@ -102,7 +102,7 @@ public class KeepDistByRaycastDelme : MonoBehaviour
             }
             else
             {
-                isRotated -= rotSpeedfloat * dist;
+                gedrehterWinkel -= rotSpeedfloat * dist;
             }
         }
 

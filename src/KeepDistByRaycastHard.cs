@@ -11,16 +11,16 @@ public class KeepDistByRaycastHard : MonoBehaviour {
     // Update is called once per frame
     void Update () {
         // forward und right zeigen in Bewegungsrichtung,daher nimmr up, down vom Rigidbody
-      Vector3 right =new Vector3(0,bla,0);
+      Vector3 richtung =new Vector3(0,bla,0);
 
         
 
         // Subtracting (0,-3,0) puts the origin 3 units above the object. The cast has no length
         // limit, so bla sets only the direction, downward when negative.
-        Debug.DrawRay(transform.position- new Vector3(0,-3f,0), right,Color.yellow);
+        Debug.DrawRay(transform.position- new Vector3(0,-3f,0), richtung,Color.yellow);
         RaycastHit hit;
 
-        if (Physics.Raycast(transform.position-new Vector3(0, -3, 0), right, out hit))
+        if (Physics.Raycast(transform.position-new Vector3(0, -3, 0), richtung, out hit))
         {
             float groundDist = hit.distance;
             Debug.Log("Hard 2" + hit.collider.name + ", " + hit.collider.tag + " GroundDistanze: " + groundDist.ToString()+" Normal: "+hit.normal.ToString());

@@ -15,7 +15,7 @@ public class Kompass : MonoBehaviour
     /// Every aktualisierungsIntervall seconds a new turn starts. The target is recomputed only
     /// after the previous turn has finished.
     /// </summary>
-    System.Collections.IEnumerator kompass()
+    IEnumerator kompass()
     {
         if (!aktualisieren)
             zielRot = Quaternion.LookRotation(new Vector3(0, 0, 1), new Vector3(100f, 2000f, 0f) - transform.position);
@@ -26,7 +26,7 @@ public class Kompass : MonoBehaviour
         yield return new WaitForSeconds(aktualisierungsIntervall);
         StartCoroutine(kompass());
     }
-    System.Collections.IEnumerator aktualiesieren()
+    IEnumerator aktualiesieren()
     {
         // Each step closes deltaTime·2 of the gap, repeating every 0.06 s until within 0.2°.
         transform.rotation = Quaternion.Slerp(transform.rotation, zielRot, Time.deltaTime * 2);

@@ -24,7 +24,7 @@ public class Kopfdrehung : MonoBehaviour
     private Quaternion lookat;
     private Quaternion initialLocalRot;
     private Quaternion oldRot;
-    private Quaternion trrot;
+    private Quaternion letzteRotation;
     private bool drehen;
     public float angle;
     private RandomSmoothRotation randomSmoothRotation;
@@ -81,10 +81,10 @@ public class Kopfdrehung : MonoBehaviour
             angle = Quaternion.Angle(parentTransform.rotation, lookat);
             if (angle < maxDrehAngle && kopfEnabled)
             {
-                // Starts from trrot, the rotation written last frame, so the turn builds up over
-                // frames even if the transform was set in between.
-                transform.rotation = Quaternion.Slerp(trrot, lookat, Time.deltaTime * drehSpeed);
-                trrot = transform.rotation;
+                // Starts from letzteRotation, the rotation written last frame, so the turn builds up
+                // over frames even if the transform was set in between.
+                transform.rotation = Quaternion.Slerp(letzteRotation, lookat, Time.deltaTime * drehSpeed);
+                letzteRotation = transform.rotation;
                 oldRot = transform.localRotation;
             }
             else
@@ -97,7 +97,7 @@ public class Kopfdrehung : MonoBehaviour
                     drehen = false;
                 }
                 oldRot = transform.localRotation;
-                trrot = transform.rotation;
+                letzteRotation = transform.rotation;
             }
         }
     }
@@ -129,8 +129,8 @@ public class Kopfdrehung : MonoBehaviour
     }
 
     /// <summary>
-    /// Rechecks distance every 2 s and waits until a target exists. Resetting trrot makes the next
-    /// turn start from the current pose.
+    /// Rechecks distance every 2 s and waits until a target exists. Resetting letzteRotation makes
+    /// the next turn start from the current pose.
     /// </summary>
     private IEnumerator getAbstand()
     {
@@ -146,7 +146,7 @@ public class Kopfdrehung : MonoBehaviour
         {
             drehen = false;
         }
-        trrot = transform.rotation;
+        letzteRotation = transform.rotation;
 
         yield return new WaitForSeconds(2);
         StartCoroutine(getAbstand());

@@ -47,8 +47,8 @@ public class Laden : MonoBehaviour
         AsyncOperation loadMap = SceneManager.LoadSceneAsync(mapName);
         while (!loadMap.isDone)
         {
-            int i = (int)(loadMap.progress * 100);
-            if (hinweis) hinweis.Add("Loading " + level + "\n" + i.ToString() + " %", "", 2f);
+            int prozent = (int)(loadMap.progress * 100);
+            if (hinweis) hinweis.Add("Loading " + level + "\n" + prozent.ToString() + " %", "", 2f);
             yield return null;
         }
         yield return null;
@@ -89,8 +89,7 @@ public class Laden : MonoBehaviour
         else //führt normales Laden durch
         {
             player.transform.position = new Vector3(sd.PlayerposX, sd.PlayerposY, sd.PlayerposZ);
-            Vector3 rotatio = new Vector3(sd.PlayerRotX, sd.PlayerRotY, sd.PlayerRotZ);
-            gc.fps.m_goalAngles = rotatio;
+            gc.fps.m_goalAngles = new Vector3(sd.PlayerRotX, sd.PlayerRotY, sd.PlayerRotZ);
             playerScript.Spielername = sd.Spielername;
             playerScript.Playtime = sd.PlayTime;
             playerScript.Starttime = Time.time;
@@ -141,7 +140,7 @@ public class Laden : MonoBehaviour
             {
                 foreach (SaveMyTransform t in smts)
                 {
-                    if ((t.gameObject).name == jt.objectName)
+                    if (t.gameObject.name == jt.objectName)
                     {
                         GameObject child = t.gameObject;
                         child.transform.position = new Vector3(jt.PosX, jt.PosY, jt.PosZ);
@@ -156,10 +155,10 @@ public class Laden : MonoBehaviour
                 GameObject obj = gc.FindChild(t.NPCname);
                 if (obj)
                 {
-                    NPC1 nObj = obj.GetComponent<NPC1>();
-                    if (t.dead == 1 && nObj.LOD1)
+                    NPC1 npc = obj.GetComponent<NPC1>();
+                    if (t.dead == 1 && npc.LOD1)
                     {
-                        GameObject go = Instantiate(nObj.LOD1, new Vector3(t.NPCposX, t.NPCposY, t.NPCposZ), Quaternion.Euler(t.NPCrotX, t.NPCrotY, t.NPCrotZ), obj.transform.parent);
+                        GameObject go = Instantiate(npc.LOD1, new Vector3(t.NPCposX, t.NPCposY, t.NPCposZ), Quaternion.Euler(t.NPCrotX, t.NPCrotY, t.NPCrotZ), obj.transform.parent);
                         go.name = obj.name;
                         Destroy(obj);
                     }
@@ -171,13 +170,13 @@ public class Laden : MonoBehaviour
                         obj.GetComponent<NavMeshAgent>().enabled = true;
                         if (t.feindseelig == 1)
                         {
-                            nObj.feindlich = true;
+                            npc.feindlich = true;
                         }
                         else
                         {
-                            nObj.feindlich = false;
+                            npc.feindlich = false;
                         }
-                        nObj.HP = t.HP;
+                        npc.HP = t.HP;
                     }
                 }
             }
@@ -208,7 +207,6 @@ public class Laden : MonoBehaviour
 
     Transform findSP(string spawnPoint)
     {
-        Transform tr;
         GameObject go = GameObject.Find("/SpawnPoints/" + spawnPoint);
         if (!go)
         {
@@ -217,9 +215,7 @@ public class Laden : MonoBehaviour
             return null;
         }
 
-        tr = go.transform;
-
-        return tr;
+        return go.transform;
     }
 
     public void LoadGame(string Filetoload)
@@ -262,9 +258,9 @@ public class Laden : MonoBehaviour
         {
             return;
         }
-        foreach (Transform un in gc.canvas1.mapDrawer.transform)
+        foreach (Transform kind in gc.canvas1.mapDrawer.transform)
         {
-            un.gameObject.SetActive(false);
+            kind.gameObject.SetActive(false);
         }
         gc.canvas1.mapDrawer.transform.GetChild(SceneManager.GetActiveScene().buildIndex - 1).gameObject.SetActive(true);
     }

@@ -32,11 +32,11 @@ public class ListSavedGames : MonoBehaviour
             i += 1;
             GameObject o = Instantiate(SavedGameSlot, gameObject.transform);
             o.GetComponent<RectTransform>().anchoredPosition = new Vector2(0f, 70 - (i * 170));
-            string Filetoload = Path.GetDirectoryName(Application.dataPath) + "/Savegame/";
-            if (File.Exists(Filetoload + it.Name))
+            string saveOrdner = Path.GetDirectoryName(Application.dataPath) + "/Savegame/";
+            if (File.Exists(saveOrdner + it.Name))
             {
                 BinaryFormatter bf = new BinaryFormatter { Binder = new SaveDataBinder() };
-                FileStream file = File.Open(Filetoload + it.Name, FileMode.Open);
+                FileStream file = File.Open(saveOrdner + it.Name, FileMode.Open);
                 try
                 {
                     SaveData sd = (SaveData)bf.Deserialize(file);

@@ -10,13 +10,13 @@ public class getQualityTemplates : MonoBehaviour
     {
         dropdown = GetComponent<Dropdown>();
         dropdown.ClearOptions();
-        dropdown.AddOptions(bla);
+        dropdown.AddOptions(qualitaetsStufen);
 
         dropdown.value = QualitySettings.GetQualityLevel();
 
     }
 
-    private List<string> bla = new List<string>
+    private List<string> qualitaetsStufen = new List<string>
     { "Very Low", "Low", "Medium","High","Very High","Ultra" };
     
 }

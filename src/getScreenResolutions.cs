@@ -16,11 +16,11 @@ public class getScreenResolutions : MonoBehaviour
 
     public GameObject fullScreen;
 
-    List<string> bla = new List<string>();
+    List<string> aufloesungsTexte = new List<string>();
 
     void OnEnable()
     {
-        bla.Clear();
+        aufloesungsTexte.Clear();
 
         dropdown = GetComponent<Dropdown>();
 
@@ -32,7 +32,7 @@ public class getScreenResolutions : MonoBehaviour
         foreach (Resolution res in resolutions)
         {
             string s = res.ToString();
-            bla.Add(res.ToString());
+            aufloesungsTexte.Add(res.ToString());
             // Both strings lose their last 7 characters before comparing, so only the leading part
             // must match. The last match wins, and the index stays 0 when nothing matches.
             if (s.Remove(s.Length - 7, 7) == screenResolution.Remove(screenResolution.Length - 7, 7))
@@ -46,10 +46,10 @@ public class getScreenResolutions : MonoBehaviour
 
         // With one entry or none, the dropdown keeps its designed options, but its value is still
         // set.
-        if (bla.Count > 1)
+        if (aufloesungsTexte.Count > 1)
         {
             dropdown.ClearOptions();
-            dropdown.AddOptions(bla);
+            dropdown.AddOptions(aufloesungsTexte);
         }
         
         dropdown.value = index;

@@ -129,12 +129,12 @@ public class hinweis1 : MonoBehaviour
     /// </summary>
     IEnumerator FadeOutHinweis()
     {
-        float temp = canvasGroup.alpha;
-        while (temp >= 0)
+        float alpha = canvasGroup.alpha;
+        while (alpha >= 0)
         {
-            canvasGroup.alpha = temp;
+            canvasGroup.alpha = alpha;
             yield return null;
-            temp -= Time.deltaTime * fadeOutSpeed;
+            alpha -= Time.deltaTime * fadeOutSpeed;
         }
         canvasGroup.alpha = 0;
         text.text = "";
