@@ -56,7 +56,7 @@ public class NPC1 : MonoBehaviour {
     private GameObject anzeiger;
     public GameObject delme;
     private float animspeed;
-    private float random;
+    private float wartezeit;
     public AudioClip[] clips;
     private Vector3 targetDirection;//nur für Rotation
 
@@ -70,7 +70,7 @@ public class NPC1 : MonoBehaviour {
         player = gc.player.transform;
         animspeed = anim.speed;
         // Int range, so 0 to 3: the first wander starts early. Later waits are 4 to 15.
-        random = Random.Range(0, 4);
+        wartezeit = Random.Range(0, 4);
         //Schwierigkeitsgrad Änderung
         if (HP == 0)
             HP = TP - Random.Range(0, 10);
@@ -126,10 +126,10 @@ public class NPC1 : MonoBehaviour {
             }
             // timer grows by setStatusIntervall in setZustand. Toggles between wandering and
             // resting when the wait runs out or, unless resting, the target is reached.
-            if (timer > random || (!anim.GetBool("warten") && Vector3.Distance(transform.position, agent.destination) < 0.5f))
+            if (timer > wartezeit || (!anim.GetBool("warten") && Vector3.Distance(transform.position, agent.destination) < 0.5f))
             {
                 timer = 0;
-                random = Random.Range(4f, 15f);
+                wartezeit = Random.Range(4f, 15f);
                 if (!anim.GetBool("walk"))//soll gehen
                 {
                     if (NPCname== "Basilisk")

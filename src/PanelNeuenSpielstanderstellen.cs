@@ -7,7 +7,7 @@ public class PanelNeuenSpielstanderstellen : MonoBehaviour
     void OnEnable()
     {
         GameObject go = new GameObject("Cool GameObject made from Code");
-        UnityEngine.Camera cameraObject = Camera.main;
+        Camera cameraObject = Camera.main;
         go.AddComponent<Camera>();
         go.transform.position = cameraObject.transform.position;
         go.transform.rotation = cameraObject.transform.rotation;

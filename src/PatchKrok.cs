@@ -52,7 +52,7 @@ public partial class PatchKrok : MonoBehaviour
             if (patchfileExist(URL))
             {
                 string[] lines = new WebClient().DownloadString(URL).Split('\n');
-                rt.sizeDelta = new Vector2(rt.sizeDelta.x, (ySize + (lines.Length * 12)) + 0);
+                rt.sizeDelta = new Vector2(rt.sizeDelta.x, ySize + lines.Length * 12);
                 foreach (string line in lines)
                 {
                     Updatebeschreibung.text += "• " + line + "\n";

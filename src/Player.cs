@@ -184,7 +184,7 @@ public class Player : MonoBehaviour
             else if (Input.GetKeyDown(KeyCode.C))
             {
                 //Empty console
-                var type = System.Type.GetType("UnityEditor.LogEntries, UnityEditor.dll");
+                var type = Type.GetType("UnityEditor.LogEntries, UnityEditor.dll");
                 // LogEntries exists only in the editor; in a build the lookup returns null and the
                 // key does nothing.
                 if (type != null)
@@ -202,7 +202,7 @@ public class Player : MonoBehaviour
                     // them after 0.8 s.
                     gc.canvas1.gameOverlays.GetComponent<CanvasGroup>().alpha = 0f;
                 }
-                DateTime currentDate = System.DateTime.Now;
+                DateTime currentDate = DateTime.Now;
                 string iso_8601_DateTimeString = currentDate.ToString("yyyy-MM-dd_HH-mm-ss") + ".png";
                 // Files go to a Media folder next to the data folder. Names have one-second
                 // resolution, so two captures in the same second share a name.
@@ -211,7 +211,7 @@ public class Player : MonoBehaviour
                 // The multiplier scales the resolution: 2 gives twice the width and height.
                 ScreenCapture.CaptureScreenshot(dataPath + iso_8601_DateTimeString, screenshotmultiplikator);
                 // This check only chooses the message; the capture is requested either way.
-                if (System.IO.Directory.Exists(dataPath))
+                if (Directory.Exists(dataPath))
                 {
                     gc.hinweis1.Add("Screenshot aufgenommen:\n" + dataPath + iso_8601_DateTimeString, "", 4, 0.8f, false, true);
                 }

@@ -19,7 +19,6 @@ public class Ring : MonoBehaviour
         daysLeft = (ankunft - now).Days;
         Tageweg = (ankunft - abflug).TotalDays;
         transform.GetChild(0).GetComponent<Text>().text = "Days left: " + daysLeft + "\nfrom " + Tageweg + " days";
-        float FA = 1 - ((float)daysLeft / (float)Tageweg);
-        GetComponent<Image>().fillAmount = FA;
+        GetComponent<Image>().fillAmount = 1 - daysLeft / (float)Tageweg;
     }
 }

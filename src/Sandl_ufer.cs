@@ -28,7 +28,7 @@ public class Sandläufer : MonoBehaviour
 
     float animspeed;
 
-    float i, r, r3, elapsedTime;
+    float i, drehung, r3, elapsedTime;
 
     Quaternion GrndNrm2objRot;
 
@@ -51,7 +51,7 @@ public class Sandläufer : MonoBehaviour
         // Makes up for the ray starting rayLength above the pivot. With rayLength 0.5 and Offset
         // 0.2+0.5, the pivot settles 0.2 above the ground.
         Offset += 0.5f;
-        r = 7f;
+        drehung = 7f;
         InvokeRepeating(nameof(NewRotationValue), 0f, 7f);
 
         Invoke(nameof(Idle), Random.Range(5, 10));
@@ -84,15 +84,15 @@ public class Sandläufer : MonoBehaviour
                 transform.Translate(0f, 0f, baseSpeed * Time.deltaTime * speed);
                 GrndNrm2objRot = Quaternion.FromToRotation(transform.up, hit.normal) * transform.rotation;
                 transform.rotation = Quaternion.Slerp(transform.rotation, GrndNrm2objRot.normalized, Time.deltaTime * steeringSpeed);
-                // r is a yaw in degrees applied every frame.
-                transform.Rotate(0, r, 0, Space.Self);
+                // drehung is a yaw in degrees applied every frame.
+                transform.Rotate(0, drehung, 0, Space.Self);
             }
             else
             {
                 // Ground lost: detach, turn back at triple rate and tilt the ray to probe ahead.
                 transform.parent = null;
                 color = Color.red;
-                transform.Rotate(0, -3 * r, 0, Space.Self);
+                transform.Rotate(0, -3 * drehung, 0, Space.Self);
                 korV3 = new Vector3(0, 0, 0.4f);
             }
         }
@@ -164,7 +164,7 @@ public class Sandläufer : MonoBehaviour
     void NewRotationValue()
     {
         // Integer range -9..8 scaled by the current frame time, e.g. 5 × 0.016 = 0.08° per frame.
-        r = Random.Range(-9, 9) * Time.deltaTime;
+        drehung = Random.Range(-9, 9) * Time.deltaTime;
     }
 
     /// <summary>
@@ -202,24 +202,24 @@ public class Sandläufer : MonoBehaviour
             Invoke(nameof(Idle), 9f);
             return;
         }
-        int intwait, intwait2;
+        int minWartezeit, maxWartezeit;
         // Leaving idle: moves for 5–11 s at a random speed of 1–2.5. Entering idle: the animator
         // stops for 3–5 s.
         if (idle)
         {
             anim.enabled = true;
-            intwait = 5;
-            intwait2 = 12;
+            minWartezeit = 5;
+            maxWartezeit = 12;
             speed = Random.Range(1, 2.5f);
             anim.speed = speed;
         }
         else
         {
             anim.enabled = false;
-            intwait = 3;
-            intwait2 = 6;
+            minWartezeit = 3;
+            maxWartezeit = 6;
         }
-        Invoke(nameof(Idle), Random.Range(intwait, intwait2));
+        Invoke(nameof(Idle), Random.Range(minWartezeit, maxWartezeit));
         idle = !idle;
     }
     void OnDestroy()

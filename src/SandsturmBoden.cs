@@ -22,7 +22,7 @@ public class SandsturmBoden : MonoBehaviour
     void Update()
     {
         // Follows the player's full position every frame.
-        transform.position = new Vector3(playerTr.position.x, playerTr.position.y, playerTr.position.z);
+        transform.position = playerTr.position;
     }
 
     void checkDayNightState() {

@@ -28,7 +28,7 @@ public class SaveRenderTexture : MonoBehaviour
         byte[] bytes;
         try
         { bytes = texture.EncodeToPNG(); }
-        catch (UnityEngine.UnityException)
+        catch (UnityException)
         {
             Debug.LogError("Texture not readable. Enable 'Read/Write' in Import Settings, or read it from a RenderTexture.");
             return;

@@ -66,20 +66,18 @@ public class ShootableObject : MonoBehaviour
             GameObject flaschenScherben = transform.GetChild(0).gameObject;
             flaschenScherben.SetActive(true);
 
-            AudioSource.PlayClipAtPoint(destroySounds[UnityEngine.Random.Range(0, destroySounds.Length)], transform.position, volume);
+            AudioSource.PlayClipAtPoint(destroySounds[Random.Range(0, destroySounds.Length)], transform.position, volume);
 
             Rigidbody oldrb = transform.root.GetComponent<Rigidbody>();
             if (oldrb) { Destroy(oldrb); }
 
             foreach (Transform trans in flaschenScherben.transform)
             {
-                Component c = (Component)trans;
-
-                Rigidbody shardRb = c.GetComponent<Rigidbody>();
+                Rigidbody shardRb = trans.GetComponent<Rigidbody>();
                 if (shardRb && hit.ray.direction != Vector3.zero) { shardRb.AddForce(hit.ray.direction.normalized * 120); }
                 if (shardRb) { Destroy(shardRb, 5f); }
 
-                mc = c.gameObject.GetComponent<MeshCollider>();
+                mc = trans.gameObject.GetComponent<MeshCollider>();
                 if (mc) { Destroy(mc, 5f); }
             }
 
@@ -107,7 +105,7 @@ public class ShootableObject : MonoBehaviour
             {
                 GetComponent<Spider>().dead();
                 transform.GetChild(2).gameObject.SetActive(true);
-                AudioSource.PlayClipAtPoint(destroySounds[UnityEngine.Random.Range(0, destroySounds.Length)], transform.position, 0.7f);
+                AudioSource.PlayClipAtPoint(destroySounds[Random.Range(0, destroySounds.Length)], transform.position, 0.7f);
 
                 Spider = false;
                 deadSpider = true;
@@ -148,7 +146,7 @@ public class ShootableObject : MonoBehaviour
                     part.Play();
                     if (destroySounds.Length > 0)
                     {
-                        AudioSource.PlayClipAtPoint(destroySounds[UnityEngine.Random.Range(0, destroySounds.Length)], transform.position);
+                        AudioSource.PlayClipAtPoint(destroySounds[Random.Range(0, destroySounds.Length)], transform.position);
                     }
                 }
             }

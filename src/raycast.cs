@@ -41,14 +41,14 @@ public class raycast : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-        Vector3 forw1 = transform.forward;
+        Vector3 richtung = transform.forward;
         // Starting 0.2 units ahead means colliders nearer than that are not hit.
-        Vector3 v3 = transform.position + (transform.forward * 0.2f);
+        Vector3 rayStart = transform.position + (transform.forward * 0.2f);
 
-        Debug.DrawRay(v3, forw1, Color.green);
+        Debug.DrawRay(rayStart, richtung, Color.green);
 
         // No max distance is given, so hit stays valid for the weapon check beyond 2.7 units.
-        if (Physics.Raycast(v3, forw1, out hit))   //out hit wird mitgegeben
+        if (Physics.Raycast(rayStart, richtung, out hit))   //out hit wird mitgegeben
         {
             hitPoint = hit.point;
 

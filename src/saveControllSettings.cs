@@ -11,15 +11,15 @@ public class saveControllSettings : MonoBehaviour
         // Saved for later sessions and applied to the live controller at once.
         PlayerPrefs.SetFloat("mouseSensitivity", mouseSens);
 
-        GameObject p = transform.root.gameObject;
+        GameObject root = transform.root.gameObject;
         // A root named "Canvas" must carry Canvas1. Any other root must carry CanvasOpener.
-        if (p.name == "Canvas")
+        if (root.name == "Canvas")
         {
-            p.GetComponent<Canvas1>().player.GetComponent<PlayerFPSController>().mouseSensitivity = mouseSens;
+            root.GetComponent<Canvas1>().player.GetComponent<PlayerFPSController>().mouseSensitivity = mouseSens;
         }
         else
         {
-            p.GetComponent<CanvasOpener>().player.GetComponent<PlayerFPSController>().mouseSensitivity = mouseSens;
+            root.GetComponent<CanvasOpener>().player.GetComponent<PlayerFPSController>().mouseSensitivity = mouseSens;
         }
     }
 }

@@ -126,18 +126,18 @@ public class setNewGame : MonoBehaviour
         {
             // The previous skin swings back to zero over lerp time 2, and its Pendelrotation is
             // removed a second later.
-            Pendelrotation temp = skins[lastChoosenSkin].GetComponent<Pendelrotation>();
-            temp.Rotationswinkel = Vector3.zero;
-            temp.timeTakenDuringLerp = 2;
-            temp.setParameter();
-            Destroy(temp, 1);
+            Pendelrotation altePendel = skins[lastChoosenSkin].GetComponent<Pendelrotation>();
+            altePendel.Rotationswinkel = Vector3.zero;
+            altePendel.timeTakenDuringLerp = 2;
+            altePendel.setParameter();
+            Destroy(altePendel, 1);
         }
 
         // The new choice swings 5 degrees around z.
-        Pendelrotation temp1 = skins[skinIndex].AddComponent<Pendelrotation>();
-        temp1.Rotationswinkel = new Vector3(0, 0, 5);  
-        temp1.timeTakenDuringLerp = 15;
-        temp1.setParameter();
+        Pendelrotation neuePendel = skins[skinIndex].AddComponent<Pendelrotation>();
+        neuePendel.Rotationswinkel = new Vector3(0, 0, 5);  
+        neuePendel.timeTakenDuringLerp = 15;
+        neuePendel.setParameter();
         lastChoosenSkin = skinIndex;
     }
 }
