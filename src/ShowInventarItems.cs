@@ -309,22 +309,22 @@ public class ShowInventarItems : MonoBehaviour
     /// </summary>
     int getClosest(int index)
     {
-        float closest = float.PositiveInfinity;
+        float minDistance = float.PositiveInfinity;
         float distance;
         int slotNR = 0;
-        int rr = -1;
+        int closestIndex = -1;
         foreach (Vector2 point in slotpositionen)
         {
             distance = Vector2.Distance(Slots[index].anchoredPosition, point);
-            if (distance < closest)
+            if (distance < minDistance)
             {
-                closest = distance;
-                rr = slotNR;
+                minDistance = distance;
+                closestIndex = slotNR;
             }
             slotNR++;
         }
-        if ((closest <width*0.4f )&& index != rr)
-            return rr;
+        if ((minDistance <width*0.4f )&& index != closestIndex)
+            return closestIndex;
         else return 666;
     }
 

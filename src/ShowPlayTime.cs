@@ -19,16 +19,16 @@ public class ShowPlayTime : MonoBehaviour
     {
         float st = GameController.Instance.playerScript.Starttime;
         // Stored play time plus the time elapsed since this session's start.
-        float WieoftT = GameController.Instance.playerScript.Playtime +(Time.time-st);
+        float spielzeit = GameController.Instance.playerScript.Playtime +(Time.time-st);
 
 
         // Hours are not wrapped, so 100 hours shows as 100:00:00. For example, 3725 s gives
         // 01:02:05.
-        string h = ((int)(WieoftT / 3600)).ToString();
+        string h = ((int)(spielzeit / 3600)).ToString();
         if (h.Length == 1) h = "0" + h;
-        string m = ((int)(WieoftT / 60) % 60).ToString();
+        string m = ((int)(spielzeit / 60) % 60).ToString();
         if (m.Length == 1) m = "0" + m;
-        string s = ((int)(WieoftT % 60)).ToString("f0");
+        string s = ((int)(spielzeit % 60)).ToString("f0");
         if (s.Length == 1) s = "0" + s;
 
 

@@ -19,16 +19,16 @@ public class ShowShortcuts : MonoBehaviour
         {
             if (PlayerPrefs.HasKey(i.ToString()))
             {
-                GameObject yy = Instantiate(shortcut, gameObject.transform);
-                yy.GetComponent<RectTransform>().anchoredPosition = new Vector2(0, y * -40);
-                yy.transform.GetChild(0).GetComponent<Text>().text = i.ToString();
+                GameObject eintrag = Instantiate(shortcut, gameObject.transform);
+                eintrag.GetComponent<RectTransform>().anchoredPosition = new Vector2(0, y * -40);
+                eintrag.transform.GetChild(0).GetComponent<Text>().text = i.ToString();
                 // The stored value is split at '|'; only the first part is shown and used to load
                 // the sprite from Resources/Inventar.
-                string[] text = PlayerPrefs.GetString(i.ToString()).Split(new char[] { '|' });
-                yy.transform.GetChild(1).GetComponent<Text>().text = text[0];
-                yy.transform.GetChild(2).GetComponent<Image>().sprite = Resources.Load("Inventar/"+ text[0],typeof(Sprite)) as Sprite;
+                string[] teile = PlayerPrefs.GetString(i.ToString()).Split(new char[] { '|' });
+                eintrag.transform.GetChild(1).GetComponent<Text>().text = teile[0];
+                eintrag.transform.GetChild(2).GetComponent<Image>().sprite = Resources.Load("Inventar/"+ teile[0],typeof(Sprite)) as Sprite;
 
-                yy.SetActive(true);
+                eintrag.SetActive(true);
 
 
                 y++;

@@ -75,24 +75,24 @@ public class Slots : MonoBehaviour
 
 
         //Zeilenumbrüche bei zu großem text einfügen
-        string[] blabla = Item.Name.Split(' ');
+        string[] woerter = Item.Name.Split(' ');
 
-        string bla = "";
+        string anzeigeName = "";
         int i = 0;
-        foreach (string s in blabla)
+        foreach (string s in woerter)
         {
-            bla = bla + s;
+            anzeigeName = anzeigeName + s;
             i++;
-            if (blabla.Length > i)
+            if (woerter.Length > i)
             {
-                if (bla.Length - bla.LastIndexOf('\n') - 1 + blabla[i].Length > 12)
+                if (anzeigeName.Length - anzeigeName.LastIndexOf('\n') - 1 + woerter[i].Length > 12)
                 {
-                    bla = bla + "\n";
+                    anzeigeName = anzeigeName + "\n";
                     transform.GetChild(2).GetComponent<RectTransform>().sizeDelta *= new Vector2(1, 1.8f);
                 }
                 else
                 {
-                    bla = bla + " ";
+                    anzeigeName = anzeigeName + " ";
                 }
             }
         }
@@ -137,7 +137,7 @@ public class Slots : MonoBehaviour
 
 
         //Name am Slot anzeigen
-        Name.text = bla;
+        Name.text = anzeigeName;
 
         //showInventarScript referenzieren
         showInventar = showInventarItems;
@@ -207,7 +207,7 @@ public class Slots : MonoBehaviour
         if (Input.GetMouseButtonDown(1))
         {
             //Instanz/Prefab instanziieren
-            contextMenu = Instantiate(transform.GetChild(4).gameObject, transform.parent, true) as GameObject;
+            contextMenu = Instantiate(transform.GetChild(4).gameObject, transform.parent, true);
             //position setzen ...
             contextMenu.transform.position = Input.mousePosition - new Vector3(10, -10);
             //... und vor alle anderen zeigen

@@ -16,7 +16,7 @@ public class SpawnDeko : MonoBehaviour
     void Start()
     {
         camera = Camera.main;
-        if (!(bool)parent)
+        if (!parent)
         {
             parent = new GameObject(parentName);
         }

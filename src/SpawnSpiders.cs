@@ -6,7 +6,7 @@ public class SpawnSpiders : MonoBehaviour
     public GameObject toSpawn;
     public Transform[] spawnPoint;
     public int newSpiderAlle = 7;
-    int x;
+    int spawnIndex;
     Spider spider;
     public Material[] spidermaterials;
     void Start()
@@ -19,7 +19,7 @@ public class SpawnSpiders : MonoBehaviour
     {
         // Scale 0.7–1.3 also scales speed and Offset, before Spider.Start adds its 0.5.
         float rnd = Random.Range(0.7f, 1.3f);
-        GameObject newspider = Instantiate(toSpawn, spawnPoint[x].position, spawnPoint[x].rotation);
+        GameObject newspider = Instantiate(toSpawn, spawnPoint[spawnIndex].position, spawnPoint[spawnIndex].rotation);
         newspider.transform.localScale = new Vector3(rnd, rnd, rnd);
         newspider.GetComponent<Animator>().enabled = true;
         // 1 in 5 chance of the alternate material; the array is assigned back because materials
@@ -35,7 +35,7 @@ public class SpawnSpiders : MonoBehaviour
         spider.Offset *= rnd;
 
         // The next spawn uses point 0 or 1 only; the first always uses 0.
-        x = Random.Range(0, 2);
+        spawnIndex = Random.Range(0, 2);
         newspider.transform.Rotate(0, Random.Range(0, 359), 0);
         // Enables whichever spider was spawned last.
         Invoke(nameof(EnableSpiderScript), 0.2f);

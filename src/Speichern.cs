@@ -54,8 +54,7 @@ public class Speichern : MonoBehaviour
 
         if (dateiname == "")
         {
-            int Zahlen = UnityEngine.Random.Range(2100, 9588277);
-            dateiname = Zahlen.ToString();
+            dateiname = UnityEngine.Random.Range(2100, 9588277).ToString();
         }
 
         var bf = new BinaryFormatter();
@@ -90,24 +89,24 @@ public class Speichern : MonoBehaviour
         sd.PlayTime = ps.Playtime + (Time.time - ps.Starttime);
 
         //InventarItems setzen
-        var aa = new List<TextEntry>();
+        var invEintraege = new List<TextEntry>();
         foreach (var inventarItem in gc.inventar.InventarItems)
         {
-            aa.Add(new TextEntry(inventarItem.Name, inventarItem.anzahl, "a", false));
+            invEintraege.Add(new TextEntry(inventarItem.Name, inventarItem.anzahl, "a", false));
         }
 
-        sd.Inv = aa;
+        sd.Inv = invEintraege;
 
 
-        var bb = new List<StringString>();
-        foreach (var x in gc.inventar.Notizen)
+        var notizen = new List<StringString>();
+        foreach (var notiz in gc.inventar.Notizen)
         {
-            var bildName = x.Bild ? x.Bild.name : "";
+            var bildName = notiz.Bild ? notiz.Bild.name : "";
 
-            bb.Add(new StringString(x.Text, bildName));
+            notizen.Add(new StringString(notiz.Text, bildName));
         }
 
-        sd.Notizen = bb;
+        sd.Notizen = notizen;
         
 
         sd.Taler = gc.inventar.Taler.anzahl;
@@ -115,31 +114,31 @@ public class Speichern : MonoBehaviour
         sd.gameLevel = gc.gameLevel;
 
 
-        var findAllActiveObjects = FindObjectsOfType<SaveMyTransform>(true);
-        var at = new List<TransformObjects>();
-        foreach (var trans in findAllActiveObjects)
+        var saveMyTransforms = FindObjectsOfType<SaveMyTransform>(true);
+        var geaenderteObjekte = new List<TransformObjects>();
+        foreach (var trans in saveMyTransforms)
         {
             if (!trans.geaendert())
             {
                 continue;
             }
             
-            at.Add(trans.me);
+            geaenderteObjekte.Add(trans.me);
             print(trans.gameObject.name + " RotX: " + trans.me.RotX);
         }
 
-        sd.transformObjects = at;
+        sd.transformObjects = geaenderteObjekte;
 
         sd.toDelete = toDelete;
         print("Zu löschende: ");
-        foreach (var azsd in toDelete)
+        foreach (var objName in toDelete)
         {
-            print(azsd);
+            print(objName);
         }
 
-        var movingnpc = FindObjectsOfType<NPC1>(true);
+        var alleNpcs = FindObjectsOfType<NPC1>(true);
         var npcs = new List<movingNPC>();
-        foreach (var m in movingnpc)
+        foreach (var m in alleNpcs)
         {
             GameObject npc = m.gameObject;
             if (Vector3.Distance(npc.transform.position, player.transform.position) < 500)
@@ -195,7 +194,7 @@ public class Speichern : MonoBehaviour
 
         //Bilder des Lupenmenüs speicher
 
-        var rts = new[]{"Oberste", "Mittlere", "Tiefe", "Kammer"};
+        var kartenNamen = new[]{"Oberste", "Mittlere", "Tiefe", "Kammer"};
         
         for (var i = 0; i < RT.Count; i++)
         {
@@ -224,7 +223,7 @@ public class Speichern : MonoBehaviour
                 return;
             }
 
-            File.WriteAllBytes(dirname + rts[i] + ".png", bytes);
+            File.WriteAllBytes(dirname + kartenNamen[i] + ".png", bytes);
             Destroy(tex);
         }
 

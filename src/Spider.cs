@@ -17,7 +17,7 @@ public class Spider : MonoBehaviour
 
     float animspeed;
 
-    float i, r, r3, elapsedTime;
+    float drehWinkel, drehRate, tempoFaktor, elapsedTime;
 
     int collisionCounter = 0;
 
@@ -58,13 +58,13 @@ public class Spider : MonoBehaviour
             if (Physics.Raycast(oldposition + transform.up * rayLength, -transform.up, out RaycastHit hit, 1f))//Vektor.down ist (0,-1,0)
             {
                 transform.position = Vector3.Slerp(oldposition, oldposition - transform.up * (hit.distance - Offset), Time.deltaTime * HoehenAnpassungSpeed);
-                transform.Translate(0, 0, baseSpeed * r3 * (Time.deltaTime / 6));
+                transform.Translate(0, 0, baseSpeed * tempoFaktor * (Time.deltaTime / 6));
                 // Parented to the surface so it moves along with moving objects.
                 transform.parent = hit.collider.gameObject.transform;
 
                 GrndNrm2objRot = Quaternion.FromToRotation(transform.up, hit.normal) * transform.rotation;
-                GrndNrm2objRot *= Quaternion.Euler(0, i, 0);
-                i += Time.deltaTime * r;
+                GrndNrm2objRot *= Quaternion.Euler(0, drehWinkel, 0);
+                drehWinkel += Time.deltaTime * drehRate;
 
                 transform.rotation = Quaternion.Slerp(transform.rotation, GrndNrm2objRot, Time.deltaTime * steeringSpeed);
             }
@@ -85,15 +85,15 @@ public class Spider : MonoBehaviour
             {
                 OutsideMap();
             }
-            bool bo;
+            bool bodenGefunden;
             if (Physics.Raycast(transform.position + transform.up * rayLength, -transform.up, out RaycastHit hit, 1f))//Vektor.down ist (0,-1,0)
             {
-                bo = true;
+                bodenGefunden = true;
                 color = Color.green;
             }
             else
             {
-                bo = false;
+                bodenGefunden = false;
                 color = Color.red;
             }
             // Lands only after 0.6 s of rolling, below speed 1, with ground detected.
@@ -101,7 +101,7 @@ public class Spider : MonoBehaviour
             {
                 if (rb.velocity.magnitude < 1)
                 {
-                    if (bo)
+                    if (bodenGefunden)
                     {
                         ausgerollt();
                         elapsedTime = 0f;
@@ -113,19 +113,20 @@ public class Spider : MonoBehaviour
 
     void newRand()
     {
-        i = 0;
-        r = Random.Range(-2.2f, 2.2f);
-        r3 = Random.Range(0.8f, 2.7f);
+        drehWinkel = 0;
+        drehRate = Random.Range(-2.2f, 2.2f);
+        tempoFaktor = Random.Range(0.8f, 2.7f);
     }
 
     /// <summary>
-    /// Toggles between paused and moving every 3–11 s; the moving animation speed is scaled by r3.
+    /// Toggles between paused and moving every 3–11 s; the moving animation speed is scaled by
+    /// tempoFaktor.
     /// </summary>
     IEnumerator stopSpider()
     {
         if (spiderStopped)
         {
-            anim.speed = animspeed * r3;
+            anim.speed = animspeed * tempoFaktor;
         }
         else
         {
@@ -222,10 +223,10 @@ public class Spider : MonoBehaviour
         booli = true;
         if (!spiderStopped)
         {
-            transform.Translate(0, 0, -baseSpeed * r3 * (Time.deltaTime / 6));
-            anim.speed = -animspeed * r3;
-            GrndNrm2objRot *= Quaternion.Euler(0, i, 0);
-            i += Time.deltaTime * r;
+            transform.Translate(0, 0, -baseSpeed * tempoFaktor * (Time.deltaTime / 6));
+            anim.speed = -animspeed * tempoFaktor;
+            GrndNrm2objRot *= Quaternion.Euler(0, drehWinkel, 0);
+            drehWinkel += Time.deltaTime * drehRate;
         }
         if (Vector3.Distance(transform.position, abgrundpos) > 0.3f)
         {

@@ -107,8 +107,6 @@ public class Sun : MonoBehaviour {
         // storm only builds toward day.
         em.rateOverTimeMultiplier = Mathf.Lerp(-1000, 1500, 1-t);
 
-        var main = DuststormPS.main;
-
         // Starting at -0.2 makes the volume reach zero before t reaches 1.
         DuststormAS.volume = Mathf.Lerp(-0.2f, DuststormInitialVolume, 1 - t);
 

@@ -5,12 +5,12 @@ public class TestFromToRotation : MonoBehaviour {
     bool a, b, c;
 
     Quaternion initialRot;
-    Vector3 neueAusrichtung;
+    Vector3 startPosition;
 
     void Start () {
         initialRot = transform.rotation;
-        neueAusrichtung = transform.position; 
-        print(neueAusrichtung);
+        startPosition = transform.position; 
+        print(startPosition);
     }
 	
 	void Update () {
@@ -37,8 +37,7 @@ public class TestFromToRotation : MonoBehaviour {
         // rotation is built from world up, any previous turn about up is discarded.
         if (Physics.Raycast(transform.position, -transform.up, out hit, 0.5f))
         {
-            Quaternion rot = Quaternion.FromToRotation(Vector3.up, hit.normal);
-            transform.rotation = rot;
+            transform.rotation = Quaternion.FromToRotation(Vector3.up, hit.normal);
         }
 
     }

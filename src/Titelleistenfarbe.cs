@@ -13,7 +13,7 @@ public class Titelleistenfarbe : MonoBehaviour {
 
     void Start () {
         //Farbe des Fensters entnehmen (default)
-        Color zzz = Fensterbereich.color;
+        Color fensterfarbe = Fensterbereich.color;
 
         //Sliderelemente des Fensters referenzieren
         sliderR = transform.GetChild(0).GetComponent<Slider>();
@@ -22,10 +22,10 @@ public class Titelleistenfarbe : MonoBehaviour {
         sliderA = transform.GetChild(3).GetComponent<Slider>();
 
         //Farbanteile der Sliderelemente an RGBA vom Fenster angleichen 
-        sliderR.value = zzz.r;
-        sliderG.value = zzz.g;
-        sliderB.value = zzz.b;
-        sliderA.value = zzz.a;
+        sliderR.value = fensterfarbe.r;
+        sliderG.value = fensterfarbe.g;
+        sliderB.value = fensterfarbe.b;
+        sliderA.value = fensterfarbe.a;
     }
 
     /// <summary>

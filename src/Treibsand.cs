@@ -12,7 +12,7 @@ public class Treibsand : MonoBehaviour
     public PlayerFPSController fps;
     float fpsInitialmoveSpeed;
     float fpsInitialSprintSpeed;
-    float fpsJumpPower;
+    float fpsInitialJumpPower;
 
     void Start()
     {
@@ -25,7 +25,7 @@ public class Treibsand : MonoBehaviour
 
         fpsInitialmoveSpeed = fps.moveSpeed;
         fpsInitialSprintSpeed = fps.sprintSpeed;
-        fpsJumpPower = fps.jumpPower;
+        fpsInitialJumpPower = fps.jumpPower;
     }
 
     void OnTriggerEnter(Collider other)
@@ -75,6 +75,6 @@ public class Treibsand : MonoBehaviour
 
         fps.moveSpeed = fpsInitialmoveSpeed;
         fps.sprintSpeed = fpsInitialSprintSpeed;
-        fps.jumpPower = fpsJumpPower;
+        fps.jumpPower = fpsInitialJumpPower;
     }
 }

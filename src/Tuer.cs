@@ -52,7 +52,7 @@ public class Tuer : MonoBehaviour
         aktion = GetComponent<Aktion>();
         // Keeps the text without " [locked]", so it can be restored on unlock.
         if (aktion)
-            Hinweistext = (aktion.hinweistext);
+            Hinweistext = aktion.hinweistext;
 
         if (locked)
         {

@@ -105,7 +105,7 @@ public class Verschieben : MonoBehaviour
         // them keeps it from toggling at one spot.
         if(!move && player != null)
         {
-            distance = Vector3.Distance(player.position, transform.position); ;
+            distance = Vector3.Distance(player.position, transform.position);
             if (distance < bewegungsdistanzNah && !versetzt)
             {
                 move = true;

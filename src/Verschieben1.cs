@@ -59,7 +59,7 @@ public class Verschieben1 : MonoBehaviour
         // Adds an AudioSource if missing and makes it fully 3D.
         if (!audio)
         {
-            audio = gameObject.AddComponent<AudioSource>() as AudioSource;
+            audio = gameObject.AddComponent<AudioSource>();
         }
         audio.spatialBlend = 1;
 

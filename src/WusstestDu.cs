@@ -13,7 +13,7 @@ public class WusstestDu : MonoBehaviour
     private int i;
 
     private int[] last = { -1, -1, -1, -1, -1, -1 };
-    private int l;
+    private int lastPos;
     
     // Start is called before the first frame update
     void Start()
@@ -39,14 +39,14 @@ public class WusstestDu : MonoBehaviour
     {
         
         var found = false;
-        var blbl = 0;
+        var index = 0;
         while (!found)
         {
-            blbl = Random.Range(0, sprites.Length);
+            index = Random.Range(0, sprites.Length);
 
-            if (blbl != last[0] && blbl != last[1] && 
-                blbl != last[2] && blbl != last[3] && 
-                blbl != last[4] && blbl != last[5]) {
+            if (index != last[0] && index != last[1] && 
+                index != last[2] && index != last[3] && 
+                index != last[4] && index != last[5]) {
                 
                 found = true;
                 
@@ -56,14 +56,14 @@ public class WusstestDu : MonoBehaviour
         }
         
         // With six tips or fewer the history keeps one less than there are tips, so one stays free.
-        if (sprites.Length > 1) last[l] = blbl;
-        l++;
-        if (l >= last.Length || l >= sprites.Length - 1)
+        if (sprites.Length > 1) last[lastPos] = index;
+        lastPos++;
+        if (lastPos >= last.Length || lastPos >= sprites.Length - 1)
         {
-            l = 0;
+            lastPos = 0;
         }
 
-        return blbl;
+        return index;
 
     }
 

@@ -8,7 +8,6 @@ public class showCurrentResolution : MonoBehaviour {
     /// </summary>
     private void OnEnable()
     {
-        string res = Screen.width.ToString() +" x "+ Screen.height.ToString();
-        GetComponent<Text>().text=res;
+        GetComponent<Text>().text = Screen.width.ToString() + " x " + Screen.height.ToString();
     }
 }
